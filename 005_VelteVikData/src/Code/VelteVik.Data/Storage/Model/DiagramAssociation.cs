@@ -1,0 +1,106 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using VelteVik.Common;
+using SQLite;
+
+namespace VelteVik.Data.Storage.Model
+{    
+    public class DiagramAssociationJsonSerializer : BaseJsonSerializer<DiagramAssociation>
+	{
+        public static DiagramAssociationJsonSerializer Instance { get; } = new DiagramAssociationJsonSerializer();
+
+        public override void SerializeToWriter(JsonWriter writer, DiagramAssociation @object)
+		{
+			writer.WriteStartObject();
+			if (@object.BlobFile != null) 
+			{
+				writer.WritePropertyName("blob_file");
+				FileJsonSerializer.Instance.SerializeToWriter(writer, @object.BlobFile);
+			}
+			if (@object.BlobFileId != null) 
+			{
+				writer.WritePropertyName("blob_file_id");
+				writer.WriteValue(@object.BlobFileId);
+			}
+			if (@object.Caption != null) 
+			{
+				writer.WritePropertyName("caption");
+				writer.WriteValue(@object.Caption);
+			}
+			if (@object.CreatedAt != null) 
+			{
+				writer.WritePropertyName("created_at");
+				GetJsonConverter(typeof(TIsoDateTimeConverter)).WriteJson(writer, @object.CreatedAt, null);
+			}
+			if (@object.Id != null) 
+			{
+				writer.WritePropertyName("id");
+				writer.WriteValue(@object.Id);
+			}
+			if (@object.Position != null) 
+			{
+				writer.WritePropertyName("position");
+				writer.WriteValue(@object.Position);
+			}
+			if (@object.UpdatedAt != null) 
+			{
+				writer.WritePropertyName("updated_at");
+				GetJsonConverter(typeof(TIsoDateTimeConverter)).WriteJson(writer, @object.UpdatedAt, null);
+			}
+			if (@object.Uuid != null) 
+			{
+				writer.WritePropertyName("uuid");
+				writer.WriteValue(@object.Uuid);
+			}
+			writer.WriteEndObject();
+        }
+
+        protected override void HandleProperty(DiagramAssociation target, JsonReader reader, string propertyName)
+		{
+			switch (propertyName) 
+			{
+				case "blob_file":
+				target.BlobFile = FileJsonSerializer.Instance.Deserialize(reader);
+				reader.Read();
+				break;
+				
+				case "blob_file_id":
+				target.BlobFileId = reader.ReadAsInt32();
+				break;
+				
+				case "caption":
+				target.Caption = reader.ReadAsString();
+				break;
+				
+				case "created_at":
+				reader.Read();
+				target.CreatedAt = (global::System.DateTimeOffset)(GetJsonConverter(typeof(TIsoDateTimeConverter)).ReadJson(reader, typeof(global::System.DateTimeOffset), null, null));
+				reader.Read();
+				break;
+				
+				case "id":
+				target.Id = reader.ReadAsInt32() ?? default(global::System.Int32);
+				break;
+				
+				case "position":
+				target.Position = reader.ReadAsInt32() ?? default(global::System.Int32);
+				break;
+				
+				case "updated_at":
+				reader.Read();
+				target.UpdatedAt = (global::System.DateTimeOffset)(GetJsonConverter(typeof(TIsoDateTimeConverter)).ReadJson(reader, typeof(global::System.DateTimeOffset), null, null));
+				reader.Read();
+				break;
+				
+				case "uuid":
+				target.Uuid = reader.ReadAsString();
+				break;
+				
+				default:
+                reader.Read();
+				break;
+			}
+		}
+    }
+}

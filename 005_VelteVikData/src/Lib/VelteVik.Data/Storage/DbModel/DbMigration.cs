@@ -1,0 +1,10 @@
+using SQLite.Net.Attributes;
+
+#pragma warning disable 1591
+namespace VelteVik.Data.Storage.DbModel {
+	public class DbMigration {
+		[PrimaryKey]
+		public string Id { get; set; }
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,7 @@
+namespace VelteVik.Data.Api
+{
+    public class StoredFile
+    {
+        public byte[] Data { get; set; }
+    }
+}

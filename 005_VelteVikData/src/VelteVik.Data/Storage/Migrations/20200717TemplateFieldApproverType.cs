@@ -1,0 +1,24 @@
+using VelteVik.Data.Storage.Model;
+using VelteVik.Data.Api;
+using VelteVik.Data.Storage.DbModel;
+
+namespace VelteVik.Data.Storage.Migrations
+{
+    internal class _20200717TemplateFieldApproverType : SQLiteMigrationBase
+    {
+        protected override void InternalMigrate()
+        {
+			var filter = new TransactionFilter()
+				{
+					Types = new[] { TransactionType.PUBLISH_TEMPLATE, TransactionType.UPDATE_PUBLISHED_OR_ARCHIVED_TEMPLATE }
+				};
+			filter.WithJsonProperty("approver_type_id");
+			ForEachTransaction(
+				filter,
+				(dbTransaction, dbTransactionPayload, json) =>
+				{
+					ReprocessEntity<Template, DbTemplate>(GetIdFromJson(json, dbTransaction.Type == TransactionType.PUBLISH_TEMPLATE ? "published_template.id" : "id"));
+				});
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace VelteVik.Data.Storage.Model
+{
+    public enum UserDrawingEventType
+    {
+        DrawingDownloadedOrViewed = 0,
+        DrawingViewed = 1, 
+        DrawingOpenedIn = 2
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelteVik.Data.Storage.Model
+{
+    public interface IHandleTransactionApplied
+    {
+        void TransactionApplied(StateContainerBase state);
+    }
+}

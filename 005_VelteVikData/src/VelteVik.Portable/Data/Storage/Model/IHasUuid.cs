@@ -1,0 +1,7 @@
+namespace VelteVik.Data.Storage.Model
+{
+    public interface IHasUuid
+    {
+        string Uuid { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelteVik.Data.Storage.Model
+{
+    public interface IOrderedEntity
+    {
+        int Order { get; set; }
+    }
+}

@@ -1,0 +1,76 @@
+namespace VelteVik.Data.Storage.Model
+{
+    using VelteVik.Common.Extended.Binding.Lazy;
+    using VelteVik.Data.Storage.DbModel;
+    using VelteVik.Data.Storage.LazyEntityBind;
+    using System;
+
+    public class MemoLazyEntityRootBind : LazyEntityRootBindBase<Memo, DbMemo>
+    {
+        public static MemoLazyEntityRootBind Instance { get; } = new MemoLazyEntityRootBind();
+
+        public override void BindToSelf(Memo target, Memo source)
+        {
+            target.ApplyVersion = source.ApplyVersion;
+            target.ClientCreatedAt = source.ClientCreatedAt;
+            target.ClientUpdatedAt = source.ClientUpdatedAt;
+            target.ClosedReason = source.ClosedReason;
+            target.CreatedAt = source.CreatedAt;
+            target.CreatedByUserId = source.CreatedByUserId;
+            target.CustomFilterValuesJson = source.CustomFilterValuesJson;
+            target.DateRaised = source.DateRaised;
+            target.Guid = source.Guid;
+            target.Id = source.Id;
+            target.ImageAssociations = source.ImageAssociations;
+            target.IsDeleted = source.IsDeleted;
+            target.LockVersion = source.LockVersion;
+            target.Name = source.Name;
+            target.OwnedByUserId = source.OwnedByUserId;
+            target.ProjectId = source.ProjectId;
+            target.RecipientEmail = source.RecipientEmail;
+            target.RecipientName = source.RecipientName;
+            target.RfiResponseStatus = source.RfiResponseStatus;
+            target.Sections = source.Sections;
+            target.SequenceNumber = source.SequenceNumber;
+            target.Status = source.Status;
+            target.TemplateId = source.TemplateId;
+            target.TransactionIds = source.TransactionIds;
+            target.Type = source.Type;
+            target.UnsubmittedId = source.UnsubmittedId;
+            target.UnsubmittedTransactionIds = source.UnsubmittedTransactionIds;
+            target.UpdatedAt = source.UpdatedAt;
+            target.WbsItemDescription = source.WbsItemDescription;
+            target.WbsItemId = source.WbsItemId;
+            target.WbsItemNumber = source.WbsItemNumber;
+            target.WbsProjectId = source.WbsProjectId;
+        }
+
+        public override void BindToDbEntity(Memo target, DbMemo source)
+        {
+            target.ClientCreatedAt = source.ClientCreatedAt;
+            target.CreatedByUserId = source.CreatedByUserId;
+            target.CustomFilterValuesJson = source.CustomFilterValuesJson;
+            target.DateRaised = source.DateRaised;
+            target.Guid = source.Guid;
+            target.Id = source.Id;
+            target.IsDeleted = source.IsDeleted;
+            target.LockVersion = source.LockVersion;
+            target.Name = source.Name;
+            target.OwnedByUserId = source.OwnedByUserId;
+            target.ProjectId = source.ProjectId;
+            target.RecipientEmail = source.RecipientEmail;
+            target.RfiResponseStatus = source.RfiResponseStatus;
+            target.SequenceNumber = source.SequenceNumber;
+            target.Status = source.Status;
+            target.TemplateId = source.TemplateId;
+            target.TransactionIds = source.TransactionIds;
+            target.Type = source.Type;
+            target.UnsubmittedId = source.UnsubmittedId;
+            target.UnsubmittedTransactionIds = source.UnsubmittedTransactionIds;
+            target.WbsItemDescription = source.WbsItemDescription;
+            target.WbsItemId = source.WbsItemId;
+            target.WbsItemNumber = source.WbsItemNumber;
+            target.WbsProjectId = source.WbsProjectId;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace VelteVik.Data.Api
+{
+    public enum ConnectResult
+    {
+        Valid,
+        Invalid,
+        Offline,
+        Lockout
+    }
+}

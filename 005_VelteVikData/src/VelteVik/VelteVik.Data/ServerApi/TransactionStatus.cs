@@ -1,0 +1,9 @@
+namespace VelteVik.Data.Api
+{
+    public enum TransactionStatus
+    {
+        SUBMITTED,
+        ACCEPTED,
+        REJECTED
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelteVik.Data.Storage
+{
+    public interface IPreCreateTransaction
+    {
+        void PreCreateTransaction(StateContainerBase state);
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Syravo.Support.Request
+{
+	[Register ("syravo/support/request/HeadlessFragment", DoNotGenerateAcw = true)]
+	[JavaTypeParameters (new string [] { "E" })]
+	public class HeadlessFragment : AndroidX.Fragment.App.Fragment
+	{
+		static readonly JniPeerMembers _members = new XAPeerMembers ("syravo/support/request/HeadlessFragment", typeof (HeadlessFragment));
+
+		internal static nint class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override nint ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected HeadlessFragment (nint javaReference, JniHandleOwnership transfer)
+			: base (javaReference, transfer)
+		{
+		}
+
+		[Register (".ctor", "()V", "")]
+		public unsafe HeadlessFragment ()
+			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		{
+			const string signature = "()V";
+
+			if (Handle != IntPtr.Zero)
+				return;
+
+			var reference = _members.InstanceMethods.StartCreateInstance (signature, GetType (), null);
+			SetHandle (reference.Handle, JniHandleOwnership.TransferLocalRef);
+			_members.InstanceMethods.FinishCreateInstance (signature, this, null);
+		}
+	}
+}
