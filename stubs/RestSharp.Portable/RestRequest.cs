@@ -41,7 +41,7 @@ namespace RestSharp.Portable
 		public static IRestRequest AddParameter(this IRestRequest request, Parameter parameter)
 		{
 			var existing = request.Parameters
-				.Where(item => item.Type == parameter.Type && item.Name == parameter.Name && item is FileParameter == parameter is FileParameter)
+				.Where(item => item.Type == parameter.Type && item.Name == parameter.Name && (item is FileParameter) == (parameter is FileParameter))
 				.ToList();
 			existing.ForEach(item => request.Parameters.Remove(item));
 			request.Parameters.Add(parameter);

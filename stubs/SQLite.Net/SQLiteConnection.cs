@@ -6,11 +6,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using SQLite.Net.Attributes;
-using SQLite.Net.Interop;
 
 namespace SQLite.Net
 {
+	// Inside the namespace, so that these names are not taken from sqlite-net-pcl's namespace SQLite around it.
+	using SQLite.Net.Attributes;
+	using SQLite.Net.Interop;
+
 	public class SQLiteConnection : global::SQLite.SQLiteConnection
 	{
 		private readonly HashSet<Type> _mapped = new HashSet<Type>();
