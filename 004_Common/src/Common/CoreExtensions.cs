@@ -406,6 +406,10 @@ namespace VelteVik.Common {
 			throw new Exception("can't convert to enum");
 		}
 
+		public static TEnum ToEnum<TEnum>(this string @string, TEnum @default) where TEnum : struct {
+			return @string.ToEnum<TEnum>((TEnum?)@default);
+		}
+
 		public static bool IsSubclassOfGeneric(this Type toCheck, Type generic) {
 			return GetSubclassOfGeneric(toCheck, generic) != null;
 		}
@@ -550,6 +554,10 @@ namespace VelteVik.Common {
 		public static void IfDefined<T>(this T @object, Action<T> func) where T : class {
 			if (@object != null)
 				func(@object);
+		}
+
+		public static void With<T>(this T @object, Action<T> action) where T : class {
+			@object.IfDefined(action);
 		}
 
 		private static INullValueDictionary<string, long?> _totals = NullValueDictionary<string, long?>.Create();

@@ -132,7 +132,7 @@ namespace LorneRo.Shared.WebApi
         double[] _pageRenderTasksCompletesss;
         public void GenerateThumbs()
         {
-            FileIO.ClearFolder(Folder.Temp);
+            FileIO.ClearFolder(Folder.Temporary);
             _pageRenderTasksComplete = new bool[Pages.Count];
             _pageRenderTasksCompletesss = new double[Pages.Count];
 
@@ -288,7 +288,7 @@ namespace LorneRo.Shared.WebApi
             }
             try
             {
-            var pageBytes = FileIO.ReadData($"PdfPageRender.{pageIndex}.png", Folder.Temp);
+            var pageBytes = FileIO.ReadData($"PdfPageRender.{pageIndex}.png", Folder.Temporary);
                 return new WebApiResponse()
                 {
                     BinaryBody = pageBytes
@@ -387,7 +387,7 @@ namespace LorneRo.Shared.WebApi
                         }
                     }
 
-                    FileIO.WriteData(rawTileFileName, tileBytes.CompressBytes(), Folder.Temp);
+                    FileIO.WriteData(rawTileFileName, tileBytes.CompressBytes(), Folder.Temporary);
                     _renderedTiles.Add(rawTileFileName);
 
                     return new WebApiResponse()
@@ -439,12 +439,12 @@ namespace LorneRo.Shared.WebApi
             {
                 return new WebApiResponse()
                 {
-                    BinaryBody = FileIO.ReadData(tileFileName, Folder.Temp).DecompressBytes()
+                    BinaryBody = FileIO.ReadData(tileFileName, Folder.Temporary).DecompressBytes()
                 };
             }
             return new WebApiResponse()
             {
-                BinaryBody = FileIO.ReadData(tileFileName, Folder.Temp)
+                BinaryBody = FileIO.ReadData(tileFileName, Folder.Temporary)
             };
         }
 
