@@ -2,22 +2,9 @@ using System;
 using Android.Runtime;
 
 namespace Java.Interop {
-	internal class __TypeRegistrations {
+	// The rest of the class, with the one RegisterPackages for both packages, is 006's jl/__TypeRegistrations.cs.
+	internal partial class __TypeRegistrations {
 		static string[] package_syravo_support_requestlist_mappings;
-		public static void RegisterPackages ()
-		{
-			global::Java.Interop.TypeManager.RegisterPackages (
-					new[]{"syravo/support/requestlist"},
-					new Converter<string, Type>[]{ lookup_syravo_support_requestlist_package }
-			);
-		}
-
-		private static Type Lookup (string[] mappings, string javaType)
-		{
-			string h = TypeManager.LookupTypeMapping (mappings, javaType);
-			return h == null ? null : Type.GetType (h);
-		}
-
 		static Type lookup_syravo_support_requestlist_package (string klass)
 		{
 			if (package_syravo_support_requestlist_mappings == null) {

@@ -159,10 +159,11 @@ namespace Android.Runtime {
 		// type of that class, else type itself, or the invoker its [Register] connector names.
 		internal static Type PeerType (string className, Type type)
 		{
+			var candidates = RegisteredTypes (className);
 			var mapped = Java.Interop.TypeManager.Lookup (className);
 			if (mapped != null && type.IsAssignableFrom (mapped))
 				return mapped;
-			var registered = RegisteredTypes (className).FirstOrDefault (t => !t.IsAbstract && !t.IsInterface && type.IsAssignableFrom (t));
+			var registered = candidates.FirstOrDefault (t => !t.IsAbstract && !t.IsInterface && type.IsAssignableFrom (t));
 			if (registered != null)
 				return registered;
 			if (!type.IsAbstract && !type.IsInterface)
@@ -175,8 +176,11 @@ namespace Android.Runtime {
 			return invoker;
 		}
 
+		// Scans newly loaded binding assemblies for [Register]ed types, and registers their Java packages
+		// (their __TypeRegistrations.RegisterPackages, as the Android runtime does at start-up).
 		internal static Type [] RegisteredTypes (string className)
 		{
+			var registrations = new List<MethodInfo> ();
 			lock (gate) {
 				foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies ()) {
 					if (!scanned.Add (assembly))
@@ -190,6 +194,10 @@ namespace Android.Runtime {
 					} catch (ReflectionTypeLoadException e) {
 						types = e.Types.Where (t => t != null).ToArray ();
 					}
+					var registerPackages = assembly.GetType ("Java.Interop.__TypeRegistrations", false)?.GetMethod ("RegisterPackages",
+						BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+					if (registerPackages != null)
+						registrations.Add (registerPackages);
 					foreach (var t in types) {
 						var name = t.GetCustomAttribute<RegisterAttribute> (false)?.Name;
 						if (name == null || !name.Contains ('/'))
@@ -199,8 +207,11 @@ namespace Android.Runtime {
 						list.Add (t);
 					}
 				}
-				return peerTypes.TryGetValue (className, out var found) ? found.ToArray () : Array.Empty<Type> ();
 			}
+			foreach (var registerPackages in registrations)
+				registerPackages.Invoke (null, null);
+			lock (gate)
+				return peerTypes.TryGetValue (className, out var found) ? found.ToArray () : Array.Empty<Type> ();
 		}
 
 		// Whether an object of className is a classToTest: the same class, java/lang/Object, or managed

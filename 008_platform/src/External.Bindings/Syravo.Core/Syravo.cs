@@ -63,7 +63,7 @@ namespace Syravo.Core
 			}
 		}
 
-		public bool IsInitialized {
+		public unsafe bool IsInitialized {
 			[global::Android.Runtime.Register ("isInitialized", "()Z", "")]
 			get {
 				const string __id = "isInitialized.()Z";

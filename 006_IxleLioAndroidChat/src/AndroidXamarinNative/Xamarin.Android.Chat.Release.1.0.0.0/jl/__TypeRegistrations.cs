@@ -3,13 +3,13 @@ using Android.Runtime;
 
 namespace Java.Interop {
 
-	internal class __TypeRegistrations {
+	internal partial class __TypeRegistrations {
 
 		public static void RegisterPackages ()
 		{
 			TypeManager.RegisterPackages (
-				new [] { "syravo/messaging" },
-				new Converter<string, Type> [] { lookup_syravo_messaging_package }
+				new [] { "syravo/messaging", "syravo/support/requestlist" },
+				new Converter<string, Type> [] { lookup_syravo_messaging_package, lookup_syravo_support_requestlist_package }
 			);
 		}
 

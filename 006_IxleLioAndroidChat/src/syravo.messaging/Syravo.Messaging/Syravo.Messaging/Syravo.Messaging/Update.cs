@@ -56,7 +56,7 @@ namespace Syravo.Messaging
         {
         }
 
-        public virtual string Type
+        public virtual unsafe string Type
         {
             [Register("getType", "()Ljava/lang/String;", "GetGetTypeHandler")]
             get
@@ -319,7 +319,7 @@ namespace Syravo.Messaging
             {
             }
 
-            public virtual IList<MenuItem> MenuItems
+            public virtual unsafe IList<MenuItem> MenuItems
             {
                 [Register("getMenuItems", "()Ljava/util/List;", "GetGetMenuItemsHandler")]
                 get
@@ -420,7 +420,7 @@ namespace Syravo.Messaging
                 }
             }
 
-            public virtual Banner Banner
+            public virtual unsafe Banner Banner
             {
                 [Register("getBanner", "()Lsyravo/messaging/Banner;", "GetGetBannerHandler")]
                 get
@@ -495,7 +495,7 @@ namespace Syravo.Messaging
                 }
             }
 
-            public virtual DialogContent DialogContent
+            public virtual unsafe DialogContent DialogContent
             {
                 [Register("getDialogContent", "()Lsyravo/messaging/DialogContent;", "GetGetDialogContentHandler")]
                 get
@@ -622,7 +622,7 @@ namespace Syravo.Messaging
                     }
                 }
 
-                public virtual IList<MessagingItem> MessagingItems
+                public virtual unsafe IList<MessagingItem> MessagingItems
                 {
                     [Register("getMessagingItems", "()Ljava/util/List;", "GetGetMessagingItemsHandler")]
                     get
@@ -738,7 +738,7 @@ namespace Syravo.Messaging
                     }
                 }
 
-                public virtual AgentDetails AgentDetails
+                public virtual unsafe AgentDetails AgentDetails
                 {
                     [Register("getAgentDetails", "()Lsyravo/messaging/AgentDetails;", "GetGetAgentDetailsHandler")]
                     get
@@ -813,7 +813,7 @@ namespace Syravo.Messaging
                     }
                 }
 
-                public virtual ConnectionState ConnectionState
+                public virtual unsafe ConnectionState ConnectionState
                 {
                     [Register("getConnectionState", "()Lsyravo/messaging/ConnectionState;", "GetGetConnectionStateHandler")]
                     get

@@ -1,0 +1,31 @@
+// Binding of syravo/messaging/Engine$TransferOptionDescription: named by IEngine, IMessagingApi, MessagingItem, Event.EngineSelection, EventFactory and jl/__TypeRegistrations but defined nowhere in the first commit;
+// written from its callers in the generator's style, with only the members they use.
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Syravo.Messaging {
+
+	[global::Android.Runtime.Register ("syravo/messaging/Engine$TransferOptionDescription", DoNotGenerateAcw=true)]
+	public class EngineTransferOptionDescription : global::Java.Lang.Object {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("syravo/messaging/Engine$TransferOptionDescription", typeof (EngineTransferOptionDescription));
+
+		internal static IntPtr class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected EngineTransferOptionDescription (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

@@ -1,0 +1,31 @@
+// Binding of syravo/support/Article: named by ViewArticleActivity and SupportBlipsProvider but defined nowhere in the first commit;
+// written from its callers in the generator's style, with only the members they use.
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Syravo.Support {
+
+	[global::Android.Runtime.Register ("syravo/support/Article", DoNotGenerateAcw=true)]
+	public class Article : global::Java.Lang.Object {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("syravo/support/Article", typeof (Article));
+
+		internal static IntPtr class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected Article (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

@@ -1,0 +1,31 @@
+// Binding of syravo/support/request/RequestViewConversationsEnabled: named by IRequestComponent and its invoker but defined nowhere in the first commit;
+// written from its callers in the generator's style, with only the members they use.
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Syravo.Support.Request {
+
+	[global::Android.Runtime.Register ("syravo/support/request/RequestViewConversationsEnabled", DoNotGenerateAcw=true)]
+	public class RequestViewConversationsEnabled : global::Java.Lang.Object {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("syravo/support/request/RequestViewConversationsEnabled", typeof (RequestViewConversationsEnabled));
+
+		internal static IntPtr class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected RequestViewConversationsEnabled (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}
