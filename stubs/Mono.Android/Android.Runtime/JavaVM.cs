@@ -116,8 +116,9 @@ namespace Android.Runtime {
 			var global = NewRef (instance);
 			if (transfer != JniHandleOwnership.DoNotTransfer)
 				DeleteRef (reference);
-			lock (gate)
-				instance.Peer = peer;
+			if (peer != null)
+				lock (gate)
+					instance.Peer = peer;
 			return global;
 		}
 
@@ -247,8 +248,9 @@ namespace Android.Runtime {
 			JavaInstance value;
 			lock (gate) {
 				if (!staticFields.TryGetValue (key, out value)) {
-					var type = encodedMember.Substring (encodedMember.IndexOf ('.') + 1);
-					value = Deref (NewObjectOfType (type));
+					var made = NewObjectOfType (encodedMember.Substring (encodedMember.IndexOf ('.') + 1));
+					value = Deref (made);
+					DeleteRef (made);
 					staticFields.Add (key, value);
 				}
 			}
