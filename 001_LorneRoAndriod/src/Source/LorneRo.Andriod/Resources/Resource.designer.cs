@@ -8,6 +8,286 @@ namespace LorneRo.Andriod {
 	/// </summary>
 	public partial class Resource {
 		
+		public class Color {
+			
+			public const int inputTextColor = 2131099648;
+			
+			public const int light_blue_600 = 2131099649;
+			
+			public const int primaryColor = 2131099650;
+			
+			static Color() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color() {
+			}
+		}
+		
+		public class Drawable {
+			
+			public const int CameraIconWhite = 2131230720;
+			
+			public const int dot_selected = 2131230721;
+			
+			public const int dot_unselected = 2131230722;
+			
+			public const int ic_ape_nav = 2131230723;
+			
+			public const int ic_cloud_download = 2131230724;
+			
+			public const int ic_format_list_bulleted = 2131230725;
+			
+			public const int ic_view_headline = 2131230726;
+			
+			public const int ic_zoom_out_map = 2131230727;
+			
+			public const int spinner_dropdown = 2131230728;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
+		public class Id {
+			
+			public const int AdminMenu = 2131361792;
+			
+			public const int AdminNewsfeed = 2131361793;
+			
+			public const int CreateNewProject = 2131361794;
+			
+			public const int DiagnosticsMenu = 2131361795;
+			
+			public const int HelpAndSupport = 2131361796;
+			
+			public const int HelpCenter = 2131361797;
+			
+			public const int LaunchWebApp = 2131361798;
+			
+			public const int Log = 2131361799;
+			
+			public const int LoginRoot = 2131361800;
+			
+			public const int Logout = 2131361801;
+			
+			public const int ManageProject = 2131361802;
+			
+			public const int NOP2_0 = 2131361803;
+			
+			public const int NOP2_1 = 2131361804;
+			
+			public const int NOP2_2 = 2131361805;
+			
+			public const int OnlineOffline = 2131361806;
+			
+			public const int PermissionsAcknowledgmentOk = 2131361807;
+			
+			public const int Project = 2131361808;
+			
+			public const int ProjectActions = 2131361809;
+			
+			public const int ProjectDrawings = 2131361810;
+			
+			public const int ProjectForms = 2131361811;
+			
+			public const int ProjectMemos = 2131361812;
+			
+			public const int ProjectMenu = 2131361813;
+			
+			public const int ProjectNewsfeed = 2131361814;
+			
+			public const int RadioButtonsContainer = 2131361815;
+			
+			public const int RegenerateEntities = 2131361816;
+			
+			public const int SupportMenu = 2131361817;
+			
+			public const int Webview0 = 2131361818;
+			
+			public const int Webview1 = 2131361819;
+			
+			public const int Webview2 = 2131361820;
+			
+			public const int Webview3 = 2131361821;
+			
+			public const int Webview4 = 2131361822;
+			
+			public const int annotating_tools = 2131361823;
+			
+			public const int backToEmailButton = 2131361824;
+			
+			public const int btn_site_assistant = 2131361825;
+			
+			public const int caption = 2131361826;
+			
+			public const int dialog_container = 2131361827;
+			
+			public const int dotLayout = 2131361828;
+			
+			// the same view as drawer_layout (the code names it both ways)
+			public const int drawerLayout = 2131361829;
+			
+			public const int drawer_layout = 2131361829;
+			
+			// the same view as drawer_layout (the code names it both ways)
+			public const int drawer_layout_nav = 2131361829;
+			
+			public const int emailEditText = 2131361830;
+			
+			public const int emailStatusLabel = 2131361831;
+			
+			public const int getStartedButton = 2131361832;
+			
+			public const int imageViewCardImage = 2131361833;
+			
+			public const int loading_indicator = 2131361834;
+			
+			public const int mailappButton = 2131361835;
+			
+			public const int main_content = 2131361836;
+			
+			public const int manulLoginButton = 2131361837;
+			
+			// the same view as siteAssistantContainer (the code names it both ways)
+			public const int mapViewContainer = 2131361859;
+			
+			public const int nameLabel = 2131361838;
+			
+			public const int navigationHeaderViewContainer = 2131361839;
+			
+			public const int navigationView = 2131361840;
+			
+			public const int openChangeAccountButton = 2131361841;
+			
+			public const int otherEmailButton = 2131361842;
+			
+			public const int otherServerButton = 2131361843;
+			
+			public const int projectSelectListView = 2131361844;
+			
+			public const int projectSelectSearchView = 2131361845;
+			
+			public const int root_view = 2131361846;
+			
+			public const int sendMagicLinkButton = 2131361847;
+			
+			public const int serverLabel = 2131361848;
+			
+			public const int serverText = 2131361849;
+			
+			public const int sfoSelector_filterText = 2131361850;
+			
+			public const int sfoSelector_itemsContainer = 2131361851;
+			
+			public const int sfoSelector_listScroller = 2131361852;
+			
+			public const int shellHeaderView = 2131361853;
+			
+			public const int signInAsLayout = 2131361854;
+			
+			public const int signInAsNameLabel = 2131361855;
+			
+			public const int signInAsOtherAccountButton = 2131361856;
+			
+			public const int signInAsServerLabel = 2131361857;
+			
+			public const int siteAssistantButtonView = 2131361858;
+			
+			public const int siteAssistantContainer = 2131361859;
+			
+			// SiteAssistantView looks this one up by its number
+			public const int siteAssistantLoadingIndicator = 2131362272;
+			
+			public const int siteAssistantWebView = 2131361860;
+			
+			public const int splashViewPager = 2131361861;
+			
+			public const int textLoading = 2131361862;
+			
+			public const int title = 2131361863;
+			
+			public const int toolbar = 2131361864;
+			
+			public const int txtLockout = 2131361865;
+			
+			public const int txtStatus = 2131361866;
+			
+			public const int urlLabel = 2131361867;
+			
+			public const int useServerButton = 2131361868;
+			
+			public const int viewPager = 2131361869;
+			
+			public const int viewStubNavigation = 2131361870;
+			
+			public const int webView = 2131361871;
+			
+			public const int webViewContents = 2131361872;
+			
+			public const int webViewHelp = 2131361873;
+			
+			public const int webViewProposalSecuring = 2131361874;
+			
+			static Id() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Id() {
+			}
+		}
+		
+		public class Layout {
+			
+			public const int LayoutShell = 2131558400;
+			
+			public const int activity_main = 2131558401;
+			
+			public const int ape_sfo_selector = 2131558402;
+			
+			public const int fragment_splash_page = 2131558403;
+			
+			public const int login_page = 2131558404;
+			
+			public const int project_select_dialog = 2131558405;
+			
+			public const int project_select_dialog_item = 2131558406;
+			
+			static Layout() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout() {
+			}
+		}
+		
+		public class Menu {
+			
+			public const int navigation_menu = 2131623936;
+			
+			static Menu() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Menu() {
+			}
+		}
+		
+		public class Mipmap {
+			
+			public const int ic_launcher = 2131689472;
+			
+			static Mipmap() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Mipmap() {
+			}
+		}
+		
 		public class String {
 			
 			public const int abc_action_bar_home_description = 2131886082;
@@ -235,6 +515,10 @@ namespace LorneRo.Andriod {
 			public const int mtrl_picker_toggle_to_text_input_mode = 2131886191;
 			
 			public const int mtrl_picker_toggle_to_year_selection = 2131886192;
+			
+			public const int navigation_drawer_close = 2131886377;
+			
+			public const int navigation_drawer_open = 2131886378;
 			
 			public const int network_activity_no_connectivity = 2131886193;
 			
@@ -609,6 +893,32 @@ namespace LorneRo.Andriod {
 			}
 			
 			private String() {
+			}
+		}
+		
+		public class Style {
+			
+			public const int AppTheme = 2131951616;
+			
+			public const int DialogTheme = 2131951617;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
+		
+		public class Xml {
+			
+			public const int file_paths = 2132082688;
+			
+			static Xml() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Xml() {
 			}
 		}
 	}
