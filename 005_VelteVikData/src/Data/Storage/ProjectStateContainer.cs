@@ -2,7 +2,6 @@ using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Data.Storage.Model;
-using VelteVik.Data.Storage.Serializing;
 using VelteVik.Data.Storage.Views;
 using Newtonsoft.Json;
 using System;
@@ -177,7 +176,7 @@ namespace VelteVik.Data.Storage
         {
             var formbase = Actions.GetById(id) as IFormBase ?? Memos.GetById(id) ?? Forms.GetById(id) as IFormBase;
             if (formbase == null && id < 0)
-                formbase = Actions.Values.LastOrDefault(item => item.UnsubmittedId == id) as IFormBase ?? Memos.Values.LastOrDefault(item => item.UnsubmittedId == id) ?? Forms.Values.LastOrDefault(item => item.UnsubmittedId == id);
+                formbase = Actions.Values.LastOrDefault(item => item.UnsubmittedId == id) as IFormBase ?? Memos.Values.LastOrDefault(item => item.UnsubmittedId == id) ?? Forms.Values.LastOrDefault(item => item.UnsubmittedId == id) as IFormBase;
             return formbase;
         }
     }

@@ -403,7 +403,7 @@ namespace VelteVik.Data.Storage.Model
                         var numericLookupValue = lookupValue.ToNumber();
                         return new Result
                         {
-                            String = listItems.TakeWhile(item => Convert.ToDecimal(item.Name).CompareToWithComparisonDelta(numericLookupValue) <= 0).Last().Values.Values.First(item => item.FieldId == columnFieldId).Value
+                            String = listItems.TakeWhile(item => ApeConstants.CompareToWithComparisonDelta(Convert.ToDecimal(item.Name), numericLookupValue) <= 0).Last().Values.Values.First(item => item.FieldId == columnFieldId).Value
                         };
                     }
                     else
@@ -420,7 +420,7 @@ namespace VelteVik.Data.Storage.Model
                     var numericLookupValue = lookupValue.ToNumber();
                     return new Result
                     {
-                        String = listItems.First(item => Convert.ToDecimal(item.Name).CompareToWithComparisonDelta(numericLookupValue) == 0).Values.Values.First(item => item.FieldId == columnFieldId).Value
+                        String = listItems.First(item => ApeConstants.CompareToWithComparisonDelta(Convert.ToDecimal(item.Name), numericLookupValue) == 0).Values.Values.First(item => item.FieldId == columnFieldId).Value
                     };
                 }
                 else
@@ -459,7 +459,7 @@ namespace VelteVik.Data.Storage.Model
                 }
                 else
                 {
-                    result = r1.ToNumber().CompareToWithComparisonDelta(r2.ToNumber()) == 0;
+                    result = ApeConstants.CompareToWithComparisonDelta(r1.ToNumber(), r2.ToNumber()) == 0;
                 }
 
                 return new Result

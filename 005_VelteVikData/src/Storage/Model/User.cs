@@ -55,7 +55,7 @@ namespace VelteVik.Data.Storage.Model
         public bool OwnsOrCreatedForm(IFormBase baseForm)
         {
             if (baseForm == null) return false;
-            return UserType == UserType.Admin || (baseForm.CreatedByUserId == Id || baseForm.OwnedByUserId == Id);
+            return UserType == UserType.Operator || (baseForm.CreatedByUserId == Id || baseForm.OwnedByUserId == Id);
         }
     }
 }

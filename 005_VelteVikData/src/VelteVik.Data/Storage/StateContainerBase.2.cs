@@ -62,7 +62,7 @@ namespace VelteVik.Data.Storage
                 container.Remove(entity);
                 if (entity.TransactionIds.Count > 0)
                 {
-                    var entityRoot1 = GetEntityRootAtVersion<TEntity, TDbEntity>(entity.TransactionIds);
+                    var entityRoot1 = GetEntityRootAtVersion(entity.TransactionIds) as TEntity;
                     container.Add(entityRoot1);
 
                     UnsubmittedTransactions.Values.Where(item => entity.UnsubmittedTransactionIds.Contains(item.SubmitterTransactionId))

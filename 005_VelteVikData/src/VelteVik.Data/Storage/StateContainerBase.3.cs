@@ -1,6 +1,5 @@
 using VelteVik.Common;
 using VelteVik.Data.Api;
-using VelteVik.Data.Shared;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Data.Storage.Model;
 using Newtonsoft.Json;
@@ -19,7 +18,7 @@ namespace VelteVik.Data.Storage
     {
         protected virtual List<EntityRoot> ApplyTransaction(Transaction transaction, bool force = false)
         {
-            if (!force && transaction.Status == TransactionStatus.PENDING) return null;
+            if (!force && transaction.Status == TransactionStatus.SUBMITTED) return null;
 
             var remapped = transaction.TransactionType == TransactionType.UPDATE_PUBLISHED_OR_ARCHIVED_TEMPLATE
                 || transaction.TransactionType == TransactionType.PUBLISH_TEMPLATE
@@ -47,7 +46,7 @@ namespace VelteVik.Data.Storage
                     lock (_entityLock)
                     {
                         IEntityContainer modifiedCollection = null;
-                        if ((force && transaction.Status == TransactionStatus.PENDING)
+                        if ((force && transaction.Status == TransactionStatus.SUBMITTED)
                             || transaction.Status == TransactionStatus.ACCEPTED)
                         {
                             switch (transaction.TransactionType)

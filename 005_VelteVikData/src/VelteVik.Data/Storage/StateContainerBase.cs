@@ -85,7 +85,7 @@ namespace VelteVik.Data.Storage
                         .Where(
                             item =>
                                 item.ServerTransactionId.GetValueOrDefault() != 0 ||
-                                item.ErrorResponse != default(UnsubmittedTransactionState)).Select(
+                                item.ErrorResponse != default(ErrorResponse)).Select(
                                     item => item.SubmitterTransactionId).ToList();
                     List<UnsubmittedTransaction> unsubmittedTransactions =
                         all.Where(
@@ -131,7 +131,7 @@ namespace VelteVik.Data.Storage
                     item =>
                         unsubmittedTransaction.PreviousTransactionIds.Contains(item.Id) ||
                         ((item.SubmittedFromDevice == unsubmittedTransaction.SubmittedFromDevice) && unsubmittedTransaction.PreviousUnsubmittedTransactionIds.Contains(item.SubmitterTransactionId))).ToList();
-            MemoryStateContainer memory = new MemoryStateContainer();
+            MemoryStateContainer memory = new MemoryStateContainer(App, ServerApi, null);
             EntityRoot root = GetEntityRootAtVersion(previousTransactions, memory);
             if (root == null)
                 return;
@@ -314,7 +314,7 @@ namespace VelteVik.Data.Storage
             if (transactions.Count > 0)
             {
                 // Loop each set of transactions, process, drop into next.
-                memoryStateContainer = memoryStateContainer ?? new MemoryStateContainer();
+                memoryStateContainer = memoryStateContainer ?? new MemoryStateContainer(App, ServerApi, null);
                 foreach (var transaction in transactions)
                 {
                     // Each loop iteration will result in a subset of the root objects, which we need

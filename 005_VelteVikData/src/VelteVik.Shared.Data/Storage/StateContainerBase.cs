@@ -9,7 +9,6 @@ using VelteVik.Data.Api;
 using VelteVik.Data.Extensions;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Data.Storage.Model;
-using VelteVik.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ApeDbTransaction = VelteVik.Data.Storage.DbModel.DbTransaction;
@@ -259,6 +258,27 @@ namespace VelteVik.Data.Storage
                     container.Remove(entity);
             }
 
+            return entity;
+        }
+
+        protected virtual T ApplyJObjectToModel<T>(Transaction transaction, JToken jToken, EntityContainer<T> container, bool isDelete) where T : Entity, new()
+        {
+            var entity = ApplyJObjectToModelGetEntityFromContainer(container, jToken, ApplyJObjectToModelGetId(jToken, container) ?? 0);
+
+            // a deleted child leaves its container; a deleted root stays, marked as deleted
+            if (isDelete && !(entity is EntityRoot))
+            {
+                if (entity != null)
+                    container.Remove(entity);
+                return entity;
+            }
+
+            entity = entity ?? new T();
+            (entity as ILazyEntityRoot)?.Materialize();
+            ApplyJObjectToModel(transaction, jToken, entity);
+            if (isDelete)
+                (entity as EntityRoot).IsDeleted = true;
+            container.Add(entity);
             return entity;
         }
 

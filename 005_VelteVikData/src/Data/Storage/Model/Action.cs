@@ -5,7 +5,6 @@ using System.Linq;
 using VelteVik.Common;
 using VelteVik.Data.Extensions;
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.Data.Storage.Query;
 using Newtonsoft.Json;
 
 namespace VelteVik.Data.Storage.Model

@@ -1,5 +1,4 @@
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.Data.Storage.Query;
 using Newtonsoft.Json;
 
 namespace VelteVik.Data.Storage.Model

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VelteVik.Data.Query;
-using VelteVik.Data.Storage.Query;
 using Newtonsoft.Json;
 
 namespace VelteVik.Data.Storage.Model

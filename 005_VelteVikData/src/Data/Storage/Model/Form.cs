@@ -91,7 +91,7 @@ namespace VelteVik.Data.Storage.Model {
 		) {
 			UpdateApprovalState(state);
 
-			if (!this.IsApprovalStatus(ApprovalStatuses.NOT_SUBMITTED) && Status == FormStatus.Unknown)
+			if (!this.IsApprovalStatus(ApprovalStatuses.NOT_SUBMITTED) && Status == FormStatus.Draft)
 				this.Status = FormStatus.Open;
 		}
 

@@ -8,14 +8,13 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using VelteVik.Common;
-using VelteVik.Common.Extensions;
 using VelteVik.Data.Api;
-using VelteVik.Data.Helpers;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Data.Storage.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using JsonWriter = Newtonsoft.Json.JsonWriter;
+using File = VelteVik.Data.Storage.Model.File;
 
 namespace VelteVik.Data.Storage
 {
@@ -196,6 +195,29 @@ namespace VelteVik.Data.Storage
                         ? jsonPropertyName
                         : (customConverter.As<JsonSubmittedConverter>()?.PropertyName ?? jsonPropertyName));
                     customConverter.WriteJson(json, value, null);
+                }
+            }
+        }
+
+        protected virtual void ComparePropsSetValue<T>(T old, T @new, bool submitted, JsonWriter json,
+            PropertyInfo propertyInfo, string jsonPropertyName) where T : Entity
+        {
+            var value = propertyInfo.GetValue(@new);
+            var converterAttribute = propertyInfo.GetCustomAttribute<JsonConverterAttribute>();
+            if (converterAttribute != null)
+            {
+                ComparePropsSetValueWithConverter(converterAttribute, json, value, submitted, jsonPropertyName);
+            }
+            else if (json != null && (value != null || propertyInfo.GetCustomAttribute<JsonIgnoreNullAttribute>() == null))
+            {
+                json.WritePropertyName(jsonPropertyName);
+                if (value == null)
+                {
+                    json.WriteNull();
+                }
+                else
+                {
+                    JToken.FromObject(value).WriteTo(json);
                 }
             }
         }
@@ -452,18 +474,18 @@ namespace VelteVik.Data.Storage
                 {
                     var deviceId = DeviceId;
                     var submitterTransactionId = entityReference.SubmitterTransactionId.Value;
-                    var transaction = Transactions.Where(item => item.Value.DeviceId == deviceId && item.Value.RemoteId == submitterTransactionId)
+                    var transaction = Transactions.Where(item => item.Value.SubmittedFromDevice == deviceId && item.Value.SubmitterTransactionId == submitterTransactionId)
                                                   .Select(item => item.Value)
                                                   .FirstOrDefault();
 
                     if (transaction != null)
                     {
-                        var pair = container.FirstOrDefault(item => item.Value.SubmitterTransaction?.Id == transaction.Id);
+                        var pair = container.FirstOrDefault(item => item.Value.TransactionIds.Contains(transaction.Id));
                         return pair.Value;
                     }
                     else
                     {
-                        var pair = container.FirstOrDefault(item => item.Value.SubmitterTransactionId == submitterTransactionId);
+                        var pair = container.FirstOrDefault(item => item.Value.UnsubmittedTransactionIds.Contains(submitterTransactionId));
                         return pair.Value;
                     }
                 }

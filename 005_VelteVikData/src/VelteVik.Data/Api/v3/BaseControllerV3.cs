@@ -1,9 +1,8 @@
 using System.Text;
 using VelteVik.Common;
-using VelteVik.Common.Log;
+using static VelteVik.Common.Log;
 using VelteVik.Data.Api.v2;
 using VelteVik.Data.Api.v3;
-using VelteVik.Data.Api.v3.Serializers;
 using VelteVik.Data.Extensions;
 using VelteVik.Data.Storage.Model;
 using Newtonsoft.Json;

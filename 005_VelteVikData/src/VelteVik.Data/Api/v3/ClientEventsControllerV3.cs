@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using VelteVik.Common.Log;
+using static VelteVik.Common.Log;
 using VelteVik.Data.Api.v3;
 using VelteVik.Data.Storage.Model;
 using RestSharp.Portable;

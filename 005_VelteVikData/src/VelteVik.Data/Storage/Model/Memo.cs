@@ -1,6 +1,5 @@
 using VelteVik.Common;
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.Recommendations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

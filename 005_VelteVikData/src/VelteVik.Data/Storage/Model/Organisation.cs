@@ -5,7 +5,6 @@ using System.Reflection;
 using Newtonsoft.Json;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Common;
-using VelteVik.Recommendations;
 
 namespace VelteVik.Data.Storage.Model
 {

@@ -1,6 +1,5 @@
 using VelteVik.Common;
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.Recommendations;
 using Newtonsoft.Json;
 using SQLite.Net.Attributes;
 using System;

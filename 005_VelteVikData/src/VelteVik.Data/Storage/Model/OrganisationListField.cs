@@ -1,6 +1,5 @@
 using VelteVik.Common;
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

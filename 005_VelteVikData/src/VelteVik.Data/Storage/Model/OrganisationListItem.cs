@@ -1,5 +1,4 @@
 using VelteVik.Common;
-using VelteVik.Common.Comparer;
 using VelteVik.Data.Storage.DbModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,6 +1,7 @@
 using VelteVik.Common;
 using VelteVik.Data.Storage.DbModel;
 using Newtonsoft.Json;
+using VelteVik.Data.BackendCommunication.Submission;
 using System;
 using System.Linq;
 

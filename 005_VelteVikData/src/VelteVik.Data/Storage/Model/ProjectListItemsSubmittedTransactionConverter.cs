@@ -1,5 +1,6 @@
 using VelteVik.Data.Storage.DbModel;
 using Newtonsoft.Json;
+using VelteVik.Data.BackendCommunication.Submission;
 
 namespace VelteVik.Data.Storage.Model
 {

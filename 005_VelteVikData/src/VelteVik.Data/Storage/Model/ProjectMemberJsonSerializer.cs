@@ -117,8 +117,8 @@ namespace VelteVik.Data.Storage.Model
 
 				case "permission_level":
 					target.PermissionLevel = reader.TokenType == JsonToken.Integer 
-						? (global::VelteVik.Data.Storage.PermissionLevel) reader.ReadAsInt32().GetValueOrDefault() 
-						: (global::VelteVik.Data.Storage.PermissionLevel) System.Enum.Parse(typeof(global::VelteVik.Data.Storage.PermissionLevel), reader.ReadAsString(), false);
+						? (global::VelteVik.Data.Storage.Model.PermissionLevel) reader.ReadAsInt32().GetValueOrDefault() 
+						: (global::VelteVik.Data.Storage.Model.PermissionLevel) System.Enum.Parse(typeof(global::VelteVik.Data.Storage.Model.PermissionLevel), reader.ReadAsString(), false);
 					break;
 
 				case "project_id":

@@ -142,8 +142,8 @@ namespace VelteVik.Data.Storage.Model
 
 				case "user_type":
 					target.UserType = reader.TokenType == JsonToken.Integer 
-						? (global::VelteVik.Data.Storage.UserType) reader.ReadAsInt32().GetValueOrDefault() 
-						: (global::VelteVik.Data.Storage.UserType) System.Enum.Parse(typeof(global::VelteVik.Data.Storage.UserType), reader.ReadAsString(), false);
+						? (global::VelteVik.Data.Storage.Model.UserType) reader.ReadAsInt32().GetValueOrDefault() 
+						: (global::VelteVik.Data.Storage.Model.UserType) System.Enum.Parse(typeof(global::VelteVik.Data.Storage.Model.UserType), reader.ReadAsString(), false);
 					break;
 				
                 default:

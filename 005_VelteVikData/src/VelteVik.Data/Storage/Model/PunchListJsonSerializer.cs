@@ -227,8 +227,8 @@ namespace VelteVik.Data.Storage.Model
 
 				case "status":
 					target.Status = reader.TokenType == JsonToken.Integer 
-						? (global::VelteVik.Data.Storage.PunchListStatus) reader.ReadAsInt32().GetValueOrDefault() 
-						: (global::VelteVik.Data.Storage.PunchListStatus) System.Enum.Parse(typeof(global::VelteVik.Data.Storage.PunchListStatus), reader.ReadAsString(), false);
+						? (global::VelteVik.Data.Storage.Model.PunchListStatus) reader.ReadAsInt32().GetValueOrDefault() 
+						: (global::VelteVik.Data.Storage.Model.PunchListStatus) System.Enum.Parse(typeof(global::VelteVik.Data.Storage.Model.PunchListStatus), reader.ReadAsString(), false);
 					break;
 				
 				case "TransactionIds":

@@ -2,7 +2,6 @@ using System;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Common;
-using VelteVik.Data.Services;
 using VelteVik.Data.Extensions;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 using VelteVik.Common;
 using System.Collections.Generic;
-using VelteVik.Data.Services;
 using System.Reactive.Linq;
 
 namespace VelteVik.Data.Storage.Model

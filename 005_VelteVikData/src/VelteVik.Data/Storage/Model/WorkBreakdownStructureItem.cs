@@ -3,7 +3,6 @@ using VelteVik.Data.Api;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Common;
 using System.Linq;
-using VelteVik.Data.Services;
 using System.Collections.Generic;
 using VelteVik.Data.Extensions;
 using Newtonsoft.Json;

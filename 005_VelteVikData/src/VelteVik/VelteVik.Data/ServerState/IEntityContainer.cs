@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.Data.Storage.Extensions;
 using VelteVik.Data.Storage.Model;
 
 namespace VelteVik.Data.Storage.Model

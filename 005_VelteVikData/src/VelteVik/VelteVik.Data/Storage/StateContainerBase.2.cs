@@ -100,7 +100,7 @@ namespace VelteVik.Data.Storage
 
 
 
-                ApplyTransactions(unsubmittedTransactions);
+                ApplyTransactions(unsubmittedTransactions, 0, null);
 
                 lock (_entityLock)
                 {

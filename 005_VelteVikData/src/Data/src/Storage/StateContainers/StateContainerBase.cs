@@ -7,10 +7,10 @@ using System.Linq;
 using System.Reflection;
 using VelteVik.Common;
 using VelteVik.Data.Api;
-using VelteVik.Data.Scanning;
 using VelteVik.Data.Storage.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using File = VelteVik.Data.Storage.Model.File;
 
 namespace VelteVik.Data.Storage
 {
@@ -140,6 +140,16 @@ namespace VelteVik.Data.Storage
 			return utx;
 		}
 
+
+		public UnsubmittedTransaction CreateTransaction<T>(TransactionType transactionType, EntityContainer<T> container, T entity) where T : EntityRoot
+		{
+			return CreateTransaction(transactionType, container.GetById(entity.Id), entity);
+		}
+
+		public List<ComparePropsTrace> CompareProps<T>(T old, T @new) where T : Entity
+		{
+			return CompareProps(null, old, @new);
+		}
 
 		protected virtual void PrepareUnsubmittedTransaction(UnsubmittedTransaction unsubmittedTransaction, TransactionType transactionType)
 		{

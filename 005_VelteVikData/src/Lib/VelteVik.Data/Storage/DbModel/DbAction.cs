@@ -67,7 +67,7 @@ namespace VelteVik.Data.Storage.DbModel {
 
 			DateRaised = action.DateRaised;
 
-			CompanyId = action.CompanyId;
+			CompanyId = (int?)action.CompanyId;
 
 			ActionType = action.ActionType;
 

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
+using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage.Model;
 using VelteVik.Data.Storage.DbModel;

@@ -9,7 +9,7 @@ namespace VelteVik.Data.Storage.Model {
             writer.WriteStartObject();
             if(@object.ActionId != null) {
                 writer.WritePropertyName("action_id");
-                VelteVik.Data.EntityReferenceConverter.Instance.WriteJson(writer, @object.ActionId, null);
+                VelteVik.Data.Storage.Model.EntityReferenceConverter.Instance.WriteJson(writer, @object.ActionId, null);
             }
             if(@object.CreatedAt != null) {
                 writer.WritePropertyName("created_at");
@@ -41,7 +41,7 @@ namespace VelteVik.Data.Storage.Model {
             }
             if(@object.LinkedBaseFormId != null) {
                 writer.WritePropertyName("linked_base_form_id");
-                VelteVik.Data.EntityReferenceConverter.Instance.WriteJson(writer, @object.LinkedBaseFormId, null);
+                VelteVik.Data.Storage.Model.EntityReferenceConverter.Instance.WriteJson(writer, @object.LinkedBaseFormId, null);
             }
             if(@object.SignatureFile != null) {
                 writer.WritePropertyName("signature_file");
@@ -67,7 +67,7 @@ namespace VelteVik.Data.Storage.Model {
                     case "action_id":
                     
                         reader.Read();
-                        target.ActionId = VelteVik.Data.EntityReferenceConverter.Instance.ReadJson(reader, null, null, null) as VelteVik.Data.EntityReference;
+                        target.ActionId = VelteVik.Data.Storage.Model.EntityReferenceConverter.Instance.ReadJson(reader, null, null, null) as VelteVik.Data.Storage.Model.EntityReference;
                         reader.Read();
                         break;
                     case "created_at":
@@ -107,7 +107,7 @@ namespace VelteVik.Data.Storage.Model {
                     case "linked_base_form_id":
                     
                         reader.Read();
-                        target.LinkedBaseFormId = VelteVik.Data.EntityReferenceConverter.Instance.ReadJson(reader, null, null, null) as VelteVik.Data.EntityReference;
+                        target.LinkedBaseFormId = VelteVik.Data.Storage.Model.EntityReferenceConverter.Instance.ReadJson(reader, null, null, null) as VelteVik.Data.Storage.Model.EntityReference;
                         reader.Read();
                         break;
                     case "signature_file":

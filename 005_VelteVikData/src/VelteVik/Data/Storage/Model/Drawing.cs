@@ -1,8 +1,6 @@
 namespace VelteVik.Data.Storage.Model
 {
-    using VelteVik.Common.Extended.Binding.Lazy;
     using VelteVik.Data.Storage.DbModel;
-    using VelteVik.Data.Storage.LazyEntityBind;
     using System;
 
     public class DrawingLazyEntityRootBind : LazyEntityRootBindBase<Drawing, DbDrawing>

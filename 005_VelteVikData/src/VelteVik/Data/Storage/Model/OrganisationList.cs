@@ -1,9 +1,7 @@
 namespace VelteVik.Data.Storage.Model
 {
     using System;
-    using VelteVik.Common.Extended.Binding.Lazy;
     using VelteVik.Data.Storage.DbModel;
-    using VelteVik.Data.Storage.LazyEntityBind;
 
     public class OrganisationListLazyEntityRootBind : LazyEntityRootBindBase<OrganisationList, DbOrganisationList>
     {

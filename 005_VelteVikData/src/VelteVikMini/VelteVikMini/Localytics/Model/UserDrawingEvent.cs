@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
-using VelteVik.Data.Web;
 using VelteVik.Data.Storage.DbModel;
 using Newtonsoft.Json;
 namespace VelteVik.Data.Storage.Model

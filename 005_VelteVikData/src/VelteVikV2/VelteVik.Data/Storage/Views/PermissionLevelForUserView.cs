@@ -30,7 +30,7 @@ namespace VelteVik.Data.Storage.Views
             PermissionLevel permissionLevel;
             if (!_permissionLevelCache.TryGetValue(user.Id, out permissionLevel))
             {
-                PermissionLevel defaultPermissionLevel = user.CanManageAllProjects ? PermissionLevel.Read : PermissionLevel.None;
+                PermissionLevel defaultPermissionLevel = user.CanManageAllProjects ? PermissionLevel.ReadOnly : PermissionLevel.None;
 
                 _permissionLevelCache[user.Id] = permissionLevel =
                     CoreStateContainer.GetProjectMembers()
@@ -38,7 +38,7 @@ namespace VelteVik.Data.Storage.Views
                     .PermissionLevel ?? defaultPermissionLevel;
             }
 
-            if (StateContainer.ServerApi.IsLockedOut && permissionLevel > PermissionLevel.Read)
+            if (StateContainer.ServerApi.IsLockedOut && permissionLevel > PermissionLevel.ReadOnly)
             {
                 permissionLevel = PermissionLevel.ReadOnly;
             }

@@ -45,7 +45,7 @@ namespace VelteVik.Data.Api.v3
 				request.AddFile("ForceMultiPart", new byte[1], "ForceMultiPart");
 			}
 
-			return await Execute<TransactionCreateResult>(request, alwaysMultiPart: true);
+			return await Execute<TransactionCreateResult>(request);
 		}
 
 
