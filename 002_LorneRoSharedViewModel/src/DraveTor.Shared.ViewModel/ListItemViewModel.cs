@@ -1,4 +1,3 @@
-using LorneRo.Shared.Util;
 using VelteVik.Data.Storage;
 
 namespace LorneRo.Shared.ViewModel

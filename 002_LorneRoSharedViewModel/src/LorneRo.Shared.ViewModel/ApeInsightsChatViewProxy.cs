@@ -1,4 +1,3 @@
-using LorneRo.Shared.Util;
 using Newtonsoft.Json;
 
 namespace LorneRo.Shared.ViewModel

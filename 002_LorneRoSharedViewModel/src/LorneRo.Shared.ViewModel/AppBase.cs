@@ -6,7 +6,7 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading;
 using System.Threading.Tasks;
-using VelteVik.Common.Log;
+using static VelteVik.Common.Log;
 using VelteVik.Data;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage;

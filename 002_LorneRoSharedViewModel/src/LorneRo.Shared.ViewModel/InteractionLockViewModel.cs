@@ -1,4 +1,3 @@
-using LorneRo.Shared.Util;
 
 namespace LorneRo.Shared.ViewModel
 {

@@ -308,13 +308,13 @@ namespace LorneRo.Shared.ViewModel
 			}
 
 			// check if in offline mode
-			if (userConnectResult.ConnectResult == ConnectResult.ConnectionFailed && _app.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful))
+			if (userConnectResult.ConnectResult == ConnectResult.Offline && _app.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful))
 			{
 				_serverApi.OfflineConnect(server, email, Password.Value);
 
 				userConnectResult = new UserConnectResult
 				{
-					ConnectResult = ConnectResult.Success,
+					ConnectResult = ConnectResult.Valid,
 					IntercomEnvironment = _app.GetSetting<string>(AppSetting.IntercomEnvironment),
 					Uuid = _app.GetSetting<string>(AppSetting.AppUuid)
 				};
@@ -323,7 +323,7 @@ namespace LorneRo.Shared.ViewModel
 			switch (userConnectResult.ConnectResult)
 			{
 				// Connected well
-				case ConnectResult.Success:
+				case ConnectResult.Valid:
 				{
 					// Connection was good
 					Message = "Syncing";
@@ -409,7 +409,7 @@ namespace LorneRo.Shared.ViewModel
 					break;
 				}
 				// Wrong password
-				case ConnectResult.InvalidPassword:
+				case ConnectResult.Invalid:
 				{
 					// Connection failed because of invalid password
 					_app.SetSetting(AppSetting.LoginPassword, default(EncryptedString)); // Clear password
@@ -421,7 +421,7 @@ namespace LorneRo.Shared.ViewModel
 					break;
 				}
 				// Connection offline or error
-				case ConnectResult.ConnectionFailed:
+				case ConnectResult.Offline:
 				{
 					// Connection failed offline error
 					RequiresLogin = true;
@@ -429,7 +429,7 @@ namespace LorneRo.Shared.ViewModel
 					Message = "Offline or server does not exist";
 					break;
 				}
-				case ConnectResult.ClientTooOld:
+				case ConnectResult.Lockout:
 				{
 					// Connection Failed Client to old
 					RequiresLogin = true;

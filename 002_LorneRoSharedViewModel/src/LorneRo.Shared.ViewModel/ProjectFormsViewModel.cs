@@ -128,7 +128,7 @@ namespace LorneRo.Shared.ViewModel
 
         protected override bool IsTemplateAllowed(Template template)
         {
-            return template.TemplateType == TemplateType.Form;
+            return template.TemplateType == TemplateType.FORM;
         }
 
         protected override SortedObservableCollection<ProjectFormViewModel> CreateItemsContainer()
@@ -150,7 +150,7 @@ namespace LorneRo.Shared.ViewModel
         protected override IEnumerable<Form> GetEntitiesForRegister()
         {
             var items = GetEntities();
-            if (_app.CurrentUser.UserType != UserType.Supervisor) // Filter those items in which user does not have an access
+            if (_app.CurrentUser.UserType != UserType.Operator) // Filter those items in which user does not have an access
             {
                 // Based on allowed templates or own
                 var allowedTemplateIds = ProjectStateContainer.GetAllowedTemplatesForUser(_app.CurrentUser);
@@ -212,14 +212,14 @@ namespace LorneRo.Shared.ViewModel
             var items = Items.Where(item => DoesItemMatchApprovalsFilter(item, ApprovalsFilter, user.Id)).ToList();
             
             // Choice: Template
-            var templateField = CreateFilterField(section, formSection, "Template", "", FieldBase.ControlTypes.TemplateSelection);
+            var templateField = CreateFilterField(section, formSection, "Template", "", FieldBase.ControlTypes.METRO_TEMPLATE);
             templateField.Details = String.Join(",", items
                 .Select(item => item?.Template?.DraftTemplateId)
                 .Where(item => item.HasValue)
                 .Distinct());
             
             // Choice: WBS Item
-            var wbsField = CreateFilterField(section, formSection, "WBS Item", "", FieldBase.ControlTypes.WorkBreakdownStructure);
+            var wbsField = CreateFilterField(section, formSection, "WBS Item", "", FieldBase.ControlTypes.CT_WBS_ITEM);
             var details = items
                 .Where(item => item.TemplatedItem.WbsItemId != null)
                 .Select(item => new { item.TemplatedItem.WbsItemId, item.TemplatedItem.WbsProjectId, item.TemplatedItem.WbsItemNumber })
@@ -227,7 +227,7 @@ namespace LorneRo.Shared.ViewModel
             wbsField.Details = JsonConvert.SerializeObject(details);
 
             // Choice: Owned By
-            var ownerField = CreateFilterField(section, formSection, "Owner", "", FieldBase.ControlTypes.User);
+            var ownerField = CreateFilterField(section, formSection, "Owner", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             ownerField.Details = String.Join(",", items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
 
             // Choice: Status
@@ -235,13 +235,13 @@ namespace LorneRo.Shared.ViewModel
             statusField.Details = String.Join(",", items.Select(item => item.Status).Distinct());
             
             // Choice: Date
-            var dateField = CreateFilterField(section, formSection, "Date", "", FieldBase.ControlTypes.DateRange);
+            var dateField = CreateFilterField(section, formSection, "Date", "", FieldBase.ControlTypes.METRO_DATE_RANGE);
             
 
             // Choice: Custom
             if (IsCustomFilterEnabled)
             {
-                var customFilter = CreateFilterField(section, formSection, "Custom", "", FieldBase.ControlTypes.CustomFilter);
+                var customFilter = CreateFilterField(section, formSection, "Custom", "", FieldBase.ControlTypes.METRO_CUSTOM_FILTER);
                 customFilter.Details = JsonConvert.SerializeObject(items.Where(item => item.TemplatedItem.CustomFilterValues != null).SelectMany(item => item.TemplatedItem.CustomFilterValues).Distinct());
             }
 
@@ -258,7 +258,7 @@ namespace LorneRo.Shared.ViewModel
             filterForm.Sections.Add(searchFormSection);
             
             // String: Search
-            CreateFilterField(searchSection, searchFormSection, "Search", "", FieldBase.ControlTypes.String);
+            CreateFilterField(searchSection, searchFormSection, "Search", "", FieldBase.ControlTypes.CT_TEXT_FIELD);
         }
 
         protected override Func<ProjectFormViewModel, bool> CreateFilter(Dictionary<string, SectionFieldBase> fields)
@@ -311,13 +311,13 @@ namespace LorneRo.Shared.ViewModel
         {
             // Other things you need to act on
             var isApprover = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.Sent) && item.TemplatedItem.ApprovalApproverUserId == currentUserId;
-            var isRequester = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.Rejected) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
+            var isRequester = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.REJECTED) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
             
             // Form that you have requested approval for
             var isRequestedApproval = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.Sent) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
 
             // Form that you have requested approval for and that was approved
-            var isRequesterApproved = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.Approved) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
+            var isRequesterApproved = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.APPROVED) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
 
             switch (approvalsFilter)
             {

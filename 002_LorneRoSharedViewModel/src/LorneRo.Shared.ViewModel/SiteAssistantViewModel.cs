@@ -1,4 +1,3 @@
-using LorneRo.Shared.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;

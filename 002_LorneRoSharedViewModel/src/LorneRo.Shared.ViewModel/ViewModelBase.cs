@@ -1,10 +1,6 @@
 using VelteVik.Data.Api;
-using VelteVik.Data.Navigation;
-using VelteVik.Data.Settings;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.Model;
-using VelteVik.Data.Storage.Repository;
-using VelteVik.Data.Sync;
 using VelteVik.Common;
 using System;
 using System.Collections;

@@ -81,7 +81,7 @@ namespace LorneRo.Shared.WebApi
 
             // New action
 
-            if (template.TemplateType == VelteVik.Data.Storage.Model.TemplateType.Action)
+            if (template.TemplateType == VelteVik.Data.Storage.Model.TemplateType.ACTION)
             {
                 var viewModel = new LorneRo.Shared.ViewModel.ProjectActionViewModel(app, _projectStateContainer);
                 viewModel.Template = template;

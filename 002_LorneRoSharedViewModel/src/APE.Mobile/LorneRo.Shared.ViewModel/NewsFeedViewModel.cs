@@ -75,7 +75,7 @@ namespace LorneRo.Shared.ViewModel {
         protected async Task UpdateTransactions()
         {
             Log.Debug().Submit(new { StateContainerBase.LogNamespace }, null);
-            var StateContainerBaseTransactions = await Task.Run(() => StateContainerBase.GetTransactions().Where(item => item.Status == TransactionStatus.Success && item.Type != TransactionType.Delete).ToList());
+            var StateContainerBaseTransactions = await Task.Run(() => StateContainerBase.GetTransactions().Where(item => item.Status == TransactionStatus.ACCEPTED && item.Type != TransactionType.Delete).ToList());
             await Items.SyncToList(StateContainerBaseTransactions, i => i.Id, transaction => transaction.Id, transaction => new NewsFeedItemViewModel(transaction));
             ItemsUpdated?.Invoke(this, EventArgs.Empty);
         }

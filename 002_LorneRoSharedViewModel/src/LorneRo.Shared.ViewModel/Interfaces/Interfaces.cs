@@ -1,5 +1,4 @@
 using VelteVik.Data;
-using VelteVik.Data.Navigation;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.Model;
 using VelteVik.Common;

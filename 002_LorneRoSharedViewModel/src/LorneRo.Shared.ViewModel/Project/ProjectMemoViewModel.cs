@@ -8,7 +8,6 @@ using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.DbModel;
-using VelteVik.Data.Storage.LocalDatabase;
 using VelteVik.Data.Storage.Model;
 
 namespace LorneRo.Shared.ViewModel
@@ -33,9 +32,9 @@ namespace LorneRo.Shared.ViewModel
             }
         }
 
-        public override TransactionType NewTransactionType => TransactionType.NewMemoTransaction;
-        public override TransactionType UpdateTransactionType => TransactionType.UpdateMemoTransaction;
-        public override TransactionType DeleteTransactionType => TransactionType.DeleteMemoTransaction;
+        public override TransactionType NewTransactionType => TransactionType.NEW_MEMO;
+        public override TransactionType UpdateTransactionType => TransactionType.UPDATE_MEMO;
+        public override TransactionType DeleteTransactionType => TransactionType.DELETE_MEMO;
 
         private Company _company;
         public Company Company
@@ -64,9 +63,9 @@ namespace LorneRo.Shared.ViewModel
             base.EnsureActions();
             Func<bool> isProjectSynced = () => _app.GetSubscribedProjectsForServer(_projectStateContainer.ServerApi)
                                                         .FirstOrDefault(item => item.ProjectId == _projectStateContainer.Project.Id)?.SyncCompleted ?? false;
-            Func<bool> isItemSynced = () => this.ErrorResponse == ErrorResponse.NoError;
+            Func<bool> isItemSynced = () => this.ErrorResponse == ErrorResponse.None;
 
-            Func<bool> canEdit = () => isItemSynced() && isProjectSynced() && _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.Write;
+            Func<bool> canEdit = () => isItemSynced() && isProjectSynced() && _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CreateRecords;
 
             Commands["Details"] = new DelegateCommand(() => true,
                 () => NavigateTo(false));
@@ -202,10 +201,10 @@ namespace LorneRo.Shared.ViewModel
                 default:
                     form.Type = "GeneralMemo";
                     break;
-                case TemplateType.Issue:
+                case TemplateType.MEMO_ISSUE:
                     form.Type = "Issue";
                     break;
-                case TemplateType.RequestForInformation:
+                case TemplateType.MEMO_RFI:
                     form.Type = "RFI";
                     form.RfiResponseStatus = MemoRequestForInformationResponseStatus.NotRequired;
                     break;
@@ -221,7 +220,7 @@ namespace LorneRo.Shared.ViewModel
             TemplateSectionFieldBase templateField = sectionField.Field;
             FormFieldBase formField = sectionField.FormField;
 
-            if (templateField.FieldType == FieldBase.FieldTypes.RecipientEmail)
+            if (templateField.FieldType == FieldBase.FieldTypes.FT_RECIPIENT)
             {
                 if (!string.IsNullOrWhiteSpace(form.RecipientName))
                 {
@@ -322,8 +321,8 @@ namespace LorneRo.Shared.ViewModel
         {
             if (await InternalSend(TemplatedItem.RecipientEmail, withFiles, withForms))
             {
-                if ((Template.TemplateType == TemplateType.RequestForInformation && TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.NotRequired) ||
-                    (Template.TemplateType != TemplateType.RequestForInformation && TemplatedItem?.Status == MemoStatus.Open))
+                if ((Template.TemplateType == TemplateType.MEMO_RFI && TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.NotRequired) ||
+                    (Template.TemplateType != TemplateType.MEMO_RFI && TemplatedItem?.Status == MemoStatus.Open))
                 {
                     var message = new AppMessage
                     {
@@ -333,7 +332,7 @@ namespace LorneRo.Shared.ViewModel
 
                     var yes = new AppMessageCommand("Yes (Change to Sent)");
 
-                    if (Template.TemplateType == TemplateType.RequestForInformation)
+                    if (Template.TemplateType == TemplateType.MEMO_RFI)
                         yes = new AppMessageCommand("Yes (Change to Awaiting Response)");
 
                     message.Commands.Add(yes);
@@ -344,7 +343,7 @@ namespace LorneRo.Shared.ViewModel
                         this.EnsureFormClonedForEditing();
                         TemplatedItem.Status = MemoStatus.Late;
 
-                        if (Template.TemplateType == TemplateType.RequestForInformation)
+                        if (Template.TemplateType == TemplateType.MEMO_RFI)
                             TemplatedItem.RfiResponseStatus = MemoRequestForInformationResponseStatus.AwaitingResponse;
 
                         await Save();

@@ -41,8 +41,8 @@ namespace LorneRo.Shared.ViewModel
         public static bool CanEdit(IProjectStateContainer projectStateContainer, TEntity entity)
         {
             var user = Container.Get<IApp>().CurrentUser;
-            var hasWrite = (int)projectStateContainer.GetPermissionLevelForUser(user) >= (int)PermissionLevel.ReadWrite;
-            if (user.UserType != UserType.Client)
+            var hasWrite = (int)projectStateContainer.GetPermissionLevelForUser(user) >= (int)PermissionLevel.CreateRecords;
+            if (user.UserType != UserType.External)
             {
                 var ownsOrCreatedFormOrProject = entity.CreatedByUserId == user.Id || (entity.OwnedByUserId == user.Id);
                 var inAllowedTemplatesForProject = projectStateContainer.GetAllowedTemplatesForUser(user).Contains(entity.TemplateId);
@@ -438,7 +438,7 @@ namespace LorneRo.Shared.ViewModel
             
             return ErrorResponse == ErrorResponse.None && 
                    (subscriptionInfo??false) &&
-                   _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.ReadWrite &&
+                   _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CreateRecords &&
                    _app.CurrentUser.OwnsOrCreatedForm(Form);
         }
 
@@ -737,19 +737,19 @@ namespace LorneRo.Shared.ViewModel
             clonedObject.ReKey();
 
             clonedObject.AllFieldsAndColumns(Template)
-                .Where(item => item.Item1.ControlType == FieldBase.ControlTypes.GIS)
+                .Where(item => item.Item1.ControlType == FieldBase.ControlTypes.CT_GEOLOCATION)
                 .ToList()
                 .ForEach(item => item.Item2.Clear());
 
             clonedObject.AllFieldsAndColumns(Template)
-                .Where(item => item.Item1.ControlType == FieldBase.ControlTypes.Camera || item.Item1.ControlType == FieldBase.ControlTypes.Signature)
+                .Where(item => item.Item1.ControlType == FieldBase.ControlTypes.Camera || item.Item1.ControlType == FieldBase.ControlTypes.CT_SIGNATURE_BOX)
                 .ToList()
                 .ForEach(item => item.Item2.JsonValue = null);
 
             clonedObject.ClientCreatedAt = DateTimeOffset.Now;
             clonedObject.ClientUpdatedAt = DateTimeOffset.Now;
             clonedObject.DateRaised = DateTime.Today;
-            clonedObject.SetFieldValue(Template, field => field.FieldType == FieldBase.FieldTypes.Date, clonedObject.DateRaised.ToString("yyyy-MM-dd"));
+            clonedObject.SetFieldValue(Template, field => field.FieldType == FieldBase.FieldTypes.FT_DATE_RAISED, clonedObject.DateRaised.ToString("yyyy-MM-dd"));
             
             Duplicating(clonedObject);
 
@@ -1357,7 +1357,7 @@ namespace LorneRo.Shared.ViewModel
             {
                 CreateSectionFieldsForSection(form, section, formSection, forUi).ToList().ForEach(sectionField.AddItem);
                 // expand approvals
-                if (section.SectionType == TemplateSection.SectionTypes.Approval && sectionField.Items.OfType<ApprovalStatusSectionField>().FirstOrDefault().TypedValue == ApprovalStatuses.Rejected)
+                if (section.SectionType == TemplateSection.SectionTypes.Approval && sectionField.Items.OfType<ApprovalStatusSectionField>().FirstOrDefault().TypedValue == ApprovalStatuses.REJECTED)
                 {
                     formSection.Collapsed = false;
                 }
@@ -1476,7 +1476,7 @@ namespace LorneRo.Shared.ViewModel
             var formSectionField = sectionField.FormField;
             switch (field.FieldType)
             {
-                case TemplateSectionField.FieldTypes.WBS:
+                case TemplateSectionField.FieldTypes.FT_WBS_ITEM:
                 {
                     formSectionField.ValueIds = ((int?) form.WbsItemId).ToInt32List();
                     sectionField.ObserveProperty(nameof(sectionField.DisplayValue)).Subscribe(item =>
@@ -1486,7 +1486,7 @@ namespace LorneRo.Shared.ViewModel
                         .DisposeWith(this);
                     break;
                 }
-                case TemplateSectionField.FieldTypes.Name:
+                case TemplateSectionField.FieldTypes.FT_NAME:
                 {
                     formSectionField.Value = form.Name;
                     sectionField.ObserveProperty(nameof(sectionField.DisplayValue)).Subscribe(item =>
@@ -1496,7 +1496,7 @@ namespace LorneRo.Shared.ViewModel
                         .DisposeWith(this);
                     break;
                 }
-                case TemplateSectionField.FieldTypes.Owner:
+                case TemplateSectionField.FieldTypes.FT_OWNED_BY:
                 {
                     formSectionField.ValueIds = new List<int> { form.OwnedByUserId };
                     sectionField.ObserveProperty(nameof(sectionField.DisplayValue)).Subscribe(item =>
@@ -1506,7 +1506,7 @@ namespace LorneRo.Shared.ViewModel
                         .DisposeWith(this);
                     break;
                 }
-                case TemplateSectionField.FieldTypes.Date:
+                case TemplateSectionField.FieldTypes.FT_DATE_RAISED:
                 {
                     formSectionField.Value = form.DateRaised.ToString("yyyy-MM-dd");
                     sectionField.ObserveProperty(nameof(sectionField.DisplayValue)).Subscribe(item =>

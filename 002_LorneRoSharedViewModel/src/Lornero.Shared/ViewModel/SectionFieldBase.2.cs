@@ -103,44 +103,44 @@ namespace LorneRo.Shared.ViewModel
 
 			switch (field.ControlType)
 			{
-				case FieldBase.ControlTypes.UserSelect:
-				case FieldBase.ControlTypes.User:
+				case FieldBase.ControlTypes.CT_LIST:
+				case FieldBase.ControlTypes.CT_LIST_MULTI:
 					return new UserListSectionField();
 
-				case FieldBase.ControlTypes.CompanySelect:
+				case FieldBase.ControlTypes.CT_ORG_LIST:
 				case FieldBase.ControlTypes.Company:
-				case FieldBase.ControlTypes.Organisation:
+				case FieldBase.ControlTypes.CT_ORG_LIST_MULTI:
 					return new OrganisationListSectionField();
 
-				case FieldBase.ControlTypes.ProjectSelect:
-				case FieldBase.ControlTypes.ProjectRelationship:
+				case FieldBase.ControlTypes.CT_PROJECT_LIST:
+				case FieldBase.ControlTypes.CT_PROJECT_LIST_MULTI:
 					return new ProjectListSectionField();
 
-				case FieldBase.ControlTypes.DropDown:
-				case FieldBase.ControlTypes.RadioList:
-				case FieldBase.ControlTypes.BranchSelect:
+				case FieldBase.ControlTypes.CT_YES_NO_QUESTION:
+				case FieldBase.ControlTypes.CT_YES_NO_NA_QUESTION:
+				case FieldBase.ControlTypes.CT_MULTIPLE_CHOICE_QUESTION:
 				case FieldBase.ControlTypes.IndustryClassificationCodeSelect:
 					return new ChoiceSectionField();
 
-				case FieldBase.ControlTypes.UserInput:
+				case FieldBase.ControlTypes.CT_USER:
 					return new UserSectionField();
 
-				case FieldBase.ControlTypes.WbsSelect:
+				case FieldBase.ControlTypes.CT_WBS_ITEM:
 					return new WorkBreakdownStructureSectionField();
 
-				case FieldBase.ControlTypes.CompanyBasicDetail:
+				case FieldBase.ControlTypes.CT_COMPANY:
 					return new CompanySectionField();
 
-				case FieldBase.ControlTypes.TimeInput:
+				case FieldBase.ControlTypes.CT_TIME:
 					return new TimeSectionField();
 
-				case FieldBase.ControlTypes.DateInput:
+				case FieldBase.ControlTypes.CT_DATE:
 					return new DateSectionField();
 
-				case FieldBase.ControlTypes.DateTimeInput:
+				case FieldBase.ControlTypes.CT_DATETIME:
 					return new DateTimeSectionField();
 
-				case FieldBase.ControlTypes.SignatureSelect:
+				case FieldBase.ControlTypes.CT_SIGNATURE_BOX:
 					// The BtApproval signature selector has extra behaviour on it, so needs a different field class
 					if (section != null && section.SectionType == TemplateSection.SectionTypes.Approval)
 					{
@@ -149,40 +149,40 @@ namespace LorneRo.Shared.ViewModel
 
 					return new SignatureSectionField();
 
-				case FieldBase.ControlTypes.NumberInput:
+				case FieldBase.ControlTypes.CT_NUMBER:
 					return new NumericSectionField();
 
-				case FieldBase.ControlTypes.CalcTotal:
+				case FieldBase.ControlTypes.CT_FORMULA:
 					return new FormulaSectionField();
 
-				case FieldBase.ControlTypes.Attachment:
+				case FieldBase.ControlTypes.CT_FILE_ATTACHMENT:
 					return new FileAttachmentSectionField();
 
-				case FieldBase.ControlTypes.ReadOnly:
+				case FieldBase.ControlTypes.CT_READONLY_TEXT:
 					return new ReadOnlySectionField();
 
-				case FieldBase.ControlTypes.ApprovalStatus:
+				case FieldBase.ControlTypes.CT_APPROVAL_STATUS:
 					return new ApprovalStatusSectionField();
 
-				case FieldBase.ControlTypes.Geolocation:
+				case FieldBase.ControlTypes.CT_GEOLOCATION:
 					return new GeolocationSectionField();
 
-				case FieldBase.ControlTypes.Diagram:
+				case FieldBase.ControlTypes.CT_DIAGRAM:
 					return new DiagramSectionField();
 
-				case FieldBase.ControlTypes.TemplateSelect:
+				case FieldBase.ControlTypes.METRO_TEMPLATE:
 					return new TemplateSelectionSectionField();
 
-				case FieldBase.ControlTypes.MultiImage:
+				case FieldBase.ControlTypes.METRO_IMAGES:
 					return new ImagesSectionField();
 
-				case FieldBase.ControlTypes.DateRangeInput:
+				case FieldBase.ControlTypes.METRO_DATE_RANGE:
 					return new DateRangeSectionField();
 
-				case FieldBase.ControlTypes.ProjectSelectWithAllProjects:
+				case FieldBase.ControlTypes.CT_PROJECT:
 					return new ProjectSectionField();
 				
-				case FieldBase.ControlTypes.CustomFilter:
+				case FieldBase.ControlTypes.METRO_CUSTOM_FILTER:
 					return new CustomFilterSectionField();
 
 				default:
@@ -207,7 +207,7 @@ namespace LorneRo.Shared.ViewModel
 		public List<string> CellDependants { get; set; }
 		public bool Unsupported { get; set; }
 
-		public bool SupportsInlineImages => Field?.InlineImageLimit > 0 && Field?.ControlType != FieldBase.ControlTypes.Attachment;
+		public bool SupportsInlineImages => Field?.InlineImageLimit > 0 && Field?.ControlType != FieldBase.ControlTypes.CT_FILE_ATTACHMENT;
 		public bool AllowCaptureInlineImages => SupportsInlineImages && (!(Field?.ReadOnly ?? false) || IsReadOnly());
 
 		[DependsOn(nameof(InlineImages), nameof(IsEnabled))]
@@ -333,7 +333,7 @@ namespace LorneRo.Shared.ViewModel
 		public string DisplayName => Field == null ? Section.Name : Field.DisplayName;
 		public string DisplayNameWithMandatoryMarker => DisplayName + ((Field?.Mandatory ?? false) ? " *" : "");
 
-		public bool IsForFilter => (Field?.FieldType).GetValueOrDefault() == FieldBase.FieldTypes.DateFilter;
+		public bool IsForFilter => (Field?.FieldType).GetValueOrDefault() == FieldBase.FieldTypes.METRO_FILTER;
 		public bool HasValue => !string.IsNullOrWhiteSpace(DisplayValue);
 
 		public virtual string DisplayValue
@@ -342,8 +342,8 @@ namespace LorneRo.Shared.ViewModel
 			{
 				if (Field != null)
 				{
-					if (Field.FieldType == FieldBase.FieldTypes.Project) return ProjectStateContainer.CoreStateContainer.Projects.GetById(Form.ProjectId)?.Name;
-					if (Field.FieldType == FieldBase.FieldTypes.AutoNumber) return Form.SequenceNumber.ToString();
+					if (Field.FieldType == FieldBase.FieldTypes.FT_PROJECT) return ProjectStateContainer.CoreStateContainer.Projects.GetById(Form.ProjectId)?.Name;
+					if (Field.FieldType == FieldBase.FieldTypes.FT_SEQUENCE_NUMBER) return Form.SequenceNumber.ToString();
 				}
 
 				return FormField?.Value;
@@ -373,8 +373,8 @@ namespace LorneRo.Shared.ViewModel
 
 		public virtual bool IsReadOnlyFieldType()
 		{
-			return Field?.FieldType == FieldBase.FieldTypes.AutoNumber ||
-				   Field?.FieldType == FieldBase.FieldTypes.Project ||
+			return Field?.FieldType == FieldBase.FieldTypes.FT_SEQUENCE_NUMBER ||
+				   Field?.FieldType == FieldBase.FieldTypes.FT_PROJECT ||
 				   Field?.FieldType == FieldBase.FieldTypes.CcmDescription ||
 				   Field?.FieldType == FieldBase.FieldTypes.CcmClassification ||
 				   Field?.FieldType == FieldBase.FieldTypes.CcmWbs ||
@@ -383,9 +383,9 @@ namespace LorneRo.Shared.ViewModel
 
 		public virtual bool IsReadOnly()
 		{
-			return Field?.ControlType == FieldBase.ControlTypes.CalcTotal ||
-				   Field?.ControlType == FieldBase.ControlTypes.ReadOnly ||
-				   Field?.ControlType == FieldBase.ControlTypes.Attachment ||
+			return Field?.ControlType == FieldBase.ControlTypes.CT_FORMULA ||
+				   Field?.ControlType == FieldBase.ControlTypes.CT_READONLY_TEXT ||
+				   Field?.ControlType == FieldBase.ControlTypes.CT_FILE_ATTACHMENT ||
 				   IsReadOnlyFieldType();
 		}
 

@@ -98,7 +98,7 @@ namespace LorneRo.Shared.ViewModel
                 if (!SupportsAnnotation)
                     return false;
 
-                bool userHasPermission = ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionType.Read;
+                bool userHasPermission = ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.ReadOnly;
                 bool isSuperIntendant = _app.CurrentUser.UserType == UserType.Superintendent;
 
                 return userHasPermission && isSuperIntendant;
@@ -194,7 +194,7 @@ namespace LorneRo.Shared.ViewModel
             if (storageContainer == null)
                 return false;
 
-            return storageContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionType.Communicate;
+            return storageContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CommunicateRecordsInternally;
         }
 
         public void ListAnnotations()
@@ -248,7 +248,7 @@ namespace LorneRo.Shared.ViewModel
 
             // create a transaction that will be used to push this new DrawingAnnotation to the cloud
             var transaction = ProjectStateContainer.CreateTransaction<DrawingAnnotation>(
-                TransactionType.DrawingAnnotationSave,
+                TransactionType.NEW_DRAWING_ANNOTATION,
                 ProjectStateContainer.DrawingAnnotations,
                 newDrawingAnnotation);
 

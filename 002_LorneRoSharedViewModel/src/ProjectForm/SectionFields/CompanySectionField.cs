@@ -69,7 +69,7 @@ public class CompanySectionField : ListSectionField, ITransactionObserver
         var name = new TemplateSectionField
         {
             Id = -1,
-            ControlType = FieldBase.ControlTypes.Text,
+            ControlType = FieldBase.ControlTypes.CT_TEXT_FIELD,
             FieldType = FieldBase.FieldTypes.String,
             DisplayName = "Name",
             Order = 1
@@ -114,12 +114,12 @@ public class CompanySectionField : ListSectionField, ITransactionObserver
         if (itemToModify.Id == 0)
         {
             itemToModify.IsActive = true;
-            var transaction = stateContainer.CreateTransaction(TransactionType.AddCompany, stateContainer.Companies, itemToModify);
+            var transaction = stateContainer.CreateTransaction(TransactionType.NEW_COMPANY, stateContainer.Companies, itemToModify);
             stateContainer.CommitTransaction(App.CurrentUser, transaction);
         }
         else
         {
-            var transaction = stateContainer.CreateTransaction(TransactionType.EditCompany, stateContainer.Companies, itemToModify);
+            var transaction = stateContainer.CreateTransaction(TransactionType.UPDATE_COMPANY, stateContainer.Companies, itemToModify);
             stateContainer.CommitTransaction(App.CurrentUser, transaction);
         }
         return true;
@@ -144,7 +144,7 @@ public class CompanySectionField : ListSectionField, ITransactionObserver
 
     void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, VelteVik.Data.Api.Transaction transaction, List<EntityRoot> associatedEntities)
     {
-        if (transaction.IsType(TransactionType.AddCompany, TransactionType.EditCompany))
+        if (transaction.IsType(TransactionType.NEW_COMPANY, TransactionType.UPDATE_COMPANY))
             App.SynchronizationContext.Post(state => Reset(), null);
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.Model;

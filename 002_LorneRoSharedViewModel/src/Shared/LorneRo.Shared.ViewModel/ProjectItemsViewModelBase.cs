@@ -132,7 +132,7 @@ namespace LorneRo.Shared.ViewModel
                 UpdateItems();
             };
 
-            var coreUpdateTemplateTransactions = new[] { TransactionType.DownloadSubscribeOfflineSuccess, TransactionType.CollectorSynced, TransactionType.GenerateReportSuccess};
+            var coreUpdateTemplateTransactions = new[] { TransactionType.DownloadSubscribeOfflineSuccess, TransactionType.CollectorSynced, TransactionType.REPORT_GENERATED};
 
             _app.ProjectStateContainerSafe.Transitions
                 .Where(item => coreUpdateTemplateTransactions.Contains(item.TransactionType))
@@ -406,13 +406,13 @@ namespace LorneRo.Shared.ViewModel
             _app.ShowModal(FilterViewModel, true);
         }
 
-        protected TemplateSectionField CreateFilterField(TemplateSection section, FormSection formSection, string name, string value, FieldBase.ControlTypes controlType = FieldBase.ControlTypes.Text)
+        protected TemplateSectionField CreateFilterField(TemplateSection section, FormSection formSection, string name, string value, FieldBase.ControlTypes controlType = FieldBase.ControlTypes.CT_TEXT_FIELD)
         {
             var field = new TemplateSectionField()
             {
                 DisplayName = name,
                 ControlType = controlType,
-                FieldType = FieldBase.FieldTypes.View,
+                FieldType = FieldBase.FieldTypes.METRO_FILTER,
             };
             section.Fields.Add(field);
             formSection.Fields.Add(new FormSectionField() {

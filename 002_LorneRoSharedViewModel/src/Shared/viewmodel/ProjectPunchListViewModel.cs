@@ -86,9 +86,9 @@ namespace LorneRo.Shared.ViewModel
 
         public DateTimeOffset CreatedAt => ((TemplatedItem?.CreatedAt > CreatedAtCutOff) ? TemplatedItem?.CreatedAt : TemplatedItem?.ClientCreatedAt) ?? DateTimeOffset.MinValue;
 
-        public override TransactionType NewTransactionType { get { return TransactionType.PunchListCreated; } }
-        public override TransactionType UpdateTransactionType { get { return TransactionType.PunchListUpdated; } }
-        public override TransactionType DeleteTransactionType { get { return TransactionType.PunchListDeleted; } }
+        public override TransactionType NewTransactionType { get { return TransactionType.NEW_REPORT; } }
+        public override TransactionType UpdateTransactionType { get { return TransactionType.UPDATE_REPORT; } }
+        public override TransactionType DeleteTransactionType { get { return TransactionType.DELETE_REPORT; } }
 
         public ProjectPunchListViewModel(IApp app, IProjectStateContainer projectStateContainer, PunchList punchList):base(app, projectStateContainer)
         {
@@ -99,7 +99,7 @@ namespace LorneRo.Shared.ViewModel
             Date = TemplatedItem.CreatedAt.ToString("dddd dd MMM yyyy hh:mm:ss tt");
 
             #region Commands
-            var hasCommunicate = new Func<bool>(() => _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= Data.Permission.Level.Communicate);
+            var hasCommunicate = new Func<bool>(() => _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CommunicateRecordsInternally);
 
             Commands[nameof(Details)] = new DelegateCommand(() => true, () => ShowDetails());
 

@@ -46,7 +46,7 @@ namespace LorneRo.Shared.ViewModel
             filterForm.Sections.Add(statusFilterFormSection);
 
             CreateFilterField(statusFilterTemplateSection, statusFilterFormSection, "Owner", "",
-                FieldBase.ControlTypes.User).Details = string.Join(",",
+                FieldBase.ControlTypes.CT_LIST_MULTI).Details = string.Join(",",
                         Items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
 
             CreateFilterField(statusFilterTemplateSection, statusFilterFormSection, "Status", "",
@@ -68,7 +68,7 @@ namespace LorneRo.Shared.ViewModel
             filterForm.Sections.Add(searchFilterFormSection);
 
             CreateFilterField(searchFilterTemplateSection, searchFilterFormSection, "Search", "",
-                FieldBase.ControlTypes.StringSingleline);
+                FieldBase.ControlTypes.CT_TEXT_FIELD);
         }
 
         protected override System.Func<ProjectPunchListViewModel, bool> CreateFilter(Dictionary<string, SectionFieldBase> fields)

@@ -20,7 +20,7 @@ namespace LorneRo.Shared.ViewModel
         /// </summary>
         protected override bool IsMultiSelect
         {
-            get { return Field?.ControlType == TemplateSectionFieldBase.ControlTypes.OrganisationListMulti; }
+            get { return Field?.ControlType == TemplateSectionFieldBase.ControlTypes.CT_ORG_LIST_MULTI; }
         }
 
         /// <summary>
@@ -99,10 +99,10 @@ namespace LorneRo.Shared.ViewModel
             // The newer ones handle the List 
             if (modifiedList.Version >= 2)
             {
-                return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UpdateOrganisationList2, ListStateContainer.OrganisationLists, modifiedList);
+                return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UPDATE_ORGANISATION_LIST_2, ListStateContainer.OrganisationLists, modifiedList);
             }
 
-            return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UpdateOrganisationList, ListStateContainer.OrganisationLists, modifiedList);
+            return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UPDATE_ORGANISATION_LIST, ListStateContainer.OrganisationLists, modifiedList);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace LorneRo.Shared.ViewModel
         /// </summary>
         protected override bool IsMultiSelect
         {
-            get { return Field.ControlType == TemplateSectionFieldBase.ControlTypes.ProjectListMulti; }
+            get { return Field.ControlType == TemplateSectionFieldBase.ControlTypes.CT_PROJECT_LIST_MULTI; }
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace LorneRo.Shared.ViewModel
         /// <returns>The Transaction creater</returns>
         protected override UnsubmittedTransaction CreateUpdateTransaction(ProjectList modifiedList)
         {
-            return ListStateContainer.CreateTransaction(TransactionType.UpdateProjectList, ProjectStateContainer.ProjectLists, modifiedList);
+            return ListStateContainer.CreateTransaction(TransactionType.UPDATE_PROJECT_LIST, ProjectStateContainer.ProjectLists, modifiedList);
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace LorneRo.Shared.ViewModel
         void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
         {
             // Reset the list if we've been updated
-            if (transaction.TransactionType == TransactionType.UpdateTemplate || transaction.TransactionType == TransactionType.CreateProjectTemplate)
+            if (transaction.TransactionType == TransactionType.UPDATE_TEMPLATE || transaction.TransactionType == TransactionType.NEW_TEMPLATE)
             {
                 // Drop back on the Form Thread to Allow INotifyPropertyChanged to work correctly on our entity
                 App?.SynchronizationContext?.Post((state) =>

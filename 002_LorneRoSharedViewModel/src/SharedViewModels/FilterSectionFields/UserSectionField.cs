@@ -19,9 +19,9 @@ namespace LorneRo.Shared.ViewModel
         private static readonly TransactionType[] ResetTransactions =
         {
             // Use the list tranactions, since they always proceed the user list transactions in a list and they reset the whole list anyway
-            TransactionType.UpdateProjectList,
-            TransactionType.UpdateOrganisationList,
-            TransactionType.UpdateOrganisationList2,
+            TransactionType.UPDATE_PROJECT_LIST,
+            TransactionType.UPDATE_ORGANISATION_LIST,
+            TransactionType.UPDATE_ORGANISATION_LIST_2,
         };
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace LorneRo.Shared.ViewModel
             base.SetTypedValue(value);
 
             // And also store the UserId
-            if (Field.FieldType != TemplateSectionFieldBase.FieldTypes.UsersSelection)
+            if (Field.FieldType != TemplateSectionFieldBase.FieldTypes.FT_USER_DEFINED)
             {
                 FormField.UserId = FieldOptions.GetSelectedIds().FirstOrDefaultInt32();
             }
@@ -77,11 +77,11 @@ namespace LorneRo.Shared.ViewModel
 
             switch (Field.FieldType)
             {
-                case TemplateSectionFieldBase.FieldTypes.UsersSelection:
+                case TemplateSectionFieldBase.FieldTypes.FT_USER_DEFINED:
                     projMembers = projMembers.Where(item => ProjectStateContainer.GetAllowedTemplatesForUser(item.Item2).Contains(Template.Id)).ToList();
                     break;
 
-                case TemplateSectionFieldBase.FieldTypes.Approver:
+                case TemplateSectionFieldBase.FieldTypes.FT_APPROVAL_APPROVER:
 
                     // Default to all approvers, narrowed down if the Approver Type is found
                     title = "Approvers";
@@ -109,7 +109,7 @@ namespace LorneRo.Shared.ViewModel
             // Create a new SectionFieldOptions
             return new SectionFieldOptions(this)
             {
-                RequiresSelection = Field.FieldType == TemplateSectionFieldBase.FieldTypes.UsersSelection,
+                RequiresSelection = Field.FieldType == TemplateSectionFieldBase.FieldTypes.FT_USER_DEFINED,
                 DisplayName = title
             }
             .SetOptions(items, null, ids, id =>
@@ -153,7 +153,7 @@ namespace LorneRo.Shared.ViewModel
         {
             // Clear the Options and refill
             if (ResetTransactions.Contains(transaction.TransactionType) ||
-                (((Field?.FieldType == TemplateSectionFieldBase.FieldTypes.UsersSelection) && OwnedByResetTransactions.Contains(transaction.TransactionType))))
+                (((Field?.FieldType == TemplateSectionFieldBase.FieldTypes.FT_USER_DEFINED) && OwnedByResetTransactions.Contains(transaction.TransactionType))))
             {
                 // Switch to the Main Thread
                 App?.SynchronizationContext?.Post((state) =>

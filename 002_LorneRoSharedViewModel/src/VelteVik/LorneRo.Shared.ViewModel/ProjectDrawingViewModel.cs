@@ -129,11 +129,11 @@ namespace LorneRo.Shared.ViewModel
             get { return string.Format("Uploaded by {0} on {1:dddd dd MMM yyyy}", UploadedBy?.Name, TemplatedItem?.CreatedAt); }
         }
 
-        public override TransactionType NewTransactionType { get { return TransactionType.ApeDrawingsAddAtMobile; } }
+        public override TransactionType NewTransactionType { get { return TransactionType.NEW_DRAWING; } }
 
-        public override TransactionType UpdateTransactionType { get { return TransactionType.ApeDrawingsEditAtMobile; } }
+        public override TransactionType UpdateTransactionType { get { return TransactionType.UPDATE_DRAWING; } }
 
-        public override TransactionType DeleteTransactionType { get { return TransactionType.ApeDrawingsDeleteAtMobile; } }
+        public override TransactionType DeleteTransactionType { get { return TransactionType.DELETE_DRAWING; } }
 
         public ProjectDrawingViewModel(IApp app, IProjectStateContainer projectStateContainer, VelteVik.Data.Storage.Model.Drawing drawing)
             : base(app, projectStateContainer)
@@ -259,11 +259,11 @@ namespace LorneRo.Shared.ViewModel
             {
                 UserId = currentUser.Id,
                 DrawingId = TemplatedItem.Id,
-                EventType = UserDrawingEventType.Viewed,
+                EventType = UserDrawingEventType.DrawingViewed,
                 OccurredAt = DateTimeOffset.Now,
             };
 
-            var transaction = _projectStateContainer.CreateTransaction(TransactionType.ApeDrawingsUserEvents, _projectStateContainer.UserDrawingEvents, apiModel);
+            var transaction = _projectStateContainer.CreateTransaction(TransactionType.NEW_USER_DRAWING_EVENT, _projectStateContainer.UserDrawingEvents, apiModel);
             _projectStateContainer.CommitTransaction(_app.CurrentUser, transaction);
 
             var drawingData = await Task.Run(() => _projectStateContainer.GetDrawing(TemplatedItem));

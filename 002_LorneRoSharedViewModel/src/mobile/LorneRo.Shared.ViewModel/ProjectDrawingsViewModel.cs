@@ -84,7 +84,7 @@ namespace LorneRo.Shared.ViewModel
             CreateFilterField(
                 filterSection, filterFormSection,
                 "WBS", string.Empty,
-                FieldBase.ControlTypes.WorkBreakdownStructure
+                FieldBase.ControlTypes.CT_WBS_ITEM
                 ).Details = GetWbsFilterDataString();
 
             CreateFilterField(
@@ -121,7 +121,7 @@ namespace LorneRo.Shared.ViewModel
             CreateFilterField(
                 searchSection, searchFormSection,
                 "Search", string.Empty,
-                FieldBase.ControlTypes.ShortAnswer
+                FieldBase.ControlTypes.CT_TEXT_FIELD
                 );
         }
 

@@ -18,7 +18,7 @@ namespace LorneRo.Shared.WebApi
         protected override int? GetRfiResponseStatus(ProjectMemoViewModel viewModel)
         {
             if (viewModel.TemplatedItem.Status != MemoStatus.SentToComplete && 
-                (viewModel.TemplatedItem.RfiResponseStatus == MemoRequestForInformationResponseStatus.Answered ||
+                (viewModel.TemplatedItem.RfiResponseStatus == MemoRequestForInformationResponseStatus.ResponseReceived ||
                 viewModel.TemplatedItem.RfiResponseStatus == MemoRequestForInformationResponseStatus.NotRequired))
             {
                 return (int)viewModel.TemplatedItem.RfiResponseStatus;

@@ -220,7 +220,7 @@ namespace LorneRo.Shared.WebApi
 				}
 			}
 
-			var unsubmittedTransaction =_projectStateContainer.CreateTransaction (TransactionType.UpdateProjectList, _projectStateContainer.ProjectLists, projectList);
+			var unsubmittedTransaction =_projectStateContainer.CreateTransaction (TransactionType.UPDATE_PROJECT_LIST, _projectStateContainer.ProjectLists, projectList);
 
             var app = Container.Get<IApp>();
 
@@ -269,7 +269,7 @@ namespace LorneRo.Shared.WebApi
 				}
 			}
 
-			var unsubmittedTransaction = container.CreateTransaction (TransactionType.UpdateOrganisationList, container.OrganisationLists, organisationList);
+			var unsubmittedTransaction = container.CreateTransaction (TransactionType.UPDATE_ORGANISATION_LIST, container.OrganisationLists, organisationList);
 
 			// check what we submitted is what we're persisting
 			var updateOrganisationListTransactionHash = JsonConvert.DeserializeObject<UpdateOrganisationListTransactionHash> (unsubmittedTransaction.Submitted);
@@ -333,7 +333,7 @@ namespace LorneRo.Shared.WebApi
 			    }
 			}
 
-			var unsubmittedTransaction = container.CreateTransaction (TransactionType.UpdateOrganisationList_v2, container.OrganisationLists, organisationList);
+			var unsubmittedTransaction = container.CreateTransaction (TransactionType.UPDATE_ORGANISATION_LIST_2, container.OrganisationLists, organisationList);
 
 			// check what we submitted is what we're persisting
 			var updateOrganisationListTransactionHash = JsonConvert.DeserializeObject<UpdateOrganisationListTransactionHash> (unsubmittedTransaction.Submitted);

@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 
 namespace LorneRo.Shared.ViewModel
 {
-    using Common;
 
     public abstract class ProjectTemplatedItemsViewModelBase<TEntity, TViewModel> : ProjectItemsViewModelBase<TEntity, TViewModel>
         where TEntity : EntityRoot, IFormBase, ILazyEntityRoot
@@ -51,7 +50,7 @@ namespace LorneRo.Shared.ViewModel
 
             var options = new SectionFieldOptions(null);
 
-            if (ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) > PermissionLevel.NoAccess)
+            if (ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) > PermissionLevel.None)
             {
                 options.SetOptions(publishedTemplatesLatest.Select(item => new SectionFieldOption(item.published.Name) { Tag = item.published }).ToList(), null, null, null, true);
             }
@@ -115,7 +114,7 @@ namespace LorneRo.Shared.ViewModel
 
         protected void Create()
         {
-            if (this.ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) <= PermissionLevel.NoAccess)
+            if (this.ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) <= PermissionLevel.None)
             {
                 _app.ShowMessage(new AppMessage() { Title = "Permission Error", Text = "You do not have permission to create records for this project - please check with your administrator." });
             }
@@ -131,7 +130,7 @@ namespace LorneRo.Shared.ViewModel
 
             var userType = _app.CurrentUser.UserType;
 
-            if (userType != UserType.ProjectAdministrator)
+            if (userType != UserType.Operator)
             {
                 result = result.Where(item => item.CreatedByUserId == _app.CurrentUser.Id || item.OwnedByUserId == _app.CurrentUser.Id);
 

@@ -70,7 +70,7 @@ namespace LorneRo.Shared.ViewModel
         {
             get
             {
-                return TransactionType.ActionInsert;
+                return TransactionType.NEW_ACTION;
             }
         }
 
@@ -78,7 +78,7 @@ namespace LorneRo.Shared.ViewModel
         {
             get
             {
-                return TransactionType.ActionUpdate;
+                return TransactionType.UPDATE_ACTION;
             }
         }
 
@@ -86,7 +86,7 @@ namespace LorneRo.Shared.ViewModel
         {
             get
             {
-                return TransactionType.ActionDelete;
+                return TransactionType.DELETE_ACTION;
             }
         }
 
@@ -110,9 +110,9 @@ namespace LorneRo.Shared.ViewModel
             base.EnsureActions();
 
             Func<bool> isProjectSynced = () => this._app.GetSubscribedProjectsForServer(this._projectStateContainer.ServerApi).FirstOrDefault(item => item.ProjectId == this._projectStateContainer.Project.Id)?.SyncCompleted ?? false;
-            Func<bool> isItemSynced = () => this.ErrorResponse == ErrorResponse.OK;
+            Func<bool> isItemSynced = () => this.ErrorResponse == ErrorResponse.None;
             Func<bool> hasWrite = () => isItemSynced() && isProjectSynced() && CanEdit(this._projectStateContainer, TemplatedItem);
-            Func<bool> hasEditorWrite = () => isItemSynced() && isProjectSynced() && _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= Data.Storage.Permission.PermissionLevelType.ProjectEditor;
+            Func<bool> hasEditorWrite = () => isItemSynced() && isProjectSynced() && _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.EditProject;
             Func<bool> canCreateTemplate = () => this.ProjectStateContainer.GetAllowedTemplatesForUser(this._app.CurrentUser).Contains(this.TemplatedItem.TemplateId);
 
             this.Commands["Details"] = new DelegateCommand(() => true, () => 
@@ -155,10 +155,10 @@ namespace LorneRo.Shared.ViewModel
 
             this.Commands["MarkReady"] = new DelegateCommand(() =>
             {
-                return hasWrite() && this.TemplatedItem?.Status != ApeActionStatus.Draft && this.TemplatedItem.Status != ApeActionStatus.Ready;
+                return hasWrite() && this.TemplatedItem?.Status != ApeActionStatus.Draft && this.TemplatedItem.Status != ApeActionStatus.ReadyForInspection;
             }, async () =>
             {
-                await this.Mark(ApeActionStatus.Ready);
+                await this.Mark(ApeActionStatus.ReadyForInspection);
             }) { Label = "Mark as Ready" };
 
             this.Commands["MarkDisputed"] = new DelegateCommand(() =>
@@ -218,9 +218,9 @@ namespace LorneRo.Shared.ViewModel
                 return false;
             }
 
-            if (this._app.CurrentUser.UserType == UserType.Client)
+            if (this._app.CurrentUser.UserType == UserType.External)
             {
-                return hasWrite && (this.TemplatedItem?.Status == ApeActionStatus.Ready || this.TemplatedItem?.Status == ApeActionStatus.Disputed);
+                return hasWrite && (this.TemplatedItem?.Status == ApeActionStatus.ReadyForInspection || this.TemplatedItem?.Status == ApeActionStatus.Disputed);
             }
 
             return hasWrite;
@@ -233,7 +233,7 @@ namespace LorneRo.Shared.ViewModel
                 return false;
             }
 
-            if (this._app.CurrentUser.UserType == UserType.Client)
+            if (this._app.CurrentUser.UserType == UserType.External)
             {
                 return false;
             }
@@ -318,7 +318,7 @@ namespace LorneRo.Shared.ViewModel
             var field = sectionField.Field;
             var formField = sectionField.FormField;
 
-            if (field.FieldType == FieldBase.FieldTypes.Company)
+            if (field.FieldType == FieldBase.FieldTypes.FT_COMPANY)
             {
                 formField.ValueIds = form.CompanyId.ToInt32List();
 

@@ -4,11 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using VelteVik.Common;
 using VelteVik.Data.Api;
-using VelteVik.Data.Partition;
-using VelteVik.Data.Serialization;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.Model;
-using Complete = VelteVik.Data.Api.Complete;
 using Enum = System.Enum;
 using Task = System.Threading.Tasks.Task;
 
@@ -25,9 +22,9 @@ namespace LorneRo.Shared.ViewModel
             #region Command
             {
                 var isSynced = new Func<bool>(() => _app.GetSubscribedProjectsForServer(ProjectStateContainer.ServerApi).FirstOrDefault(item => item.ProjectId == ProjectStateContainer.Project.Id)?.SyncCompleted ?? false);
-                var hasWrite = new Func<bool>(() => isSynced() && ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= Complete.ProjectPermissionLevel.Write);
+                var hasWrite = new Func<bool>(() => isSynced() && ProjectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CreateRecords);
 
-                var isStandardUser = new Func<bool>(() => _app.CurrentUser.UserType == UserType.ApplicationOrganizationMember);
+                var isStandardUser = new Func<bool>(() => _app.CurrentUser.UserType == UserType.Standard);
 
                 Commands["PunchLists"] = new DelegateCommand(() => isStandardUser(), () => { /*unusued*/ });
                 Commands["CreatePunchList"] = new DelegateCommand(() => isStandardUser() && hasWrite(), () => CreatePunchList());
@@ -54,7 +51,7 @@ namespace LorneRo.Shared.ViewModel
 
         protected override bool IsTemplateAllowed(Template template)
         {
-            return template.TemplateType == TemplateType.Action;
+            return template.TemplateType == TemplateType.ACTION;
         }
 
         protected override SortedObservableCollection<ProjectActionViewModel> CreateItemsContainer()
@@ -93,26 +90,26 @@ namespace LorneRo.Shared.ViewModel
             var actionFilterFormSection = new FormSection { SectionId = actionFilterSection.Id };
             filterForm.Sections.Add(actionFilterFormSection);
 
-            var templateStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Template", "", Field.ControlTypes.Selection_MultiSelect_Usertype_CheckBox);
+            var templateStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Template", "", FieldBase.ControlTypes.METRO_TEMPLATE);
             templateStringFilterField.Details = String.Join(",", Items.Select(item => item.Template.DraftTemplateId).Where(item => item.HasValue).Distinct());
 
-            var actionTypeStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Type", "", Field.ControlTypes.Action_String);
+            var actionTypeStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Type", "", FieldBase.ControlTypes.Action_String);
             actionTypeStringFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.ActionType).Distinct());
 
-            var wbsFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "WBS Item", "", Field.ControlTypes.Selection_WorkBreakdownStructure_NoFormatting);
+            var wbsFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "WBS Item", "", FieldBase.ControlTypes.CT_WBS_ITEM);
             wbsFilterField.Details = GetWbsFilterDataString();
 
-            var companyFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Company", "", Field.ControlTypes.Selection_Any_Company_List);
+            var companyFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Company", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             companyFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.CompanyId).Where(item => item.HasValue).Distinct());
 
-            var ownerFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Owner", "", Field.ControlTypes.Selection_Any_User_List);
+            var ownerFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Owner", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             ownerFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
 
-            var statusStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Status", "", Field.ControlTypes.Action_String);
+            var statusStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Status", "", FieldBase.ControlTypes.Action_String);
             statusStringFilterField.Details = String.Join(",", Items.Select(item => item.Status).Distinct());
 
 
-            var dateFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Date", "", Field.ControlTypes.Date_Range);
+            var dateFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Date", "", FieldBase.ControlTypes.METRO_DATE_RANGE);
 
             var searchSection = new TemplateSection { Name = "Action Search" };
             filterTemplate.Sections.Add(searchSection);
@@ -120,7 +117,7 @@ namespace LorneRo.Shared.ViewModel
             var searchFormSection = new FormSection { SectionId = searchSection.Id };
             filterForm.Sections.Add(searchFormSection);
 
-            CreateFilterField(searchSection, searchFormSection, "Search", "", Field.ControlTypes.Action_Text);
+            CreateFilterField(searchSection, searchFormSection, "Search", "", FieldBase.ControlTypes.CT_TEXT_FIELD);
         }
 
         protected override Func<ProjectActionViewModel, bool> CreateFilter(Dictionary<string, SectionFieldBase> fields)
@@ -218,7 +215,7 @@ namespace LorneRo.Shared.ViewModel
             var formSection = new FormSection { SectionId = section.Id };                 
             form.Sections.Add(formSection);
 
-            CreateFilterField(section, formSection, "Name", "", Field.ControlTypes.Action_Text);
+            CreateFilterField(section, formSection, "Name", "", FieldBase.ControlTypes.CT_TEXT_FIELD);
             
             var viewModel = new FilterViewModel(_app, ProjectStateContainer)
             {
@@ -247,7 +244,7 @@ namespace LorneRo.Shared.ViewModel
                         Filters = PunchListFilter.Clone<PunchListFilter>()
                     };
 
-                    var transaction = ProjectStateContainer.CreateTransaction<PunchList>(TransactionType.CreatePunchList, ProjectStateContainer.PunchLists, punchList);
+                    var transaction = ProjectStateContainer.CreateTransaction<PunchList>(TransactionType.NEW_REPORT, ProjectStateContainer.PunchLists, punchList);
                     ProjectStateContainer.CommitTransaction(_app.CurrentUser, transaction);
 
                     _app.DismissModal();

@@ -84,7 +84,7 @@ namespace LorneRo.Shared.ViewModel
 			var commands = new Dictionary<string, ICommand>();
 			var app = Container.Get<IApp>();
 
-			Func<bool> hasWrite = () => ProjectStateContainer.GetPermissionLevelForUser(app.CurrentUser) >= UserProjectPermissionLevel.Write;
+			Func<bool> hasWrite = () => ProjectStateContainer.GetPermissionLevelForUser(app.CurrentUser) >= PermissionLevel.CreateRecords;
 
 			commands["Clear"] = new DelegateCommand(() => hasWrite() && HasValue, () => Clear()) { Label = "Clear" };
 

@@ -14,7 +14,7 @@ namespace LorneRo.Shared.ViewModel
 {
     public class ChoiceSectionField : ListSectionField, ITransactionObserver
     {
-        static readonly TransactionType[] ResetupCommandsTransactions = new[] { TransactionType.CreateAction, TransactionType.UpdateAction, TransactionType.SyncDown, TransactionType.SyncUp };
+        static readonly TransactionType[] ResetupCommandsTransactions = new[] { TransactionType.NEW_ACTION, TransactionType.UPDATE_ACTION, TransactionType.SyncDown, TransactionType.SyncUp };
 
         public ChoiceSectionField()
         {
@@ -118,13 +118,13 @@ namespace LorneRo.Shared.ViewModel
                 {
                     switch (DraftAttachedFormTemplate?.TemplateType)
                     {
-                        case TemplateType.Action:
+                        case TemplateType.ACTION:
                             _attachedForm = ProjectStateContainer.FindEntityForEntityReference(ProjectStateContainer.Actions, FormField.LinkedBaseFormId);
                             break;
-                        case TemplateType.Form:
+                        case TemplateType.FORM:
                             _attachedForm = ProjectStateContainer.FindEntityForEntityReference(ProjectStateContainer.Forms, FormField.LinkedBaseFormId);
                             break;
-                        case TemplateType.Memo:
+                        case TemplateType.MEMO_GENERAL:
                         case TemplateType.GenericMemo:
                         case TemplateType.GenericMemoJP:
                             _attachedForm = ProjectStateContainer.FindEntityForEntityReference(ProjectStateContainer.Memos, FormField.LinkedBaseFormId);
@@ -209,13 +209,13 @@ namespace LorneRo.Shared.ViewModel
             {
                 switch (Field.ControlType)
                 {
-                    case FieldBase.ControlTypes.YesNoButton:
+                    case FieldBase.ControlTypes.CT_YES_NO_QUESTION:
                         return new List<string> { "Yes", "No" };
-                    case FieldBase.ControlTypes.YesNoNAButton:
+                    case FieldBase.ControlTypes.CT_YES_NO_NA_QUESTION:
                         return new List<string> { "Yes", "No", "N/A" };
                     case FieldBase.ControlTypes.ABC_CS:
                         return new List<string> { "A", "B", "C" };
-                    case FieldBase.ControlTypes.ListBox:
+                    case FieldBase.ControlTypes.CT_MULTIPLE_CHOICE_QUESTION:
                         return Field.Answers;
                     default:
                         return new List<string>();
@@ -366,11 +366,11 @@ namespace LorneRo.Shared.ViewModel
 
         private void PrefillAttachedActionFields(Template publishedTemplate, ApeAction action)
         {
-            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.ApePickerActionType, Field.ActionPrefills?.ActionType);
-            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.FullActionDescription, Field.ActionPrefills?.Description);
+            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.FT_TYPE, Field.ActionPrefills?.ActionType);
+            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.FT_DESCRIPTION, Field.ActionPrefills?.Description);
             action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.ReceiveActionDescription, Field.ActionPrefills?.ShortDescription);
-            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.YesNoActionRequired, Field.ActionPrefills?.ActionRequired);
-            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.ExternalReference, Field.ActionPrefills?.ExternalReference);
+            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.FT_ACTION_REQUIRED, Field.ActionPrefills?.ActionRequired);
+            action.SetFieldValue(publishedTemplate, item => item.FieldType == FieldBase.FieldTypes.FT_EXTERNAL_REFERENCE, Field.ActionPrefills?.ExternalReference);
         }
 
         private void ProjectActionViewModel_PreSave(object sender, UnsubmittedTransaction e)
@@ -391,11 +391,11 @@ namespace LorneRo.Shared.ViewModel
 
         private IProjectItemSelectorViewModel GetItemSelectorViewModel()
         {
-            if (DraftAttachedFormTemplate.TemplateType == TemplateType.Action)
+            if (DraftAttachedFormTemplate.TemplateType == TemplateType.ACTION)
             {
                 return new ProjectActionsSelectorViewModel(ProjectStateContainer, LinkedDraftTemplateId);
             }
-            else if (DraftAttachedFormTemplate.TemplateType == TemplateType.Form)
+            else if (DraftAttachedFormTemplate.TemplateType == TemplateType.FORM)
             {
                 return new ProjectFormsSelectorViewModel(ProjectStateContainer, LinkedDraftTemplateId);
             }

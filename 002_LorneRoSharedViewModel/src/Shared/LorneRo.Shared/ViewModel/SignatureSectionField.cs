@@ -112,7 +112,7 @@ namespace LorneRo.Shared.ViewModel
             base.SetTypedValue(value);
             if (FieldHasValue())
             {
-                var date = Parent.Items.FirstOrDefault(item => item.Field.ControlType == FieldBase.ControlTypes.Date) as DateSectionField;
+                var date = Parent.Items.FirstOrDefault(item => item.Field.ControlType == FieldBase.ControlTypes.CT_DATE) as DateSectionField;
                     
                 if (date != null)
                 {

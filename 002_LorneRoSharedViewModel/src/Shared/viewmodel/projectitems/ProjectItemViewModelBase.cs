@@ -8,7 +8,6 @@ using VelteVik.Data.Api;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Data.Storage.Model;
-using VelteVik.LocalResources;
 using System.Threading.Tasks;
 
 namespace LorneRo.Shared.ViewModel

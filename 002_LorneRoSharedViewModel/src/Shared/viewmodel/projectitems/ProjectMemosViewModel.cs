@@ -19,7 +19,7 @@ namespace LorneRo.Shared.ViewModel
 
         protected override bool IsTemplateAllowed(Template template)
         {
-            return template.TemplateType == TemplateType.General
+            return template.TemplateType == TemplateType.MEMO_GENERAL
                 || template.TemplateType == TemplateType.Transmittal
                 || template.TemplateType == TemplateType.DailyReport;
         }
@@ -128,7 +128,7 @@ namespace LorneRo.Shared.ViewModel
                 filterSection,
                 formFilterSection,
                 "Date", "",
-                FieldBase.ControlTypes.DateRange
+                FieldBase.ControlTypes.METRO_DATE_RANGE
             );
 
             var searchSection = new TemplateSection
@@ -145,7 +145,7 @@ namespace LorneRo.Shared.ViewModel
                 searchSection,
                 formSearchSection,
                 "Search", "",
-                FieldBase.ControlTypes.SingleLine
+                FieldBase.ControlTypes.CT_TEXT_FIELD
             );
         }
 

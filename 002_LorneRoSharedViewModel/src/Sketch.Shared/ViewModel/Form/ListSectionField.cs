@@ -1,4 +1,3 @@
-using VelteVik.Data.Helpers;
 using VelteVik.Data.Storage.DbModel;
 using VelteVik.Data.Storage.Model;
 using VelteVik.Common;
@@ -118,7 +117,7 @@ namespace LorneRo.Shared.ViewModel
                 optionIds = optionIds.OrderBy(item => item).ToList();
             }
 
-            return new SectionFieldOptions(this) { MultiSelect = Field.ControlType == FieldBase.ControlTypes.EntityList }
+            return new SectionFieldOptions(this) { MultiSelect = Field.ControlType == FieldBase.ControlTypes.CT_LIST_MULTI }
                 .SetOptions(optionIds, chosenIds);
         }
     }
@@ -232,7 +231,7 @@ namespace LorneRo.Shared.ViewModel
 					section.Fields.Add(new TemplateSectionField
 						{
 							Id = -1,
-							ControlType = VelteVik.Data.Storage.Model.FieldBase.ControlTypes.Text,
+							ControlType = VelteVik.Data.Storage.Model.FieldBase.ControlTypes.CT_TEXT_FIELD,
 							FieldType = VelteVik.Data.Storage.Model.FieldBase.FieldTypes.Text,
 							DisplayName = "Name",
 							Order = 1

@@ -121,7 +121,7 @@ namespace LorneRo.Shared.ViewModel
             get 
             {
                 return CoreStateContainer?.Organisation?.SiteAssistantEnabled == true
-                    && App.CurrentUser.UserType == UserType.Admin;
+                    && App.CurrentUser.UserType == UserType.Operator;
             }
         }
 
@@ -337,7 +337,7 @@ namespace LorneRo.Shared.ViewModel
             var currentProject = Projects.FirstOrDefault(item => item.Project.Id == currentProjectId);
             if (currentProject != null)
             {
-                if (currentProject.Project.Active == false || currentProject.GetPermissionLevelForUser(_app.CurrentUser) == PermissionLevel.NoAccess)
+                if (currentProject.Project.Active == false || currentProject.GetPermissionLevelForUser(_app.CurrentUser) == PermissionLevel.None)
                 {
                     currentProject = null;
                 }
@@ -368,7 +368,7 @@ namespace LorneRo.Shared.ViewModel
                 if (tag == null || tag.Item1 != CurrentProject.Project || tag.Item2 != currentUserType || tag.Item3 != currentProjectSnapshot)
                 {
                     projectMenu.Items.Clear();
-                    if (currentUserType != UserType.Client)
+                    if (currentUserType != UserType.External)
                     {
                         projectMenu.Items.Add(new MenuItem { Key = "ProjectNewsfeed", Caption = "Newsfeed", Icon = new ApeIcon(ApeIconGlyph.News, null, null) });
                     }
@@ -378,7 +378,7 @@ namespace LorneRo.Shared.ViewModel
                     }
                     projectMenu.Items.Add(new MenuItem { Key = "ProjectForms", Caption = "Forms", Icon = new ApeIcon(ApeIconGlyph.File, null, null) });
                     projectMenu.Items.Add(new MenuItem { Key = "ProjectActions", Caption = "Actions", Icon = new ApeIcon(ApeIconGlyph.Actions, null, null) });
-                    if (currentUserType != UserType.Client)
+                    if (currentUserType != UserType.External)
                     {
                         projectMenu.Items.Add(new MenuItem { Key = "ProjectDrawings", Caption = "Drawings & docs", Icon = new ApeIcon(ApeIconGlyph.Drawings, null, null) });
                     }
@@ -402,7 +402,7 @@ namespace LorneRo.Shared.ViewModel
                 adminMenu = new MenuItem { Key = "Admin" };
                 MainMenu.Add(adminMenu);
             }
-            if (currentUserType == UserType.Admin)
+            if (currentUserType == UserType.Operator)
             {
                 adminMenu.Caption = "Admin";
                 adminMenu.Icon = new ApeIcon(ApeIconGlyph.Cog, null, null);
@@ -411,7 +411,7 @@ namespace LorneRo.Shared.ViewModel
                     adminMenu.Items.Add(new MenuItem { Key = "AdminNewsfeed", Caption = "Admin newsfeed", Icon = new ApeIcon(ApeIconGlyph.News, null, null) });
                     
                     var createProjectCommand = new MenuItemCommand { Key = "CreateNewProject", Caption = "Create new project", Icon = new ApeIcon(ApeIconGlyph.CreateNewProject, null, null), Command = new DelegateCommand(() => _app.CurrentUser.CanCreateProjects, () => _app.LaunchUrl("~/projects/new")) };
-                    var manageProjectCommand = new MenuItemCommand { Key = "ManageProject", Caption = "Manage project", Icon = new ApeIcon(ApeIconGlyph.ManageProject, null, null), Command = new DelegateCommand(() => CurrentProject != null && CurrentProject.GetPermissionLevelForUser(_app.CurrentUser) == PermissionLevel.Management, () => _app.LaunchUrl("~/projects/" + CurrentProject.Project.Id)) };
+                    var manageProjectCommand = new MenuItemCommand { Key = "ManageProject", Caption = "Manage project", Icon = new ApeIcon(ApeIconGlyph.ManageProject, null, null), Command = new DelegateCommand(() => CurrentProject != null && CurrentProject.GetPermissionLevelForUser(_app.CurrentUser) == PermissionLevel.EditProject, () => _app.LaunchUrl("~/projects/" + CurrentProject.Project.Id)) };
                     var commands = new List<DelegateCommand>{(DelegateCommand) createProjectCommand.Command, (DelegateCommand) manageProjectCommand.Command};
                     _coreStateContainer
                         .ObserveProperty("Transactions")
@@ -644,7 +644,7 @@ namespace LorneRo.Shared.ViewModel
 
         void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
         {
-            if (transaction.TransactionType == TransactionType.UserEdited && _app.CurrentUser != null)
+            if (transaction.TransactionType == TransactionType.UPDATE_USER && _app.CurrentUser != null)
             {
                 _app.CurrentUser = stateContainer.Users.GetById(_app.CurrentUser.Id);
                 _app.SynchronizationContext.Post(state =>
@@ -653,7 +653,7 @@ namespace LorneRo.Shared.ViewModel
                     BuildMenu();
                 }, null);
             }
-            else if (transaction.TransactionType == TransactionType.ProjectEdited)
+            else if (transaction.TransactionType == TransactionType.UPDATE_PROJECT)
             {
                 if (associatedEntities.FirstOrDefault(a => a is Organisation) is Organisation)
                 {

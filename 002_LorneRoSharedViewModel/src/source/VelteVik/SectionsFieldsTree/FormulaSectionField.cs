@@ -15,7 +15,7 @@ namespace LorneRo.Shared.ViewModel
         public String Value { get; set; }
         
         public static FormulaResult TextValue(String v) { return new FormulaResult() { Type = FormulaResultType.TextValue, Value = v }; }
-        public static FormulaResult NumberValue(String v) { return new FormulaResult() { Type = v != null ? FormulaResultType.NumberValue : FormulaResultType.NameValue, Value = v }; }
+        public static FormulaResult NumberValue(String v) { return new FormulaResult() { Type = v != null ? FormulaResultType.NumberValue : FormulaResultType.UndefinedValue, Value = v }; }
         public static FormulaResult NumberValue(int? v) { return NumberValue(v.HasValue ? v.Value.ToString() : null); }
         public static FormulaResult NumberValue(double? v) { return NumberValue(v.HasValue ? v.Value.ToString() : null); }
         public static FormulaResult TimeValue(String v) { return new FormulaResult() { Type = FormulaResultType.TimeValue, Value = v }; }

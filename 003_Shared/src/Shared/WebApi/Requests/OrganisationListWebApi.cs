@@ -65,7 +65,7 @@ namespace LorneRo.Shared.WebApi
 				orderedFields = new List<OrganisationListField>(){
 					new OrganisationListField{
 						DisplayName = "Name",
-						ControlType = FieldBase.ControlTypes.SingleLineText
+						ControlType = FieldBase.ControlTypes.CT_TEXT_FIELD
 					}
 				};
 			}
@@ -110,7 +110,7 @@ namespace LorneRo.Shared.WebApi
 		}
 
 		protected string GetColumnTypeFromControlType(FieldBase.ControlTypes controlType){
-			if (controlType == FieldBase.ControlTypes.Number) {
+			if (controlType == FieldBase.ControlTypes.CT_NUMBER) {
 				return "number";
 			} else {
 				return "string";
@@ -155,7 +155,7 @@ namespace LorneRo.Shared.WebApi
 				orderedFields = new List<OrganisationListField> () {
 					new OrganisationListField {
 						DisplayName = "Name",
-						ControlType = FieldBase.ControlTypes.SingleLineText
+						ControlType = FieldBase.ControlTypes.CT_TEXT_FIELD
 					}
 				};
 			}

@@ -66,6 +66,27 @@ namespace VelteVik.Data.Storage.Model {
             METRO_TEMPLATE = 1001,
             METRO_DATE_RANGE = 1004,
             METRO_CUSTOM_FILTER = 1005,
+            Company,
+            PeopleList,
+            IndustryClassificationCodeSelect,
+            ABC_CS,
+            Camera,
+            ImageView,
+            Label,
+            Email,
+            MultiStatus,
+            Action_String,
+            Custom,
+            DropDownMultiList,
+            ExternalSelectMulti,
+            ExternalSelectSingle,
+            UserMulti,
+            SingleOptionOr,
+            DropdownWithAddendum,
+            DateTimezoneOffsetBumpToday,
+            Dropdown,
+            PeoplePicker,
+            MultiImageGallery,
         }
 
         public enum FieldTypes {
@@ -95,6 +116,21 @@ namespace VelteVik.Data.Storage.Model {
 
             //VelteVik only types.
             METRO_FILTER = 1000,
+            String,
+            Text,
+            AttachTo,
+            EnforceResponse,
+            EstDateOfResponse,
+            SendCopyTo,
+            CcmDescription,
+            CcmClassification,
+            CcmWbs,
+            FormStatus,
+            RelatedFormChoice,
+            ReceiveActionDescription,
+            Statement,
+            TextValue,
+            ShortDateTime,
         }
     }
 }

@@ -23,6 +23,10 @@ namespace VelteVik.Data.Api
         DeletedFromServer,
 
         [Display("Nothing to Update")]
-        NothingToUpdate
+        NothingToUpdate,
+        ErrorsExist,
+        TimestampsChanged,
+        UnsubmittedTransactionExists,
+        UserNoLongerValid,
     }
 }

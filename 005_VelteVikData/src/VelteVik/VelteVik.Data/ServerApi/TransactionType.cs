@@ -106,6 +106,13 @@ namespace VelteVik.Data.Api
         DELETE_APPROVER_TYPE = 93,
         CREATE_CUSTOM_FILTER_LABEL = 94,
         UPDATE_CUSTOM_FILTER_LABEL = 95,
-        DELETE_CUSTOM_FILTER_LABEL = 96
+        DELETE_CUSTOM_FILTER_LABEL = 96,
+        Delete,
+        CreateOrganisationUserResponse,
+        UpdateOrganisationUserResponse,
+        SyncUp,
+        SyncDown,
+        DownloadSubscribeOfflineSuccess,
+        CollectorSynced,
     }
 }

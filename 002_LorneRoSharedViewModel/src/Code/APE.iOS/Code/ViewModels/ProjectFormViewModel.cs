@@ -48,9 +48,9 @@ namespace LorneRo.Shared.ViewModel
         public override string Status { get { return TemplatedItem.Status.ToString(); } }
         #endregion
 
-        public override TransactionType NewTransactionType { get { return TransactionType.AddForm; } }
-        public override TransactionType UpdateTransactionType { get { return TransactionType.UpdateForm; } }
-        public override TransactionType DeleteTransactionType { get { return TransactionType.DeleteForm; } }
+        public override TransactionType NewTransactionType { get { return TransactionType.NEW_FORM; } }
+        public override TransactionType UpdateTransactionType { get { return TransactionType.UPDATE_FORM; } }
+        public override TransactionType DeleteTransactionType { get { return TransactionType.DELETE_FORM; } }
         #endregion
 
         public ProjectFormViewModel(IApp app, IProjectStateContainer projectStateContainer)
@@ -69,8 +69,8 @@ namespace LorneRo.Shared.ViewModel
             
             Func<bool> isProjectSynced = () => _app.GetSubscribedProjectsForServer(_projectStateContainer.ServerApi).FirstOrDefault(item => item.ProjectId == _projectStateContainer.Project.Id)?.SyncCompleted == true;
             Func<bool> isItemSynced = () => ErrorResponse == ErrorResponse.None;
-            Func<bool> isApprover = () => TemplatedItem.ApprovalApproverUserId == _app.CurrentUser.Id && TemplatedItem.IsApprovalStatus(ApprovalStatuses.Requested);
-            Func<bool> canWrite = () => isItemSynced() && isProjectSynced() && _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CanEdit;
+            Func<bool> isApprover = () => TemplatedItem.ApprovalApproverUserId == _app.CurrentUser.Id && TemplatedItem.IsApprovalStatus(ApprovalStatuses.SUBMITTED);
+            Func<bool> canWrite = () => isItemSynced() && isProjectSynced() && _projectStateContainer.GetPermissionLevelForUser(_app.CurrentUser) >= PermissionLevel.CreateRecords;
             Func<bool> canCreateTemplate = () => ProjectStateContainer.GetAllowedTemplatesForUser(_app.CurrentUser).Contains(TemplatedItem.TemplateId);
 
             Commands[@"Details"] = new DelegateCommand(() => true, () => NavigateTo(false));
@@ -175,7 +175,7 @@ namespace LorneRo.Shared.ViewModel
 
         public async Task Close()
         {
-            if (TemplatedItem.IsApprovalStatus(ApprovalStatuses.Requested))
+            if (TemplatedItem.IsApprovalStatus(ApprovalStatuses.SUBMITTED))
             {
                 await _app.ShowMessage(new AppMessage
                 {

@@ -4,8 +4,6 @@ using VelteVik.Data;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.Model;
 using System.Threading.Tasks;
-using VelteVik.Data.ViewModels;
-using VelteVik.Data.Views;
 
 namespace LorneRo.Shared.ViewModel
 {

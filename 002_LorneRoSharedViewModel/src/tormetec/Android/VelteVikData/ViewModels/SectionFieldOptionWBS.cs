@@ -1,6 +1,5 @@
 using System;
 using VelteVik.Common;
-using VelteVik.Data.SQLite;
 
 namespace LorneRo.Shared.ViewModel
 {

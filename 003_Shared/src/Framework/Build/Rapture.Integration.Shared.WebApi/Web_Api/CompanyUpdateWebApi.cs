@@ -61,11 +61,11 @@ namespace LorneRo.Shared.WebApi
             if (itemToModify.Id == 0)
             {
                 itemToModify.IsActive = true;
-                transaction = _coreStateContainer.CreateTransaction(TransactionType.Create, _coreStateContainer.Companies, itemToModify);
+                transaction = _coreStateContainer.CreateTransaction(TransactionType.NEW_COMPANY, _coreStateContainer.Companies, itemToModify);
             }
             else
             {
-                transaction = _coreStateContainer.CreateTransaction(TransactionType.Update, _coreStateContainer.Companies, itemToModify);
+                transaction = _coreStateContainer.CreateTransaction(TransactionType.UPDATE_COMPANY, _coreStateContainer.Companies, itemToModify);
             }
 
             var committedItem = _coreStateContainer

@@ -7,5 +7,7 @@ namespace VelteVik.Data.Storage.Model
         NotUsed1         = 2,
         Sent             = 3,
         Closed           = 4,
+        Late,
+        SentToComplete,
     }
 }

@@ -6,5 +6,8 @@ namespace VelteVik.Data.Storage.Model
         Open             = 1,
         Sent             = 2,
         Closed           = 3,
+        Created,
+        Pending,
+        VarianceAccepted,
     }
 }

@@ -10,5 +10,12 @@ namespace VelteVik.Data.Storage.Model
         [Display("RFI")]                                MEMO_RFI             = 3,
         [Display("Action")]                             ACTION               = 4,
         [Display("Form")]                               FORM                 = 5,
+        GenericMemo,
+        GenericMemoJP,
+        DailyReport,
+        Transmittal,
+        CorrespondenceDocument,
+        CorrespondenceFolder,
+        CorrespondenceFreeForm,
     }
 }

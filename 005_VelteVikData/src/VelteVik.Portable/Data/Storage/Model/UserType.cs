@@ -5,5 +5,8 @@ namespace VelteVik.Data.Storage.Model
         Standard   = 0,
         Operator   = 1,
         External   = 2,
+        Superintendent,
+        Site,
+        User,
     }
 }

@@ -10,7 +10,8 @@ namespace VelteVik.Data.Storage.Model
         ReadyForInspection,
         Disputed,
         Deferred,
-        Completed
+        Completed,
+        Cancelled,
     }
 
     public enum ApprovalStatuses {
@@ -22,7 +23,9 @@ namespace VelteVik.Data.Storage.Model
         [Display("Approved", Description = "Approved")]
         APPROVED,
         [Display("Rejected", Description = "Rejected")]
-        REJECTED
+        REJECTED,
+        None,
+        Sent,
     }
 
 
@@ -31,6 +34,8 @@ namespace VelteVik.Data.Storage.Model
         NotClosed = 1,
         Resolved = 2,
         Other = 3,
-        MovedToDefect = 4
+        MovedToDefect = 4,
+        ClosedByUser,
+        UserForced,
     }
 }

@@ -6,6 +6,9 @@ namespace VelteVik.Data.Storage.Model
 		Open,
 		NotUsed1,
 		Sent,
-		Closed
+		Closed,
+		Formalised,
+		Pending,
+		PendingSubmit,
 	}
 }
