@@ -34,7 +34,7 @@ namespace VelteVik.Data.Storage
         protected StateContainerBase(ISettingsProvider app, IServerApi serverApi)
         {
             App = app;
-            DeviceId = App?.GetSetting<string>(AppSetting.DeviceIdSetting);
+            DeviceId = App?.GetSetting<string>(AppSetting.DeviceId);
             Views["ProjectMembersForProject"] = new ProjectMembersForProjectView(this);
             Reset(serverApi);
         }
