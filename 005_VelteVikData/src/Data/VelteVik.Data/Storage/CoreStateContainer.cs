@@ -56,7 +56,7 @@ namespace VelteVik.Data.Storage
             var limit =
                 Math.Min(Math.Max(5, maxAmount * limitFactor / (ServerApi.Timeouts + 1)), 250);
 
-            return ServerApi.TransactionList(after, Convert.ToInt32(limit), true, null, App.GetSetting<string>(AppSetting.MaxBlobSize));
+            return ServerApi.TransactionList(after, Convert.ToInt32(limit), true, null, App.GetSetting<string>(AppSetting.DeviceId));
         }
 
         protected override string GetPersistTransactionsFileName(PersistType type)
