@@ -16,6 +16,7 @@ using AndroidX.DrawerLayout.Widget;
 
 namespace AndroidX.AppCompat.App
 {
+    [Register("androidx/appcompat/app/AppCompatActivity", DoNotGenerateAcw = true)]
     public class AppCompatActivity : Activity
     {
         ActionBar actionBar;
@@ -229,9 +230,11 @@ namespace AndroidX.Core.Content
 
 namespace AndroidX.Fragment.App
 {
+    [Register("androidx/fragment/app/Fragment", DoNotGenerateAcw = true)]
     public class Fragment : Java.Lang.Object
     {
         public Fragment() { }
+        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Bundle Arguments { get; set; }
         public View View { get; internal set; }

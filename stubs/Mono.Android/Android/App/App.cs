@@ -46,6 +46,7 @@ namespace Android.App
         FirstUser = 1,
     }
 
+    [Android.Runtime.Register("android/app/Activity", DoNotGenerateAcw = true)]
     public class Activity : ContextWrapper
     {
         Window window;

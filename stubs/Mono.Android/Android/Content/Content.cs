@@ -8,9 +8,11 @@ using Android.Content.PM;
 using Android.Content.Res;
 using Android.Database;
 using Android.OS;
+using Android.Runtime;
 
 namespace Android.Content
 {
+    [Register("android/content/Context", DoNotGenerateAcw = true)]
     public abstract class Context : Java.Lang.Object
     {
         public const string LocationService = "location";
@@ -71,12 +73,13 @@ namespace Android.Content
     }
 
     // The application's own context (Application derives from it)
+    [Register("android/content/ContextWrapper", DoNotGenerateAcw = true)]
     public class ContextWrapper : Context
     {
         Context baseContext;
 
         public ContextWrapper(Context @base) { baseContext = @base; }
-        protected ContextWrapper() { }
+        public ContextWrapper() { }
         protected ContextWrapper(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) : base(handle, transfer) { }
 
         public Context BaseContext => baseContext ?? this;
@@ -99,6 +102,7 @@ namespace Android.Content
         public override string ToString() => $"ComponentInfo{{{PackageName}/{ClassName}}}";
     }
 
+    [Register("android/content/Intent", DoNotGenerateAcw = true)]
     public class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionMain = "android.intent.action.MAIN";
@@ -122,6 +126,7 @@ namespace Android.Content
         readonly HashSet<string> categories = new HashSet<string>();
 
         public Intent() { }
+        protected Intent(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Intent(string action) { Action = action; }
         public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
         public Intent(Intent o)

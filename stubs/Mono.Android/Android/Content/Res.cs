@@ -15,6 +15,7 @@ using Android.Util;
 
 namespace Android.Content.Res
 {
+    [Android.Runtime.Register("android/content/res/Resources", DoNotGenerateAcw = true)]
     public class Resources : Java.Lang.Object
     {
         static Resources app;
@@ -22,12 +23,17 @@ namespace Android.Content.Res
         readonly Dictionary<(string Kind, string Name), int> byName = new Dictionary<(string, string), int>();
         readonly Dictionary<(string Kind, string Name), string> values = new Dictionary<(string, string), string>();
         int nextId = 0x7F990000;
+        bool registered;
+
+        Resources() { }
+        protected Resources(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public static Resources App
         {
             get
             {
-                if (app == null) RegisterApp(FindResourceClass(), null);
+                // until the app's assembly is loaded there is nothing to register: look again next time
+                if (app == null || !app.registered) RegisterApp(FindResourceClass(), null);
                 return app;
             }
         }
@@ -47,6 +53,7 @@ namespace Android.Content.Res
                         r.byId.TryAdd(id, key);
                     }
             }
+            r.registered = resourceClass != null;
             r.ResDirectory = resDirectory ?? FindResDirectory(resourceClass);
             r.LoadValues();
             app = r;

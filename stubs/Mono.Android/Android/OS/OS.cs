@@ -13,11 +13,13 @@ namespace Android.OS
 
     internal class Binder : Java.Lang.Object, IBinder { }
 
+    [Android.Runtime.Register("android/os/Bundle", DoNotGenerateAcw = true)]
     public class Bundle : Java.Lang.Object
     {
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
 
         public Bundle() { }
+        internal Bundle(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other.map) map[kv.Key] = kv.Value; }
 
         internal void Put(string key, object value) => map[key] = value;

@@ -48,6 +48,7 @@ namespace Android.Views
         AtMost = -2147483648,
     }
 
+    [Register("android/view/View", DoNotGenerateAcw = true)]
     public class View : Java.Lang.Object
     {
         ViewStates visibility = ViewStates.Visible;
@@ -322,6 +323,7 @@ namespace Android.Views
 
     public interface IViewParent : IJavaObject { }
 
+    [Register("android/view/ViewGroup", DoNotGenerateAcw = true)]
     public class ViewGroup : View, IViewParent
     {
         readonly List<View> children = new List<View>();

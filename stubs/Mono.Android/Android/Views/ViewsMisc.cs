@@ -61,12 +61,23 @@ namespace Android.Views.Accessibility
 
 namespace Android.Util
 {
+    [Register("android/util/AttributeSet", "", "Android.Util.IAttributeSetInvoker")]
     public interface IAttributeSet : IJavaObject
     {
         int AttributeCount { get; }
         string GetAttributeName(int index);
         string GetAttributeValue(int index);
         string GetAttributeValue(string namespaceUri, string name);
+    }
+
+    // an attribute set handed over from Java: the stand-in's Java side holds no attributes
+    internal sealed class IAttributeSetInvoker : Java.Lang.Object, IAttributeSet
+    {
+        public IAttributeSetInvoker(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public int AttributeCount => 0;
+        public string GetAttributeName(int index) => throw new IndexOutOfRangeException();
+        public string GetAttributeValue(int index) => throw new IndexOutOfRangeException();
+        public string GetAttributeValue(string namespaceUri, string name) => null;
     }
 
     // The attributes of one element of a layout XML file

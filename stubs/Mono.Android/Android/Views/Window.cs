@@ -166,7 +166,9 @@ namespace Android.Views
 
         // "LinearLayout", "androidx.drawerlayout.widget.DrawerLayout", "com.google.android.material.navigation.NavigationView"
         // or the app's own "LorneRo.Andriod.Views.LoginViewPager" (any case)
-        internal static Type FindViewType(string name)
+        internal static Type FindViewType(string name) => FindViewType(name, false);
+
+        static Type FindViewType(string name, bool reloaded)
         {
             if (viewTypes == null)
             {
@@ -182,9 +184,13 @@ namespace Android.Views
             }
             var key = name.ToLowerInvariant();
             if (key.StartsWith("com.google.", StringComparison.Ordinal)) key = key.Substring(4);
-            if (!key.Contains('.'))
-                return ShortNamePackages.Select(p => viewTypes.GetValueOrDefault(p + key)).FirstOrDefault(t => t != null);
-            return viewTypes.GetValueOrDefault(key);
+            var type = key.Contains('.')
+                ? viewTypes.GetValueOrDefault(key)
+                : ShortNamePackages.Select(p => viewTypes.GetValueOrDefault(p + key)).FirstOrDefault(t => t != null);
+            if (type != null || reloaded) return type;
+            // an assembly loaded since the types were listed may hold it
+            viewTypes = null;
+            return FindViewType(name, true);
         }
     }
 

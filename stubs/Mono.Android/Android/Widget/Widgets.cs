@@ -35,6 +35,7 @@ namespace Android.Widget
         }
     }
 
+    [Register("android/widget/FrameLayout", DoNotGenerateAcw = true)]
     public class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context) : base(context) { }
@@ -310,6 +311,7 @@ namespace Android.Widget
         Filter Filter { get; }
     }
 
+    [Register("android/widget/AdapterView", DoNotGenerateAcw = true)]
     public abstract class AdapterView : ViewGroup
     {
         protected AdapterView(Context context) : base(context) { }
@@ -323,6 +325,12 @@ namespace Android.Widget
             if (ItemClick == null) return false;
             ItemClick(this, new ItemClickEventArgs(this, view, position, id));
             return true;
+        }
+
+        [Register("android/widget/AdapterView$OnItemClickListener", "", "Android.Widget.AdapterView/IOnItemClickListenerInvoker")]
+        public interface IOnItemClickListener : IJavaObject
+        {
+            void OnItemClick(AdapterView parent, View view, int position, long id);
         }
 
         public class ItemClickEventArgs : EventArgs
