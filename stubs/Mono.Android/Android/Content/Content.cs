@@ -33,6 +33,7 @@ namespace Android.Content
         public virtual Context ApplicationContext => Android.App.Application.Context;
         public virtual ContentResolver ContentResolver => contentResolver;
         public virtual Resources Resources => Resources.App;
+        public AssetManager Assets { get; } = new AssetManager();
 
         public virtual object GetSystemService(string name)
         {

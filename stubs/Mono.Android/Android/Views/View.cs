@@ -247,6 +247,9 @@ namespace Android.Views
 
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
 
+        // the connection an input method talks to while the view has focus (text editors make one)
+        public virtual Android.Views.InputMethods.IInputConnection OnCreateInputConnection(Android.Views.InputMethods.EditorInfo outAttrs) => null;
+
         public void RequestLayout() => Window?.ScheduleTraversal();
         public void Invalidate() { }
 

@@ -26,6 +26,34 @@ namespace Android.Views.InputMethods
         Forced = 2,
     }
 
+    [Flags]
+    public enum ImeAction
+    {
+        ImeNull = 0,
+        None = 1,
+        Go = 2,
+        Search = 3,
+        Send = 4,
+        Next = 5,
+        Done = 6,
+        Previous = 7,
+        ImeMaskAction = 255,
+    }
+
+    [Flags]
+    public enum ImeFlags
+    {
+        NoFullscreen = 0x2000000,
+        NoEnterAction = 0x40000000,
+    }
+
+    public class EditorInfo : Java.Lang.Object
+    {
+        public ImeAction ImeOptions { get; set; }
+    }
+
+    public interface IInputConnection : IJavaObject { }
+
     // The soft keyboard takes the lower 40% of the window while shown
     public class InputMethodManager : Java.Lang.Object
     {

@@ -106,7 +106,7 @@ namespace Android.Views
 
     public class LayoutInflater : Java.Lang.Object
     {
-        static readonly string[] ShortNamePackages = { "android.widget.", "android.view.", "android.webkit." };
+        static readonly string[] ShortNamePackages = { "android.widget.", "android.views.", "android.webkit." };
         static Dictionary<string, Type> viewTypes;
         readonly Context context;
 
@@ -184,6 +184,7 @@ namespace Android.Views
             }
             var key = name.ToLowerInvariant();
             if (key.StartsWith("com.google.", StringComparison.Ordinal)) key = key.Substring(4);
+            if (key.StartsWith("android.view.", StringComparison.Ordinal)) key = "android.views." + key.Substring(13);
             var type = key.Contains('.')
                 ? viewTypes.GetValueOrDefault(key)
                 : ShortNamePackages.Select(p => viewTypes.GetValueOrDefault(p + key)).FirstOrDefault(t => t != null);
