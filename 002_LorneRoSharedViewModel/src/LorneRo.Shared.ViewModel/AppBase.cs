@@ -14,6 +14,7 @@ using VelteVik.Data.Storage.JsonValues;
 using VelteVik.Data.Storage.Model;
 using VelteVik.Common;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 
 namespace LorneRo.Shared.ViewModel
 {
@@ -27,6 +28,20 @@ namespace LorneRo.Shared.ViewModel
         private CancellationTokenSource _saveSettingsTaskCancellation;
 
         public SynchronizationContext SynchronizationContext { get; protected set; }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private IProjectStateContainer _projectStateContainerSafe;
+
+        public IProjectStateContainer ProjectStateContainerSafe
+        {
+            get { return _projectStateContainerSafe; }
+            set
+            {
+                _projectStateContainerSafe = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProjectStateContainerSafe)));
+            }
+        }
 
         public String PlatformInfo { get; protected set; }
         public String AppInfo { get; protected set; }

@@ -172,7 +172,7 @@ namespace LorneRo.Shared.ViewModel
                         return false;
                     };
 
-                items = items.Where(item => creatorOrOwnerAndHasHasAccess(item) || isApprover(item) || inConflictAndSubmitter(item));
+                items = items.Where(item => creatorOrOwnerAndHasHasAccess(item) || isApprover(item) || inConflictAndSubmitter(item)).ToList();
             }
             return items;
         }

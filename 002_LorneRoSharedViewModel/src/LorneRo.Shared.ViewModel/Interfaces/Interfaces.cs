@@ -135,9 +135,12 @@ namespace LorneRo.Shared.ViewModel
         string Label { get; set; }
     }
 
-    public interface IApp : ISettingsProviderWithLocation
+    public interface IApp : ISettingsProviderWithLocation, INotifyPropertyChanged
     {
         SynchronizationContext SynchronizationContext { get; }
+
+        /// <summary>The state container of the project the shell has selected.</summary>
+        IProjectStateContainer ProjectStateContainerSafe { get; set; }
 
         /// <summary>
         /// Username of the currently logged in user, can't access while busy, unless used with Strong

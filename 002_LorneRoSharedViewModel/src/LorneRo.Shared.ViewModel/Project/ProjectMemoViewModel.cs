@@ -271,7 +271,7 @@ namespace LorneRo.Shared.ViewModel
 
             TemplatedItem.Status = MemoStatus.Closed;
             TemplatedItem.ClosedReason = ClosedReason.ClosedByUser;
-            await Save(forceStayInEditMode: false);
+            await Save();
         }
 
         public async Task SaveToDraft()
@@ -279,7 +279,7 @@ namespace LorneRo.Shared.ViewModel
             EnsureFormClonedForEditing();
             TemplatedItem.Status = MemoStatus.Draft;
 
-            await Save(forceStayInEditMode: false);
+            await Save();
         }
 
         public async Task SaveToProject()
@@ -289,7 +289,7 @@ namespace LorneRo.Shared.ViewModel
             var originalStatus = TemplatedItem.Status;
             TemplatedItem.Status = MemoStatus.Open;
 
-            if (await Save(forceStayInEditMode:false) == null)
+            if (await Save() == null)
             {
                 TemplatedItem.Status = originalStatus;
             }
@@ -301,7 +301,7 @@ namespace LorneRo.Shared.ViewModel
             var originalStatus = TemplatedItem.Status;
             TemplatedItem.Status = MemoStatus.Open;
 
-            if (await Save(forceStayInEditMode: false) == null)
+            if (await Save() == null)
             {
                 TemplatedItem.Status = originalStatus;
             }

@@ -510,7 +510,7 @@ namespace LorneRo.Shared.ViewModel
                 {
                     var deviceId = ((ISettingsProvider)_app).GetSetting<string>(AppSetting.DeviceId);
                     var serverTransaction = _projectStateContainer
-                        .GetTransactions().Reverse()
+                        .GetTransactions().AsEnumerable().Reverse()
                         .FirstOrDefault(item => item.SubmittedFromDevice == deviceId && unsubmittedTransactionIds.Contains(item.SubmitterTransactionId));
                     if (serverTransaction != null)
                     {
@@ -914,7 +914,7 @@ namespace LorneRo.Shared.ViewModel
 
         private async void FormStateChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(SectionFieldBase.DisplayValue) || e.PropertyName == nameof(SectionFieldBase.TypedValue))
+            if (e.PropertyName == nameof(SectionFieldBase.DisplayValue) || e.PropertyName == nameof(SectionFieldBase<object>.TypedValue))
             {
                 try
                 {

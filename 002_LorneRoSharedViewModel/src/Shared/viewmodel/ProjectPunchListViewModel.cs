@@ -155,7 +155,7 @@ namespace LorneRo.Shared.ViewModel
             {
                 additional = ApeIconGlyph.Check;
             }
-            return new ApeIcon(icon, badge: additional.WithType(ApeIconGlyphType.Info));
+            return new ApeIcon(icon, topRightModifier: additional.WithType(ApeIconGlyphType.Info));
         }
 
         public async Task ShowDetails()

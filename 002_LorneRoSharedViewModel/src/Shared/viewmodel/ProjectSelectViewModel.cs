@@ -283,5 +283,14 @@ namespace LorneRo.Shared.ViewModel
         {
             RefreshProjects();
         }
+
+        void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
+        {
+            // The projects listed follow the projects and their members
+            if (associatedEntities.Any(item => item is Project || item is ProjectMember))
+            {
+                App.SynchronizationContext.Post(OnTimedEvent, null);
+            }
+        }
     }
 }

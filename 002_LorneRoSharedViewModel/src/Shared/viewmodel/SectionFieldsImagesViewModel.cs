@@ -207,7 +207,7 @@ namespace LorneRo.Shared.ViewModel
             if (SelectedImage?.EntityContainer != null
                && Writeable)
             {
-                SelectedImage.EntityContainer.Remove(SelectedImage.Entity);
+                SelectedImage.EntityContainer.Remove((Entity)SelectedImage.Entity);
 
                 SelectedImage.EntityContainer.EntityValues.OfType<IImageAssociation>()
                     .Select((item, index) => new { item, index })
@@ -321,8 +321,8 @@ namespace LorneRo.Shared.ViewModel
                         if (applyImage != null)
                         {
                             var newAssociation = this.CreateImageAssociation(applyImage.Entity, file);
-                            applyImage.EntityContainer.Remove(applyImage.Entity);
-                            applyImage.EntityContainer.Add(newAssociation);
+                            applyImage.EntityContainer.Remove((Entity)applyImage.Entity);
+                            applyImage.EntityContainer.Add((Entity)newAssociation);
                             applyImage.Entity = newAssociation;
                             applyImage.File = newAssociation.GetFile();
                             this.CallDocumentMapMethod("apedraw.applyHostFinished", new object[] { newAssociation.Id });

@@ -138,7 +138,7 @@ namespace LorneRo.Shared.ViewModel
                 DisplayName = _listEntity?.Name,
                 MultiSelect = IsMultiSelect
             }
-            .SetOptions(items, selectedIds: ids);
+            .SetOptions(items, withIdSelections: ids);
         }
 
         /// <summary>
@@ -181,6 +181,25 @@ namespace LorneRo.Shared.ViewModel
 
             // Join them
             return string.Join(", ", values);
+        }
+
+        /// <summary>
+        /// Refill the options when our list is changed
+        /// </summary>
+        /// <param name="stateContainer">The state container making changes</param>
+        /// <param name="transaction">The transaction being applied</param>
+        /// <param name="associatedEntities">All entities that were changed</param>
+        void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
+        {
+            if (associatedEntities.OfType<OrganisationList>().Any(item => item.Id == (_listEntity?.Id ?? Field.OrganisationListId)))
+            {
+                App?.SynchronizationContext?.Post((state) =>
+                {
+                    _listEntity = null;
+                    Reset();
+                },
+                null);
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage;
 using VelteVik.Data.Storage.Model;
+using System.Collections.Generic;
 using System.Linq;
 using VelteVik.Common;
 
@@ -78,7 +79,7 @@ namespace LorneRo.Shared.ViewModel
             var ids = FormField.Value.SplitAndTrim(',');
 
             // Retrieve our Items
-            var items = (_listEntity?.Items.Values ?? new EntityContainer<ProjectListItem>()).Select(item => item.Name).Distinct().OrderBy(item => item).ToList();
+            var items = (_listEntity?.Items.Values ?? new List<ProjectListItem>()).Select(item => item.Name).Distinct().OrderBy(item => item).ToList();
 
             // Determine the Name of the list
             var list = (_listEntity != null) ? ProjectStateContainer.CoreStateContainer.StandardProjectLists[_listEntity.StandardProjectListId] : null;
@@ -89,7 +90,26 @@ namespace LorneRo.Shared.ViewModel
                 DisplayName = list?.Name,
                 MultiSelect = IsMultiSelect
             }
-            .SetOptions(items, selectedIds: ids);
+            .SetOptions(items, withIdSelections: ids);
+        }
+
+        /// <summary>
+        /// Refill the options when our list is changed
+        /// </summary>
+        /// <param name="stateContainer">The state container making changes</param>
+        /// <param name="transaction">The transaction being applied</param>
+        /// <param name="associatedEntities">All entities that were changed</param>
+        void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
+        {
+            if (associatedEntities.OfType<ProjectList>().Any(item => item.StandardProjectListId == (Field.StandardProjectListId ?? 0)))
+            {
+                App?.SynchronizationContext?.Post((state) =>
+                {
+                    _listEntity = null;
+                    Reset();
+                },
+                null);
+            }
         }
     }
 }

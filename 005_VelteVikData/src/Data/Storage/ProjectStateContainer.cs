@@ -38,6 +38,9 @@ namespace VelteVik.Data.Storage
         /// </summary>
         public string DisplayName { get { return string.Format("{0} - {1}", Project.JobNumber, Project.Name); } }
 
+        /// <summary>The transactions as they are applied to this project.</summary>
+        public IObservable<Transaction> Transitions => CreateApplyingTransactionObservable();
+
         public override string LogNamespace
         {
             get

@@ -78,7 +78,7 @@ namespace LorneRo.Shared.ViewModel
                     {
                         _isCreatingForm = true;
 
-                        if (await this.ApeCapabilities.SupportsTemplate(selectedTemplate.Tag as Template, ApeCapabilitiesAction.Create, true))
+                        if (await ApeCapabilities.SupportsTemplate(selectedTemplate.Tag as Template, ApeCapabilitiesAction.Create, true))
                         {
                             CreateFromTemplate(selectedTemplate.Tag as Template);
                         }
@@ -132,10 +132,10 @@ namespace LorneRo.Shared.ViewModel
 
             if (userType != UserType.Operator)
             {
-                result = result.Where(item => item.CreatedByUserId == _app.CurrentUser.Id || item.OwnedByUserId == _app.CurrentUser.Id);
+                result = result.Where(item => item.CreatedByUserId == _app.CurrentUser.Id || item.OwnedByUserId == _app.CurrentUser.Id).ToList();
 
                 var allowedTemplateIds = new HashSet<int>(this.ProjectStateContainer.GetAllowedTemplatesForUser(_app.CurrentUser));
-                result = result.Where(item => allowedTemplateIds.Contains(item.TemplateId));
+                result = result.Where(item => allowedTemplateIds.Contains(item.TemplateId)).ToList();
             }
 
             return result;

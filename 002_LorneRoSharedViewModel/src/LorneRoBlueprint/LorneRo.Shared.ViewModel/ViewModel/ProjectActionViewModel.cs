@@ -320,7 +320,7 @@ namespace LorneRo.Shared.ViewModel
 
             if (field.FieldType == FieldBase.FieldTypes.FT_COMPANY)
             {
-                formField.ValueIds = form.CompanyId.ToInt32List();
+                formField.ValueIds = ((int?)form.CompanyId).ToInt32List();
 
                 //Handle company changed
                 (sectionField.ObserveProperty("DisplayValue"))

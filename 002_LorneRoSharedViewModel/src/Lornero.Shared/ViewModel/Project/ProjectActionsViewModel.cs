@@ -100,7 +100,7 @@ namespace LorneRo.Shared.ViewModel
             wbsFilterField.Details = GetWbsFilterDataString();
 
             var companyFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Company", "", FieldBase.ControlTypes.CT_LIST_MULTI);
-            companyFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.CompanyId).Where(item => item.HasValue).Distinct());
+            companyFilterField.Details = String.Join(",", Items.Select(item => (int?)item.TemplatedItem.CompanyId).Where(item => item.HasValue).Distinct());
 
             var ownerFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Owner", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             ownerFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
@@ -168,7 +168,7 @@ namespace LorneRo.Shared.ViewModel
                 if (wbsIds.Count > 0 && !wbsIds.Contains(item.TemplatedItem.WbsItemId ?? 0))
                     return false;
 
-                if (companyIds.Count > 0 && !companyIds.Contains(item.TemplatedItem.CompanyId ?? 0))
+                if (companyIds.Count > 0 && !companyIds.Contains((int?)item.TemplatedItem.CompanyId ?? 0))
                     return false;
                 
                 if (ownerIds.Count > 0 && !ownerIds.Contains(item.TemplatedItem.OwnedByUserId))

@@ -497,5 +497,14 @@ namespace LorneRo.Shared.ViewModel
         {
             SetupCommands();
         }
+
+        void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
+        {
+            if (ResetupCommandsTransactions.Contains(transaction.TransactionType))
+            {
+                App?.SynchronizationContext?.Post(NotifySetupCommands, null);
+                App?.SynchronizationContext?.Post(NotifyAttachedFormActionView, null);
+            }
+        }
     }
 }

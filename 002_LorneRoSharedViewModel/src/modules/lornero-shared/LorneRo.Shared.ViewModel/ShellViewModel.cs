@@ -137,6 +137,7 @@ namespace LorneRo.Shared.ViewModel
                 if (_currentProject != value) 
                 {
                     _currentProject = value;
+                    _app.ProjectStateContainerSafe = value;
                     Log.Debug().Submit(new { ProjectId = _currentProject?.Project?.Id });
                     if (_currentProject != null)
                     {
@@ -150,7 +151,7 @@ namespace LorneRo.Shared.ViewModel
                             .SwapAndHoldDisposable(this, "CurrentProjectMenuItem.ProjectSyncChange");
                         _app.RunOnUi(() => ProjectSyncChange(localProject));
 
-                        _stateContainerSyncController?.SyncAll();
+                        _stateContainerSyncController?.SyncAll(false);
                     }
                     else
                     {
@@ -224,7 +225,7 @@ namespace LorneRo.Shared.ViewModel
 
             
             //sync from server, else there are FK issues if we allow unsubmitted to be submitted before syncing from server.
-            _stateContainerSyncController.SyncAll();
+            _stateContainerSyncController.SyncAll(false);
 
             _stateContainerSyncController.DisposeWith(this);
 
@@ -503,7 +504,7 @@ namespace LorneRo.Shared.ViewModel
                 {
                     await item.DropPersistedEntities();
                 }
-                await _stateContainerSyncController.SyncAll(stateContainers, forceRetry: true, includeOffline: true);
+                await _stateContainerSyncController.SyncAll(stateContainers, reset: true, force: true);
 
                 _app.DismissModal();
             }

@@ -27,5 +27,6 @@ namespace VelteVik.Data.Storage
         List<Tuple<ProjectMember, User>> GetProjectMembersForProject(int? projectId);
         List<UnsubmittedTransaction> GetUnsubmittedTransactions(List<int> unsubmittedTransactionIds);
         IFormBase GetFormBaseById(int id);
+        IObservable<Transaction> Transitions { get; }
     }
 }

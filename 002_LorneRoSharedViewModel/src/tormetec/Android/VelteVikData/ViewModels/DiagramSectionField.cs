@@ -58,7 +58,7 @@ namespace LorneRo.Shared.ViewModel
             {
                 var vm = SectionFieldsImagesViewModel.ForSingleImage(new SectionFieldImage(ProjectStateContainer, Diagram.BlobFile));
                 vm.Header = Field.DisplayName + " Diagram";
-                Container.Get<IApp>().ShowFullscreenModal<SectionFieldsImagesViewModel>(vm, shouldNavigate: false);
+                Container.Get<IApp>().ShowFullscreenModal<SectionFieldsImagesViewModel>(vm);
                 return;
             }
 
@@ -67,7 +67,7 @@ namespace LorneRo.Shared.ViewModel
             {
                 // Do PDF modal etc.
                 var vm = await PdfViewModel.CreateFromBytes(Diagram.BlobFile.Name, diagramData, null);
-                Container.Get<IApp>().ShowFullscreenModal<PdfViewModel>(vm, shouldNavigate: false);
+                Container.Get<IApp>().ShowFullscreenModal<PdfViewModel>(vm);
                 return;
             }
 
