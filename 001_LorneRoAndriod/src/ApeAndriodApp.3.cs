@@ -280,6 +280,134 @@ namespace LorneRo.Andriod
             CurrentLocation = null;
         }
 
+        public override Task<GeolocationValue> GetGeolocation()
+        {
+            var complete = new TaskCompletionSource<GeolocationValue>();
+            if (CurrentLocation != null)
+            {
+                complete.SetResult(CurrentLocation);
+                return complete.Task;
+            }
+
+            var permissions = new string[]
+            {
+                Android.Manifest.Permission.AccessCoarseLocation,
+                Android.Manifest.Permission.AccessFineLocation
+            };
+            MainActivity.Instance.RequestPermissions(permissions, (permissionResults) =>
+            {
+                Accuracy accuracy = Accuracy.NoRequirement;
+                if (permissionResults.Length > 0 && permissionResults[0] == Android.Content.PM.Permission.Granted)
+                {
+                    accuracy = Accuracy.Coarse;
+                }
+                if (permissionResults.Length > 1 && permissionResults[1] == Android.Content.PM.Permission.Granted)
+                {
+                    accuracy = Accuracy.Fine;
+                }
+                if (accuracy != Accuracy.NoRequirement)
+                {
+                    var locationManager = (LocationManager) MainActivity.Instance.GetSystemService(Context.LocationService);
+                    var locationProvider = locationManager.GetBestProvider(new Criteria { Accuracy = accuracy }, true);
+                    if (!String.IsNullOrWhiteSpace(locationProvider))
+                    {
+                        RunOnUi(() =>
+                        {
+                            var locationListener = new OneShotLocationListener(location =>
+                            {
+                                SetCurrentLocation(location);
+                                complete.TrySetResult(CurrentLocation);
+                            });
+                            locationManager.RequestLocationUpdates(locationProvider, 200, 0, locationListener);
+
+                            complete.Task.ContinueWith(task => { locationManager.RemoveUpdates(locationListener); });
+                            Task.Delay(30000).ContinueWith(task => complete.TrySetResult(CurrentLocation));
+                        });
+                        return;
+                    }
+                }
+                complete.TrySetResult(null);
+            });
+
+            return complete.Task;
+        }
+
+        private class OneShotLocationListener : Java.Lang.Object, ILocationListener
+        {
+            private readonly Action<Location> _onLocation;
+
+            public OneShotLocationListener(Action<Location> onLocation)
+            {
+                _onLocation = onLocation;
+            }
+
+            public void OnLocationChanged(Location location)
+            {
+                _onLocation(location);
+            }
+
+            public void OnProviderDisabled(string provider)
+            {
+            }
+
+            public void OnProviderEnabled(string provider)
+            {
+            }
+
+            public void OnStatusChanged(string provider, [Android.Runtime.GeneratedEnum] Availability status, Bundle extras)
+            {
+            }
+        }
+
+        public override Task<Tuple<File, byte[]>> GetUserSelectedFile()
+        {
+            var complete = new TaskCompletionSource<Tuple<File, byte[]>>();
+
+            var intent = new Intent(Intent.ActionGetContent);
+            intent.SetType("*/*");
+            intent.AddCategory(Intent.CategoryOpenable);
+
+            RunOnUi(() =>
+            {
+                MainActivity.StartActivityForResult(Intent.CreateChooser(intent, "Select File"), (result) =>
+                {
+                    if (result?.Data == null)
+                    {
+                        complete.TrySetResult(null);
+                        return;
+                    }
+                    try
+                    {
+                        var contentUri = result.Data;
+                        byte[] data;
+                        using (var sourceStream = MainActivity.ContentResolver.OpenInputStream(contentUri))
+                        using (var memoryStream = new MemoryStream())
+                        {
+                            sourceStream.CopyTo(memoryStream);
+                            data = memoryStream.ToArray();
+                        }
+
+                        var file = new File()
+                        {
+                            Name = contentUri.GetFileName() ?? "unknown_file.data",
+                            ClientReference = Guid.NewGuid().ToString(),
+                            DataMD5 = GenerateMD5(data),
+                            Length = data.Length,
+                            ContentLength = data.Length,
+                            ContentType = contentUri.GetMimeType()
+                        };
+                        complete.TrySetResult(Tuple.Create(file, data));
+                    }
+                    catch (Exception ex)
+                    {
+                        complete.TrySetException(ex);
+                    }
+                });
+            });
+
+            return complete.Task;
+        }
+
         public override void NavigateRootFrame<T>()
         {
             var type = typeof(T);
@@ -1027,6 +1155,29 @@ namespace LorneRo.Andriod
                 public EvaluateCallback(ApeAndroidFormStateEvaluator ev)
                 {
                     _parent = ev;
+                }
+
+                public void OnReceiveValue(Java.Lang.Object value)
+                {
+                    Result result = null;
+                    try
+                    {
+                        // the script's value comes JSON-encoded; a string value holds the JSON once more
+                        var token = JToken.Parse(value?.ToString() ?? "null");
+                        if (token.Type == JTokenType.String)
+                        {
+                            token = JToken.Parse(token.Value<string>());
+                        }
+                        result = token.Type == JTokenType.Object ? token.ToObject<Result>() : null;
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Exception(ex);
+                    }
+
+                    _parent._canChangeImages = result?.canChangeImages ?? false;
+                    _parent._fieldResults = (result?.fieldResults ?? new ResultEntry[0]).ToLookup(r => r.field_id);
+                    _parent.IsReady = true;
                 }
             }
 

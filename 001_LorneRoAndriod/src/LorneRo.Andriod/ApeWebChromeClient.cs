@@ -159,7 +159,7 @@ namespace LorneRo.Andriod
                         {
                             if (task.IsCompleted && !task.IsFaulted)
                             {
-                                PostResponse(fetchRequest, task.Result ?? new WebApiResponse { Status = WebApiResponseStatus.Rejected, RejectMessage = "Handled with no response" });
+                                PostResponse(fetchRequest, task.Result ?? new WebApiResponse { Status = WebApiResponseStatus.Reject, RejectMessage = "Handled with no response" });
                             }
                             else if (task.IsFaulted)
                             {
@@ -167,14 +167,14 @@ namespace LorneRo.Andriod
                                 Log.Exception(exception);
                                 PostResponse(fetchRequest, new WebApiResponse
                                 {
-                                    Status = WebApiResponseStatus.Rejected,
+                                    Status = WebApiResponseStatus.Reject,
                                     RejectMessage = exception.Message,
-                                    ResponseCode = WebApiResponseCode.InternalServerError
+                                    ResponseCode = WebApiResponseCode.Error
                                 });
                             }
                             else
                             {
-                                PostResponse(fetchRequest, task.Result ?? new WebApiResponse { Status = WebApiResponseStatus.Rejected, RejectMessage = "Handler cancelled (should not happen)" });
+                                PostResponse(fetchRequest, task.Result ?? new WebApiResponse { Status = WebApiResponseStatus.Reject, RejectMessage = "Handler cancelled (should not happen)" });
                             }
                         });
                     }
@@ -182,14 +182,14 @@ namespace LorneRo.Andriod
                     {
                         PostResponse(fetchRequest, new WebApiResponse
                         {
-                            Status = WebApiResponseStatus.Rejected,
+                            Status = WebApiResponseStatus.Reject,
                             RejectMessage = $"No handler for {fetchRequest.Url}"
                         });
                     }
                 }
                 catch (Exception ex)
                 {
-                    PostResponse(new WebApiRequest { FetchId = fetchId }, new WebApiResponse { Status = WebApiResponseStatus.Rejected, RejectMessage = ex.Message });
+                    PostResponse(new WebApiRequest { FetchId = fetchId }, new WebApiResponse { Status = WebApiResponseStatus.Reject, RejectMessage = ex.Message });
                 }
                 return true;
             }

@@ -122,15 +122,15 @@ namespace LorneRo.Andriod.Views
 
             if (!ViewModel.RequiresLogin)
             {
-                viewPager.GoToNamedPage(PageIndex.ReturningUserPage);
+                viewPager.GoToNamedPage(PageIndex.AccountList);
                 viewPager.GoToSyncStatus();
             }
             else if (ViewModel.HasStoredEmailAndServer)
             {
-                viewPager.GoToNamedPage(PageIndex.ReturningUserPage);
+                viewPager.GoToNamedPage(PageIndex.AccountList);
             } else
             {
-                viewPager.GoToNamedPage(PageIndex.WelcomeMagicLinkPage); // start on the welcome page
+                viewPager.GoToNamedPage(PageIndex.Splash); // start on the welcome page
             }
 
             viewPager.Adapter.NotifyDataSetChanged();
@@ -139,12 +139,12 @@ namespace LorneRo.Andriod.Views
 
         private void OnPageWillAppear(PageIndex page, View view, LoginViewPager viewPager)
         {
-            if (page == PageIndex.ManualSignInPage)
+            if (page == PageIndex.EnterServer)
             {
                 viewPager.ServerEdit.RequestFocus();
             }
 
-            if (page == PageIndex.ReturningUserPage)
+            if (page == PageIndex.AccountList)
             {
                 string name = ViewModel.AccountName;
                 if (String.IsNullOrEmpty(name))
@@ -156,13 +156,13 @@ namespace LorneRo.Andriod.Views
                 viewPager.AccountServerLabel.Text = ViewModel.Server;
             }
 
-            if (page == PageIndex.EmailMagicLinkPage)
+            if (page == PageIndex.EnterEmail)
             {
                 viewPager.EmailEdit.Text = ViewModel.Email ?? "";
                 viewPager.EmailEdit.RequestFocus();
             }
 
-            if (page == PageIndex.StatusPage)
+            if (page == PageIndex.SignInTypeSelect)
             {
                 if (ViewModel.UseStoredEmailAndServer)
                 {
@@ -201,7 +201,7 @@ namespace LorneRo.Andriod.Views
                 if (result.Ok)
                 {
                     _viewPager.EmailStatusLabel.Text = "The magic link is on its way to " + email + ", just click to log in!";
-                    _viewPager.GoToNamedPage(PageIndex.MagicLinkSentPage);
+                    _viewPager.GoToNamedPage(PageIndex.EmailSent);
                 }
             }
             finally

@@ -60,7 +60,7 @@ namespace LorneRo.Andriod.Views
 
         public TextView EmailStatusLabel => FindViewById<TextView>(Resource.Id.emailStatusLabel);
 
-        public new LoginPagerAdapter Adapter => base.Adapter as LoginPagerAdapter;
+        public new LoginPagerAdapter Adapter { get => base.Adapter as LoginPagerAdapter; set => base.Adapter = value; }
 
         #endregion Getters
 
@@ -89,7 +89,7 @@ namespace LorneRo.Andriod.Views
                 }
                 else
                 {
-                    GoToNamedPage(PageIndex.AddEmail);
+                    GoToNamedPage(PageIndex.EnterEmail);
                 }
             };
 
@@ -105,20 +105,20 @@ namespace LorneRo.Andriod.Views
                 }
                 else
                 {
-                    GoToNamedPage(PageIndex.ManualLogin);
+                    GoToNamedPage(PageIndex.EnterServer);
                 }
             };
 
             FindViewById<View>(Resource.Id.openChangeAccountButton).Click += (s, e) =>
             {
                 ViewModel.ShouldUseStoredEmailAndServer = true;
-                GoToNamedPage(PageIndex.MagicLinkSent);
+                GoToNamedPage(PageIndex.SignInTypeSelect);
             };
 
             FindViewById<Button>(Resource.Id.signInAsOtherAccountButton).Click += (s, e) =>
             {
                 ViewModel.ShouldUseStoredEmailAndServer = false;
-                GoToNamedPage(PageIndex.MagicLinkSent);
+                GoToNamedPage(PageIndex.SignInTypeSelect);
             };
 
 
@@ -149,18 +149,18 @@ namespace LorneRo.Andriod.Views
 
             FindViewById<View>(Resource.Id.backToEmailButton).Click += (s, e) =>
             {
-                GoToNamedPage(PageIndex.MagicLinkSent);
+                GoToNamedPage(PageIndex.SignInTypeSelect);
             };
 
 
             FindViewById<View>(Resource.Id.useServerButton).Click += (s, e) =>
             {
-                GoToNamedPage(PageIndex.AddEmail);
+                GoToNamedPage(PageIndex.EnterEmail);
             };
 
             FindViewById<Button>(Resource.Id.getStartedButton).Click += (s, e) =>
             {
-                GoToNamedPage(PageIndex.ManualLogin);
+                GoToNamedPage(PageIndex.EnterServer);
             };
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using Container = LorneRo.Shared.ViewModel.Container;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -120,9 +121,9 @@ namespace LorneRo.Andriod.Views
                 ViewModel.OnDispose(() => Container.Get<IApp>().RunOnUi(() => Activity.Window.SetSoftInputMode(SoftInput.AdjustResize)));
             }
 
-            if (ViewModel.Mode == PdfViewModel.Modes.Edit)
+            if (ViewModel.Mode == PdfViewModel.Modes.Annotating)
             {
-                Activity.FindViewById<Android.Widget.LinearLayout>(Resource.Id.annotating_tools).Visibility = ViewModel.Mode == PdfViewModel.Modes.Edit ? ViewStates.Visible : ViewStates.Invisible;
+                Activity.FindViewById<Android.Widget.LinearLayout>(Resource.Id.annotating_tools).Visibility = ViewModel.Mode == PdfViewModel.Modes.Annotating ? ViewStates.Visible : ViewStates.Invisible;
             }
         }
 
@@ -151,7 +152,7 @@ namespace LorneRo.Andriod.Views
             
             menu.Add(ViewModel.Commands, "ListAnnotations", ApeAndriodApp.SecondaryButtonColor)
                 ?.SetIcon(Resource.Drawable.ic_format_list_bulleted)
-                ?.SetShowAsAction(ViewModel.Mode == Shared.ViewModel.PdfViewModel.Modes.View ? ShowAsAction.IfRoom | ShowAsAction.WithText : ShowAsAction.Never);
+                ?.SetShowAsAction(ViewModel.Mode == Shared.ViewModel.PdfViewModel.Modes.Normal ? ShowAsAction.IfRoom | ShowAsAction.WithText : ShowAsAction.Never);
 
             menu.Add(ViewModel.Commands, "ListPages", ApeAndriodApp.SecondaryButtonColor)
                 ?.SetIcon(Resource.Drawable.ic_view_headline)

@@ -3,7 +3,6 @@ using System.Linq;
 using LorneRo.Shared.ViewModel;
 using VelteVik.Data.Storage.Model;
 using LorneRo.Shared.WebApi;
-using LorneRo.Shared.WebApi.Satisfiers;
 using System;
 
 namespace LorneRo.Andriod.Views

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace LorneRo.Andriod.Views
 {
-    public static class MenuExtensions
+    public static partial class MenuExtensions
     {
         public static void SetOnClick(this IMenuItem menuItem, Action clicked)
         {
@@ -147,6 +147,32 @@ namespace LorneRo.Andriod.Views
                 _sendButton.SetEnabled(true);
                 Container.Get<IApp>().DismissModal();
             }
+        }
+
+        // The page's notifications, named as the handler they reach.
+        public override void HandleHostNotification(string type, Dictionary<string, object> data)
+        {
+            base.HandleHostNotification(type, data);
+
+            Task handled = null;
+            switch (type)
+            {
+                case "SaveAttachment":
+                    handled = HandleSaveAttachment(data["fieldType"]?.ToString(), Convert.ToInt32(data["id"]));
+                    break;
+                case "Send":
+                    var selectedKeys = data["selectedKeys"] as Newtonsoft.Json.Linq.JArray;
+                    handled = HandleSend(selectedKeys?.Select(k => k.ToString()).ToList() ?? new List<string>());
+                    break;
+            }
+
+            handled?.ContinueWith(task =>
+            {
+                if (task.IsFaulted)
+                {
+                    Log.Exception(task.Exception);
+                }
+            });
         }
 
         List<int> ExtractKeys(List<string> keys, string prefix)

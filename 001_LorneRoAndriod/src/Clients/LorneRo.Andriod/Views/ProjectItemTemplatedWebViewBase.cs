@@ -101,7 +101,7 @@ namespace LorneRo.Andriod.Views {
                             return;
                         }
 
-                        if ( !await ApeCapabilities.SupportsTemplate( this.ViewModel.Template, ApeCapabilitiesAction.AccessWrite, true ) ) {
+                        if ( !await ApeCapabilities.SupportsTemplate( this.ViewModel.Template, ApeCapabilitiesAction.Edit, true ) ) {
                             return;
                         }
 
@@ -404,7 +404,7 @@ namespace LorneRo.Andriod.Views {
 
             itemViewModel.PostSave += this.LinkedViewModel_PostSave;
 
-            itemViewModel.FormOpenedFrom = FormOpenedFromSource.LinkedForm;
+            itemViewModel.FormOpenedFrom = FormOpenedFromSource.QuestionLink;
 
             if ( template.BaseFormClassType == typeof(ApeAction) ) {
                 var guid = new Guid( parentFieldUuid );
@@ -498,6 +498,37 @@ namespace LorneRo.Andriod.Views {
 
             result.CheckAttachmentStatus();
             return result;
+        }
+
+        // The page's notifications: the FormState* ones keep the form in step, the others are named as the handler they reach.
+        public override void HandleHostNotification( string type, Dictionary<string, object> data ) {
+            base.HandleHostNotification( type, data );
+
+            this._hasReceivedNotification = true;
+
+            if ( type.StartsWith( "FormState" ) ) {
+                this.HandleFormStateNotification( type, data );
+                return;
+            }
+
+            switch ( type ) {
+                case "OpenLinkedForm":
+                    bool.TryParse( data.GetAsString( "shouldEdit" ), out bool shouldEdit );
+                    this.OpenLinkedForm( data.GetAsInt( "baseFormId" ) ?? -1, shouldEdit );
+                    break;
+                case "CreatedLinkedFormForTemplate":
+                    this.CreatedLinkedFormForTemplate( data.GetAsInt( "templateId" ) ?? -1, data.GetAsString( "parentFieldUuid" ), data.GetAsInt( "fieldRowIndex" ) );
+                    break;
+                case "ViewFileAttachment":
+                    string blobFileJson = data.GetAsString( "blobFile" );
+                    var blobFile = blobFileJson == null ? null : JsonConvert.DeserializeObject<File>( blobFileJson );
+                    this.HandleViewFileAttachment( data.GetAsInt( "associationId" ) ?? -1, data.GetAsInt( "fileId" ), blobFile ).ContinueWith( task => {
+                        if ( task.IsFaulted ) {
+                            Log.Exception( task.Exception );
+                        }
+                    } );
+                    break;
+            }
         }
 
         public void HandleFormStateNotification( string type, Dictionary<string, object> data ) {

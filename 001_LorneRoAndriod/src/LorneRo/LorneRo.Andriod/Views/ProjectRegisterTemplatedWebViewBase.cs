@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using LorneRo.Andriod.Controls;
-using LorneRo.Andriod.Adapters;
 using AndroidX.AppCompat.App;
 using System.Linq;
 using VelteVik.Common;
@@ -172,7 +171,7 @@ namespace LorneRo.Andriod.Views
             webApis.Add(new RegisterItemNavigateWebApi<TEntity, TViewModel>(TemplatedViewModel));
             webApis.Add(new RegisterItemOperationsWebApi<TEntity, TViewModel>(TemplatedViewModel));
             webApis.Add(new RegisterItemOperationsExecuteWebApi<TEntity, TViewModel>(RegisterWebApi, TemplatedViewModel));
-            webApis.Add(new ProjectStandardProjectsWebApi(TemplatedViewModel.ProjectStateContainer.CoreStateContainer, useAppFilterTags: true));
+            webApis.Add(new ProjectStandardProjectsWebApi(TemplatedViewModel.ProjectStateContainer.CoreStateContainer, isOnRegister: true));
             webApis.Add(new ProjectCurrentProjectWebApi(TemplatedViewModel.ProjectStateContainer));
             webApis.Add(new CustomFilterValuesInUseWebApi<TEntity, TViewModel>(TemplatedViewModel));
             return baseWebApis.Union(webApis).ToList();

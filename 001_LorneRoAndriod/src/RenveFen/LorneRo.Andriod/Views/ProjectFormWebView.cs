@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using LorneRo.Shared.Utilities;
 using LorneRo.Shared.ViewModel;
 using LorneRo.Shared.WebApi;
 using VelteVik.Data.Storage.Model;

@@ -12,6 +12,7 @@ using VelteVik.Data.Storage.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using Container = LorneRo.Shared.ViewModel.Container;
 using System.IO;
 using System.Reactive.Linq;
 using System.Text;
