@@ -16,7 +16,6 @@ using VelteVik.Data.Storage;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 using File = VelteVik.Data.Storage.Model.File;
-using Json = VelteVik.Common.Json;
 using VelteVik.Data.Storage.Model;
 
 namespace LorneRo.Andriod

@@ -264,7 +264,7 @@ namespace LorneRo.Andriod.Views {
 
             baseForm.Materialize();
 
-            baseForm.SetFieldValue( template, field => field.FieldType == TemplateSectionFieldBase.FieldTypes.SequenceNumber, baseForm.SequenceNumber.ToString() );
+            baseForm.SetFieldValue( template, field => field.FieldType == TemplateSectionFieldBase.FieldTypes.FT_SEQUENCE_NUMBER, baseForm.SequenceNumber.ToString() );
 
             string jsonData = jsonSerialisationStateContainer.SerializeForWebApi( baseForm );
 
@@ -422,11 +422,11 @@ namespace LorneRo.Andriod.Views {
         }
 
         void PrefillAttachedActionFields( Template template, ApeAction action, TemplateSectionFieldBase field) {
-            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.ActionType, field.ActionPrefills?.ActionType );
-            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.Description, field.ActionPrefills?.Description );
-            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.ShortDescription, field.ActionPrefills?.ShortDescription );
-            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.ActionRequired, field.ActionPrefills?.ActionRequired );
-            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.ExternalReference, field.ActionPrefills?.ExternalReference );
+            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.FT_TYPE, field.ActionPrefills?.ActionType );
+            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.FT_DESCRIPTION, field.ActionPrefills?.Description );
+            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.ReceiveActionDescription, field.ActionPrefills?.ShortDescription );
+            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.FT_ACTION_REQUIRED, field.ActionPrefills?.ActionRequired );
+            action.SetFieldValue( template, item => item.FieldType == TemplateSectionFieldBase.FieldTypes.FT_EXTERNAL_REFERENCE, field.ActionPrefills?.ExternalReference );
         }
 
         void LinkedViewModel_PostSave( object sender, Dictionary<string, object> e ) {
