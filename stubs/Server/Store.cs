@@ -369,7 +369,8 @@ namespace LorneRo.Stubs.Server
             _state.Files[id] = new StoredFile { Id = id, Md5 = md5.ToLowerInvariant(), Name = (string)held["name"], ContentType = (string)held["content_type"] };
             held["data_md5"] = md5.ToLowerInvariant();
             held["content_length"] = new FileInfo(BlobPath(md5.ToLowerInvariant())).Length;
-            held["user_id"] = held["user_id"] ?? userId;
+            if (((int?)held["user_id"] ?? 0) == 0)
+                held["user_id"] = userId;
         }
 
         JObject AddTransaction(int userId, int type, int? projectId, string device, int submitterId, JObject sent, string clientIp,
