@@ -3,8 +3,8 @@
 // TransactionsControllerV3, ApeUploadsControllerV3, StoredFilesControllerV3, BaseForms/Drawings/
 // PunchLists/InsightsControllerV3) and LoginViewModel. It keeps what it is sent (Store.cs) and answers from
 // what it holds. Listens on http (the client uses http for "*.devserver.example" names) and https (the
-// magic-link lookup is always https) with its own certificate for PublicName, written to <DataDir>.
-// Settings (command line --Name=value or environment): PublicName, Bind, HttpPort, HttpsPort, DataDir,
+// magic-link lookup is always https) with its own certificate for PublicName, kept in <CertDir>.
+// Settings (command line --Name=value or environment): PublicName, Bind, HttpPort, HttpsPort, DataDir, CertDir (DataDir),
 // Seed, LockoutVersion, WarnVersion (both off by default).
 using System;
 using System.Collections.Generic;
@@ -43,7 +43,9 @@ namespace LorneRo.Stubs.Server
             var httpsPort = int.Parse(config["HttpsPort"] ?? "5443");
             var dataDir = Path.GetFullPath(config["DataDir"] ?? Path.Combine(AppContext.BaseDirectory, "data"));
             var store = new Store(dataDir, config["Seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
-            var certificate = Certificate(publicName, dataDir);
+            var certDir = Path.GetFullPath(config["CertDir"] ?? dataDir);
+            Directory.CreateDirectory(certDir);
+            var certificate = Certificate(publicName, certDir);
 
             builder.WebHost.ConfigureKestrel(options =>
             {
@@ -216,11 +218,11 @@ namespace LorneRo.Stubs.Server
                 WebUtility.HtmlEncode(platform ?? "") + ") of the stand-in server.</p>", "text/html"));
         }
 
-        // A self-signed certificate for the public name, kept in <DataDir> so the start script can have the
-        // machine trust it (<DataDir>/standin-server.crt).
-        static X509Certificate2 Certificate(string publicName, string dataDir)
+        // A self-signed certificate for the public name, kept in <CertDir> so the start script can have the
+        // machine trust it (<CertDir>/standin-server.crt).
+        static X509Certificate2 Certificate(string publicName, string certDir)
         {
-            var pfxPath = Path.Combine(dataDir, "standin-server.pfx");
+            var pfxPath = Path.Combine(certDir, "standin-server.pfx");
             if (File.Exists(pfxPath))
             {
                 var held = X509CertificateLoader.LoadPkcs12FromFile(pfxPath, null);
@@ -239,7 +241,7 @@ namespace LorneRo.Stubs.Server
                 using (var created = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(2)))
                 {
                     File.WriteAllBytes(pfxPath, created.Export(X509ContentType.Pkcs12));
-                    File.WriteAllText(Path.Combine(dataDir, "standin-server.crt"), created.ExportCertificatePem() + "\n");
+                    File.WriteAllText(Path.Combine(certDir, "standin-server.crt"), created.ExportCertificatePem() + "\n");
                 }
             }
             return X509CertificateLoader.LoadPkcs12FromFile(pfxPath, null);

@@ -4,7 +4,7 @@
 # (Debian ca-certificates; .NET on Linux reads the OpenSSL store). Run as root.
 # Settings (environment): LORNERO_SERVER_NAME (lornero.devserver.example), LORNERO_SERVER_BIND (127.0.0.1;
 # 0.0.0.0 to let other devices in), LORNERO_SERVER_HTTP_PORT (5080), LORNERO_SERVER_HTTPS_PORT (5443),
-# LORNERO_SERVER_DATA (stubs/Server/data). Other arguments go to the server, e.g. --LockoutVersion=9.9.9.
+# LORNERO_SERVER_DATA (stubs/Server/data), LORNERO_SERVER_CERTS (its certificate's folder; the data folder). Other arguments go to the server, e.g. --LockoutVersion=9.9.9.
 # The app's server setting is then "$LORNERO_SERVER_NAME:$LORNERO_SERVER_HTTP_PORT".
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -13,13 +13,14 @@ BIND=${LORNERO_SERVER_BIND:-127.0.0.1}
 HTTP_PORT=${LORNERO_SERVER_HTTP_PORT:-5080}
 HTTPS_PORT=${LORNERO_SERVER_HTTPS_PORT:-5443}
 DATA=${LORNERO_SERVER_DATA:-$PWD/data}
+CERTS=${LORNERO_SERVER_CERTS:-$DATA}
 TRUSTED=/usr/local/share/ca-certificates/lornero-standin-server.crt
 
 grep -qE "^[^#]*[[:space:]]$NAME([[:space:]]|\$)" /etc/hosts || echo "127.0.0.1 $NAME" >> /etc/hosts
 
 dotnet build Server.csproj -nologo -v q -o bin/start
 dotnet bin/start/LorneRo.StandInServer.dll --PublicName="$NAME" --Bind="$BIND" --HttpPort="$HTTP_PORT" \
-    --HttpsPort="$HTTPS_PORT" --DataDir="$DATA" "$@" &
+    --HttpsPort="$HTTPS_PORT" --DataDir="$DATA" --CertDir="$CERTS" "$@" &
 PID=$!
 trap 'kill $PID 2>/dev/null || true' INT TERM EXIT
 
@@ -27,8 +28,8 @@ until curl -sf "http://$NAME:$HTTP_PORT/signin.json" >/dev/null; do
     kill -0 $PID 2>/dev/null || { echo "the stand-in server did not start"; exit 1; }
     sleep 0.5
 done
-if ! cmp -s "$DATA/standin-server.crt" "$TRUSTED"; then
-    cp "$DATA/standin-server.crt" "$TRUSTED"
+if ! cmp -s "$CERTS/standin-server.crt" "$TRUSTED"; then
+    cp "$CERTS/standin-server.crt" "$TRUSTED"
     update-ca-certificates >/dev/null
 fi
 curl -sf "https://$NAME:$HTTPS_PORT/signin.json" >/dev/null && echo "https://$NAME:$HTTPS_PORT is trusted"

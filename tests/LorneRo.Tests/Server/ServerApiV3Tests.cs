@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Api.v3;
 using VelteVik.Data.Storage;
@@ -37,6 +38,7 @@ namespace LorneRo.Tests.Server
         public async Task SignIn_WithPassword_AndWrongPasswordIsRefused()
         {
             var api = new ServerApiV3(new DeviceSettings("device-a"));
+            Assert.True(await api.IsServerValid("http://" + _server.Server));
 
             var refused = await api.Connect(_server.Server, "alice@builder.example", "not-her-password");
             Assert.Equal(ConnectResult.Invalid, refused.ConnectResult);
@@ -88,6 +90,25 @@ namespace LorneRo.Tests.Server
             Assert.Equal("A-101", drawing.Number);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(project.GetDrawing(drawing), 0, 4));
             Assert.Equal("Level 1 snags", project.GetPunchLists().Single().Name);
+        }
+
+        [Fact]
+        public async Task LockoutHeader_AtOrAboveTheAppVersion_LocksTheAppOut()
+        {
+            ApeConstants.LockoutVersionHeader = ApeConstants.AndroidLockoutVersionHeader;
+            using (var lockingServer = new StandInServer("--LockoutVersion=1.0.0"))
+            {
+                var settings = new DeviceSettings("device-c");
+                var api = new ServerApiV3(settings);
+
+                var result = await api.Connect(lockingServer.Server, "alice@builder.example", "alice-password");
+
+                Assert.Equal(ConnectResult.Lockout, result.ConnectResult);
+                Assert.True(api.IsLockedOut);
+                Assert.True(settings.GetSetting<bool>(AppSetting.IsLockedOut));
+                Assert.Empty((await api.TransactionList(0)).All);
+                Assert.False(api.IsConnected);
+            }
         }
 
         [Fact]

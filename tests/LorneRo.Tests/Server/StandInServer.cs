@@ -28,17 +28,29 @@ namespace LorneRo.Tests.Server
         // The app's server setting: host and port.
         public string Server => Name + ":" + HttpPort;
 
-        public StandInServer()
+        // One certificate for every stand-in of this run, so that starting another does not untrust the first.
+        static readonly string CertDir = Path.Combine(Path.GetTempPath(), "lornero-standin-certs-" + Environment.ProcessId);
+
+        public StandInServer() : this(new string[0])
+        {
+        }
+
+        // Server settings such as "--LockoutVersion=9.9.9".
+        internal StandInServer(params string[] arguments)
         {
             var root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "LorneRo.sln")))
                 root = Path.GetDirectoryName(root);
-            var start = new ProcessStartInfo("bash", Path.Combine(root, "stubs", "Server", "start.sh"))
+            var start = new ProcessStartInfo("bash")
             {
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
                 UseShellExecute = false
             };
+            start.ArgumentList.Add(Path.Combine(root, "stubs", "Server", "start.sh"));
+            foreach (var argument in arguments)
+                start.ArgumentList.Add(argument);
+            start.Environment["LORNERO_SERVER_CERTS"] = CertDir;
             start.Environment["LORNERO_SERVER_HTTP_PORT"] = HttpPort.ToString();
             start.Environment["LORNERO_SERVER_HTTPS_PORT"] = HttpsPort.ToString();
             start.Environment["LORNERO_SERVER_DATA"] = DataDir;
@@ -82,6 +94,8 @@ namespace LorneRo.Tests.Server
             Directory.Delete(DataDir, true);
             if (_files != null && Directory.Exists(_files.Root))
                 Directory.Delete(_files.Root, true);
+            if (_files != null && Directory.Exists(CertDir))
+                Directory.Delete(CertDir, true);
         }
     }
 
