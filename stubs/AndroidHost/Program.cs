@@ -34,7 +34,7 @@ namespace AndroidHost
         static List<(string Scheme, string Host)> viewFilters;
         static readonly Dictionary<WebView, string> pages = new Dictionary<WebView, string>();
         static readonly Dictionary<int, string> answers = new Dictionary<int, string>();
-        static int fetchId, toastsSeen, startedSeen, crashesSeen, answered;
+        static int fetchId, toastsSeen, startedSeen, crashesSeen, javaSeen, answered;
 
         static int Main(string[] args)
         {
@@ -144,6 +144,7 @@ namespace AndroidHost
                     startedSeen++;
                     Console.WriteLine($"the app opened {s.Component?.PackageName}: {s.Intent}" + (s.RequestCode >= 0 ? " (it waits for a result: pick [file ...])" : ""));
                 }
+            foreach (var call in Android.Runtime.JavaVM.Calls.Skip(javaSeen).ToList()) { javaSeen++; Console.WriteLine("java side (vendor SDK) called: " + call); }
             lock (Instrumentation.UncaughtExceptions)
                 foreach (var e in Instrumentation.UncaughtExceptions.Skip(crashesSeen).ToList()) { crashesSeen++; Console.WriteLine("app crashed: " + e.Message); }
         }
