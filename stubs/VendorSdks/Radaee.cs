@@ -1,6 +1,6 @@
 // Plain stand-in for the Radaee PDF SDK, Com.Radaee.Pdf (a commercial renderer, not served here). Global.Init
 // activates no licence, as no key is made. A Document reads the page count and page sizes from the PDF's
-// page objects; its pages render as blank pixels.
+// page objects; its pages render as blank pixels. The members that take Android types are in RadaeeAndroid.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
