@@ -24,6 +24,17 @@ namespace LorneRo.Shared.WebApi
 			get { return null; }
 		}
 
+		protected override System.Threading.Tasks.Task<Transactions> GetTransactionsFromServerApi(int after)
+		{
+			return System.Threading.Tasks.Task.FromResult(new Transactions { All = new List<Transaction>() });
+		}
+
+		protected override string GetPersistTransactionsFileName(PersistType type)
+		{
+			// There is no file used by this implementation.
+			throw new NotSupportedException();
+		}
+
 		protected override int? ApplyJObjectToModelGetId<T>(JToken jToken, EntityContainer<T> container)
 		{
 			var id = base.ApplyJObjectToModelGetId(jToken, container);
