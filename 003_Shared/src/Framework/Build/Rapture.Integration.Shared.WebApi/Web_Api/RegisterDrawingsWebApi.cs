@@ -73,7 +73,7 @@ namespace LorneRo.Shared.WebApi
                     project_id = wbsItem.ProjectId,
                     id = wbsItem.Id
                 },
-                error_response = (int)viewModel?.ErrorResponse.Value,
+                error_response = (int)viewModel?.ErrorResponse,
                 apply_version = viewModel?.ApplyVersion,
                 has_drawing = viewModel.HasDrawing,
                 viewed = ProjectStateContainer.GetDocumentsViewedForUser(Container.Get<IApp>().CurrentUser).Contains(viewModel.TemplatedItem.Id),

@@ -28,7 +28,7 @@ namespace LorneRo.Shared.WebApi
                 {
                     name = viewModel?.CreatedBy?.Name
                 },
-                error_response = (int) viewModel?.ErrorResponse.Value,
+                error_response = (int) viewModel?.ErrorResponse,
                 apply_version = viewModel?.ApplyVersion,
                 has_punchlist = viewModel.HasPunchList,
                 synced = viewModel?.TemplatedItem?.UnsubmittedTransactionIds?.Count == 0
