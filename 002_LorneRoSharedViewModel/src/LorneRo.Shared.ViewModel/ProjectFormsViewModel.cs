@@ -159,7 +159,7 @@ namespace LorneRo.Shared.ViewModel
                 Func<Form, bool> isCreator = form => form.CreatedByUserId == _app.CurrentUser.Id;
                 Func<Form, bool> isOwner = form => form.OwnedByUserId == _app.CurrentUser.Id;
                 Func<Form, bool> creatorOrOwnerAndHasHasAccess = form => ((isCreator(form) || isOwner(form)) && hasTemplateAccess(form));
-                Func<Form, bool> isApprover = form => form.ApprovalApproverUserId == _app.CurrentUser.Id && form.IsApprovalStatus(ApprovalStatuses.Sent);
+                Func<Form, bool> isApprover = form => form.ApprovalApproverUserId == _app.CurrentUser.Id && form.IsApprovalStatus(ApprovalStatuses.SUBMITTED);
                 Func<Form, bool> inConflictAndSubmitter = form =>
                     {
                         if (form.IsNotSynced)
@@ -310,11 +310,11 @@ namespace LorneRo.Shared.ViewModel
         public static bool DoesItemMatchApprovalsFilter(ProjectFormViewModel item, string approvalsFilter, int currentUserId)
         {
             // Other things you need to act on
-            var isApprover = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.Sent) && item.TemplatedItem.ApprovalApproverUserId == currentUserId;
+            var isApprover = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.SUBMITTED) && item.TemplatedItem.ApprovalApproverUserId == currentUserId;
             var isRequester = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.REJECTED) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
             
             // Form that you have requested approval for
-            var isRequestedApproval = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.Sent) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
+            var isRequestedApproval = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.SUBMITTED) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;
 
             // Form that you have requested approval for and that was approved
             var isRequesterApproved = item.TemplatedItem.IsApprovalStatus(ApprovalStatuses.APPROVED) && item.TemplatedItem.ApprovalRequesterUserId == currentUserId;

@@ -72,7 +72,7 @@ namespace LorneRo.Shared.ViewModel
 
             Commands["Edit"] = new DelegateCommand(() => UserHasWrite() &&
                                                      !(TemplatedItem?.Status == MemoStatus.Closed) &&
-                                                     !(TemplatedItem?.Status == MemoStatus.Late) &&
+                                                     !(TemplatedItem?.Status == MemoStatus.Sent) &&
                                                      !(TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.Late) &&
                                                      ReadOnly,
                 () => NavigateTo(true));
@@ -90,7 +90,7 @@ namespace LorneRo.Shared.ViewModel
                       UserHasWrite(),
                 Duplicate);
 
-            Commands["Close"] = new DelegateCommand(() => UserHasWrite() && (TemplatedItem?.Status == MemoStatus.Open || TemplatedItem?.Status == MemoStatus.Late),
+            Commands["Close"] = new DelegateCommand(() => UserHasWrite() && (TemplatedItem?.Status == MemoStatus.Open || TemplatedItem?.Status == MemoStatus.Sent),
                 () => Close());
 
             Commands["Save"] = new DelegateCommand(() => Writeable && !DisableSave && UserHasWrite() && TemplatedItem?.Status == MemoStatus.Draft,
@@ -108,8 +108,8 @@ namespace LorneRo.Shared.ViewModel
             var originalSend = Commands["Send"];
             Commands["Send"] = new DelegateCommand(
                 () => originalSend.CanExecute(null) &&
-                      (TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.Closed ||
-                       TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.NotRequired),
+                      (TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.ResponseReceived ||
+                       TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.RfiNotSent),
                 ShowSend);
 
             Commands["Resend"] = new DelegateCommand(
@@ -138,7 +138,7 @@ namespace LorneRo.Shared.ViewModel
                 case MemoStatus.Closed:
                     colour = ApeIconGlyph.CheckCircle;
                     break;
-                case MemoStatus.Late:
+                case MemoStatus.Sent:
                     colour = ApeIconGlyph.Check;
                     badge = ApeIconGlyph.RightCircle;
                     break;
@@ -206,7 +206,7 @@ namespace LorneRo.Shared.ViewModel
                     break;
                 case TemplateType.MEMO_RFI:
                     form.Type = "RFI";
-                    form.RfiResponseStatus = MemoRequestForInformationResponseStatus.NotRequired;
+                    form.RfiResponseStatus = MemoRequestForInformationResponseStatus.RfiNotSent;
                     break;
             }
 
@@ -321,7 +321,7 @@ namespace LorneRo.Shared.ViewModel
         {
             if (await InternalSend(TemplatedItem.RecipientEmail, withFiles, withForms))
             {
-                if ((Template.TemplateType == TemplateType.MEMO_RFI && TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.NotRequired) ||
+                if ((Template.TemplateType == TemplateType.MEMO_RFI && TemplatedItem?.RfiResponseStatus == MemoRequestForInformationResponseStatus.RfiNotSent) ||
                     (Template.TemplateType != TemplateType.MEMO_RFI && TemplatedItem?.Status == MemoStatus.Open))
                 {
                     var message = new AppMessage
@@ -341,7 +341,7 @@ namespace LorneRo.Shared.ViewModel
                     if (await _app.ShowMessage(message) == yes)
                     {
                         this.EnsureFormClonedForEditing();
-                        TemplatedItem.Status = MemoStatus.Late;
+                        TemplatedItem.Status = MemoStatus.Sent;
 
                         if (Template.TemplateType == TemplateType.MEMO_RFI)
                             TemplatedItem.RfiResponseStatus = MemoRequestForInformationResponseStatus.AwaitingResponse;

@@ -19,7 +19,7 @@ namespace LorneRo.Shared.WebApi
         {
             if (viewModel.TemplatedItem.Status != MemoStatus.SentToComplete && 
                 (viewModel.TemplatedItem.RfiResponseStatus == MemoRequestForInformationResponseStatus.ResponseReceived ||
-                viewModel.TemplatedItem.RfiResponseStatus == MemoRequestForInformationResponseStatus.NotRequired))
+                viewModel.TemplatedItem.RfiResponseStatus == MemoRequestForInformationResponseStatus.RfiNotSent))
             {
                 return (int)viewModel.TemplatedItem.RfiResponseStatus;
             }

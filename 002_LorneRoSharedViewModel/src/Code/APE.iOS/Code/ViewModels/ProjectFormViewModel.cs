@@ -78,7 +78,7 @@ namespace LorneRo.Shared.ViewModel
             Commands[@"Cancel"] = new DelegateCommand(() => !ReadOnly && !IsInModal, Cancel);
             Commands[@"Delete"] = new DelegateCommand(() => (UserHasWrite() && TemplatedItem?.Status == FormStatus.Draft), Delete);
             Commands[@"Duplicate"] = new DelegateCommand(() => canCreateTemplate() && UserHasWrite(), Duplicate);
-            Commands[@"Close"] = new DelegateCommand(() => (UserHasWrite() && TemplatedItem?.Status == FormStatus.Pending), Close);
+            Commands[@"Close"] = new DelegateCommand(() => (UserHasWrite() && TemplatedItem?.Status == FormStatus.Open), Close);
             Commands[@"Save"] = new DelegateCommand(() => Writeable && !DisableSave && UserHasWrite() && TemplatedItem?.Status == FormStatus.Draft, SaveToDraft) { Label = "Save to Draft" };
             Commands[@"SaveToProject"] = new DelegateCommand(() => Writeable && !DisableSave && UserHasWrite() && TemplatedItem?.Status != FormStatus.Closed, SaveToProject) { Label = "Save to Project" };
             Commands[@"Done"] = new DelegateCommand(() => CanDone, Back);
@@ -201,7 +201,7 @@ namespace LorneRo.Shared.ViewModel
         {
             EnsureFormClonedForEditing();
             var originalStatus = TemplatedItem.Status;
-            TemplatedItem.Status = FormStatus.Pending;
+            TemplatedItem.Status = FormStatus.Open;
             if (await Save() == null)
                 TemplatedItem.Status = originalStatus;
         }

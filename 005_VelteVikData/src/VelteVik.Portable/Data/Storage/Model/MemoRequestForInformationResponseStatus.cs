@@ -8,8 +8,6 @@ namespace VelteVik.Data.Storage.Model
         [Display("Not Yet Sent")]      RfiNotSent = 1,
         [Display("Awaiting Response")] AwaitingResponse = 2,
         [Display("Response Received")] ResponseReceived = 3,
-        Closed,
         Late,
-        NotRequired,
     }
 }

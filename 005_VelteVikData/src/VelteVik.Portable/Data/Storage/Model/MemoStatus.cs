@@ -7,7 +7,6 @@ namespace VelteVik.Data.Storage.Model
         NotUsed1         = 2,
         Sent             = 3,
         Closed           = 4,
-        Late,
         SentToComplete,
     }
 }

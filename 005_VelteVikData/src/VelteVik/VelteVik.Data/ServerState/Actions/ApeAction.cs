@@ -25,7 +25,6 @@ namespace VelteVik.Data.Storage.Model
         [Display("Rejected", Description = "Rejected")]
         REJECTED,
         None,
-        Sent,
     }
 
 

@@ -8,7 +8,6 @@ namespace VelteVik.Data.Storage.Model
 		Sent,
 		Closed,
 		Formalised,
-		Pending,
 		PendingSubmit,
 	}
 }
