@@ -227,11 +227,11 @@ namespace LorneRo.Shared.ViewModel
             wbsField.Details = JsonConvert.SerializeObject(details);
 
             // Choice: Owned By
-            var ownerField = CreateFilterField(section, formSection, "Owner", "", FieldBase.ControlTypes.CT_LIST_MULTI);
+            var ownerField = CreateFilterField(section, formSection, "Owner", "", FieldBase.ControlTypes.CT_USER);
             ownerField.Details = String.Join(",", items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
 
             // Choice: Status
-            var statusField = CreateFilterField(section, formSection, "Status", "", FieldBase.ControlTypes.MultiStatus);
+            var statusField = CreateFilterField(section, formSection, "Status", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             statusField.Details = String.Join(",", items.Select(item => item.Status).Distinct());
             
             // Choice: Date

@@ -22,6 +22,11 @@ namespace LorneRo.Tests.ViewModel
             Assert.IsType<FormulaSectionField>(Build(FieldBase.ControlTypes.CT_FORMULA));
             Assert.IsType<DateRangeSectionField>(Build(FieldBase.ControlTypes.METRO_DATE_RANGE));
 
+            // the registers' filter forms are built from these and read back through these classes
+            Assert.IsAssignableFrom<ListSectionField>(Build(FieldBase.ControlTypes.CT_LIST_MULTI));
+            Assert.IsType<CompanySectionField>(Build(FieldBase.ControlTypes.CT_COMPANY));
+            Assert.IsType<TemplateSelectionSectionField>(Build(FieldBase.ControlTypes.METRO_TEMPLATE));
+
             var plain = Build(FieldBase.ControlTypes.CT_TEXT_FIELD);
             Assert.IsType<StringSectionField>(plain);
             Assert.False(plain.Unsupported);

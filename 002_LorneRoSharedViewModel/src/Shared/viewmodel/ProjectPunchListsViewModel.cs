@@ -46,14 +46,14 @@ namespace LorneRo.Shared.ViewModel
             filterForm.Sections.Add(statusFilterFormSection);
 
             CreateFilterField(statusFilterTemplateSection, statusFilterFormSection, "Owner", "",
-                FieldBase.ControlTypes.CT_LIST_MULTI).Details = string.Join(",",
+                FieldBase.ControlTypes.CT_USER).Details = string.Join(",",
                         Items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
 
             CreateFilterField(statusFilterTemplateSection, statusFilterFormSection, "Status", "",
-                FieldBase.ControlTypes.DropdownWithAddendum).Details = string.Join(",",
+                FieldBase.ControlTypes.CT_LIST_MULTI).Details = string.Join(",",
                         Items.Select(item => item.TemplatedItem.Status.ToDisplayString()).Distinct());
 
-            CreateFilterField(statusFilterTemplateSection, statusFilterFormSection, "Date", "", FieldBase.ControlTypes.DateTimezoneOffsetBumpToday);
+            CreateFilterField(statusFilterTemplateSection, statusFilterFormSection, "Date", "", FieldBase.ControlTypes.METRO_DATE_RANGE);
 
 
             var searchFilterTemplateSection = new TemplateSection()

@@ -72,13 +72,13 @@ namespace LorneRo.Shared.ViewModel
             CreateFilterField(
                 filterSection, filterFormSection,
                 "Current", string.Empty,
-                FieldBase.ControlTypes.SingleOptionOr
+                FieldBase.ControlTypes.CT_LIST_MULTI
                 ).Details = string.Join(",", Items.Select(item => item.TemplatedItem.Current ? "Yes" : "No").Distinct());
 
             CreateFilterField(
                 filterSection, filterFormSection,
                 "Type", string.Empty,
-                FieldBase.ControlTypes.SingleOptionOr
+                FieldBase.ControlTypes.CT_LIST_MULTI
                 ).Details = string.Join(",", Items.Select(item => item.TemplatedItem.DocumentType).Distinct());
 
             CreateFilterField(
@@ -90,19 +90,19 @@ namespace LorneRo.Shared.ViewModel
             CreateFilterField(
                 filterSection, filterFormSection,
                 "Discipline", string.Empty,
-                FieldBase.ControlTypes.SingleOptionOr
+                FieldBase.ControlTypes.CT_LIST_MULTI
                 ).Details = string.Join(",", Items.Select(item => item.TemplatedItem.Discipline).Distinct());
 
             CreateFilterField(
                 filterSection, filterFormSection,
                 "Status", string.Empty,
-                FieldBase.ControlTypes.SingleOptionOr
+                FieldBase.ControlTypes.CT_LIST_MULTI
                 ).Details = string.Join(",", Items.Select(item => item.TemplatedItem.Status).Distinct());
 
             CreateFilterField(
                 filterSection, filterFormSection,
                 "Rev", string.Empty,
-                FieldBase.ControlTypes.SingleOptionOr
+                FieldBase.ControlTypes.CT_LIST_MULTI
                 ).Details = string.Join(",", Items.Select(item => item.TemplatedItem.Revision).Distinct());
 
             var searchSection = new TemplateSection

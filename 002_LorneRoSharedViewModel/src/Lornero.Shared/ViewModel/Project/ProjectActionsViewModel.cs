@@ -93,19 +93,19 @@ namespace LorneRo.Shared.ViewModel
             var templateStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Template", "", FieldBase.ControlTypes.METRO_TEMPLATE);
             templateStringFilterField.Details = String.Join(",", Items.Select(item => item.Template.DraftTemplateId).Where(item => item.HasValue).Distinct());
 
-            var actionTypeStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Type", "", FieldBase.ControlTypes.Action_String);
+            var actionTypeStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Type", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             actionTypeStringFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.ActionType).Distinct());
 
             var wbsFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "WBS Item", "", FieldBase.ControlTypes.CT_WBS_ITEM);
             wbsFilterField.Details = GetWbsFilterDataString();
 
-            var companyFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Company", "", FieldBase.ControlTypes.CT_LIST_MULTI);
+            var companyFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Company", "", FieldBase.ControlTypes.CT_COMPANY);
             companyFilterField.Details = String.Join(",", Items.Select(item => (int?)item.TemplatedItem.CompanyId).Where(item => item.HasValue).Distinct());
 
-            var ownerFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Owner", "", FieldBase.ControlTypes.CT_LIST_MULTI);
+            var ownerFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Owner", "", FieldBase.ControlTypes.CT_USER);
             ownerFilterField.Details = String.Join(",", Items.Select(item => item.TemplatedItem.OwnedByUserId).Distinct());
 
-            var statusStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Status", "", FieldBase.ControlTypes.Action_String);
+            var statusStringFilterField = CreateFilterField(actionFilterSection, actionFilterFormSection, "Status", "", FieldBase.ControlTypes.CT_LIST_MULTI);
             statusStringFilterField.Details = String.Join(",", Items.Select(item => item.Status).Distinct());
 
 

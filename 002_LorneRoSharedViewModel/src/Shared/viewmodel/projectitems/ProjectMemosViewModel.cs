@@ -74,7 +74,7 @@ namespace LorneRo.Shared.ViewModel
                 filterSection,
                 formFilterSection,
                 "Template", "",
-                FieldBase.ControlTypes.Custom
+                FieldBase.ControlTypes.METRO_TEMPLATE
             ).Details = string.Join(
                 ",",
                 Items.Select(
@@ -87,13 +87,13 @@ namespace LorneRo.Shared.ViewModel
                 filterSection,
                 formFilterSection,
                 "WBS Item", "",
-                FieldBase.ControlTypes.ExternalSelectSingle
+                FieldBase.ControlTypes.CT_WBS_ITEM
             ).Details = GetWbsFilterDataString();
             CreateFilterField(
                 filterSection,
                 formFilterSection,
                 "Company", "",
-                FieldBase.ControlTypes.ExternalSelectMulti
+                FieldBase.ControlTypes.CT_COMPANY
             ).Details = string.Join(
                 ",",
                 Items.Select(
@@ -106,7 +106,7 @@ namespace LorneRo.Shared.ViewModel
                 filterSection,
                 formFilterSection,
                 "Owner", "",
-                FieldBase.ControlTypes.UserMulti
+                FieldBase.ControlTypes.CT_USER
             ).Details = string.Join(
                 ",",
                 Items.Select(
@@ -117,7 +117,7 @@ namespace LorneRo.Shared.ViewModel
                 filterSection,
                 formFilterSection,
                 "Status", "",
-                FieldBase.ControlTypes.DropDownMultiList
+                FieldBase.ControlTypes.CT_LIST_MULTI
             ).Details = string.Join(
                 ",",
                 Items.Select(
