@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using VelteVik.Common;
 using VelteVik.Data.Api;
@@ -31,6 +32,15 @@ namespace LorneRo.Tests.Data
             App.SetSetting(AppSetting.DeviceId, "test-device");
             App.IsInternetAvailable = false;
             EntityContainerIdGenerator.InitWithSettingsProvider(App);
+        }
+
+        /// <summary>Synchronize saves entities to SQLite in the background; wait for that save.</summary>
+        public static void WaitForEntitiesPersisted(StateContainerBase container)
+        {
+            var task = typeof(StateContainerBase)
+                .GetField("RunningPersistEntitiesTask", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(container) as Task;
+            task?.Wait();
         }
 
         public void Dispose()

@@ -1,7 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage;
@@ -25,15 +23,6 @@ namespace LorneRo.Tests.Data
  {""id"":5,""core"":false,""project_id"":7,""status"":""ACCEPTED"",""transaction_type"":""NEW_FORM"",""committed"":""{\""id\"":100,\""template_id\"":21,\""project_id\"":7,\""name\"":\""Diary 1\"",\""status\"":1}""}
 ],""meta"":{""count"":5}}";
 
-        /// <summary>Synchronize saves entities to SQLite in the background; wait for that save.</summary>
-        private static void WaitForEntitiesPersisted(StateContainerBase container)
-        {
-            var task = typeof(StateContainerBase)
-                .GetField("RunningPersistEntitiesTask", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(container) as Task;
-            task?.Wait();
-        }
-
         /// <summary>The core container and project 7's container, synchronized with the server API given.</summary>
         private static ProjectStateContainer Synchronize(DataLayerSetup setup, IServerApi serverApi)
         {
@@ -41,8 +30,8 @@ namespace LorneRo.Tests.Data
             core.Synchronize();
             var projectContainer = ProjectStateContainer.GetForProject(setup.App, serverApi, core, core.Projects.GetById(7));
             projectContainer.Synchronize();
-            WaitForEntitiesPersisted(core);
-            WaitForEntitiesPersisted(projectContainer);
+            DataLayerSetup.WaitForEntitiesPersisted(core);
+            DataLayerSetup.WaitForEntitiesPersisted(projectContainer);
             return projectContainer;
         }
 
