@@ -20,7 +20,7 @@ namespace LorneRo.Shared.ViewModel
         /// </summary>
         protected override bool IsMultiSelect
         {
-            get { return Field?.ControlType == TemplateSectionFieldBase.ControlTypes.OrganisationListMulti; }
+            get { return Field?.ControlType == TemplateSectionFieldBase.ControlTypes.CT_ORG_LIST_MULTI; }
         }
 
         /// <summary>
@@ -99,10 +99,10 @@ namespace LorneRo.Shared.ViewModel
             // The newer ones handle the List 
             if (modifiedList.Version >= 2)
             {
-                return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UpdateOrganisationList2, ListStateContainer.OrganisationLists, modifiedList);
+                return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UPDATE_ORGANISATION_LIST_2, ListStateContainer.OrganisationLists, modifiedList);
             }
 
-            return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UpdateOrganisationList, ListStateContainer.OrganisationLists, modifiedList);
+            return ListStateContainer.CreateTransaction(VelteVik.Data.Api.TransactionType.UPDATE_ORGANISATION_LIST, ListStateContainer.OrganisationLists, modifiedList);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace LorneRo.Shared.ViewModel
                 DisplayName = _listEntity?.Name,
                 MultiSelect = IsMultiSelect
             }
-            .SetOptions(items, selectedIds: ids);
+            .SetOptions(items, withIdSelections: ids);
         }
 
         /// <summary>
@@ -181,6 +181,25 @@ namespace LorneRo.Shared.ViewModel
 
             // Join them
             return string.Join(", ", values);
+        }
+
+        /// <summary>
+        /// Refill the options when our list is changed
+        /// </summary>
+        /// <param name="stateContainer">The state container making changes</param>
+        /// <param name="transaction">The transaction being applied</param>
+        /// <param name="associatedEntities">All entities that were changed</param>
+        void ITransactionObserver.HandleTransactionApplied(StateContainerBase stateContainer, Transaction transaction, List<EntityRoot> associatedEntities)
+        {
+            if (associatedEntities.OfType<OrganisationList>().Any(item => item.Id == (_listEntity?.Id ?? Field.OrganisationListId)))
+            {
+                App?.SynchronizationContext?.Post((state) =>
+                {
+                    _listEntity = null;
+                    Reset();
+                },
+                null);
+            }
         }
     }
 }
