@@ -53,6 +53,8 @@ namespace AndroidHost
                 Path.Combine(Path.GetDirectoryName(manifestPath), "Resources"));
             WebView.ScriptEngine = Script;
             Instrumentation.PermissionPrompt = permission => { Console.WriteLine($"(the app asks for {permission}: allowed)"); return true; };
+            // the app's private files (Xamarin's SpecialFolder.Personal), which a device has before the app starts
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
             Instrumentation.RunOnMainSync(() => _ = Application.Context);
             activity = (Activity)typeof(Instrumentation).GetMethod(nameof(Instrumentation.StartActivitySync)).MakeGenericMethod(type).Invoke(null, new object[] { null, null });
             Console.WriteLine($"{package}: {name} started\n{Help}");

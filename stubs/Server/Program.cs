@@ -5,7 +5,8 @@
 // what it holds. Listens on http (the client uses http for "*.devserver.example" names) and https (the
 // magic-link lookup is always https) with its own certificate for PublicName, kept in <CertDir>.
 // Settings (command line --Name=value or environment): PublicName, Bind, HttpPort, HttpsPort, DataDir, CertDir (DataDir),
-// Seed, LockoutVersion, WarnVersion (both off by default).
+// Seed, LockoutVersion, WarnVersion (both off by default), LookupNames and LookupPort (https for the app's
+// magic-link lookup names, off by default).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,12 +46,15 @@ namespace LorneRo.Stubs.Server
             var store = new Store(dataDir, config["Seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
             var certDir = Path.GetFullPath(config["CertDir"] ?? dataDir);
             Directory.CreateDirectory(certDir);
-            var certificate = Certificate(publicName, certDir);
+            // the names the app posts its magic-link lookup to (LoginViewModel.RequestMagicLink), when the start step maps them here
+            var lookupNames = (config["LookupNames"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
+            var certificate = Certificate(publicName, lookupNames, certDir);
 
             builder.WebHost.ConfigureKestrel(options =>
             {
                 options.Listen(bind, httpPort);
                 options.Listen(bind, httpsPort, listen => listen.UseHttps(certificate));
+                if (config["LookupPort"] != null) options.Listen(bind, int.Parse(config["LookupPort"]), listen => listen.UseHttps(certificate));
             });
 
             var app = builder.Build();
@@ -220,13 +224,13 @@ namespace LorneRo.Stubs.Server
 
         // A self-signed certificate for the public name, kept in <CertDir> so the start script can have the
         // machine trust it (<CertDir>/standin-server.crt).
-        static X509Certificate2 Certificate(string publicName, string certDir)
+        static X509Certificate2 Certificate(string publicName, string[] lookupNames, string certDir)
         {
             var pfxPath = Path.Combine(certDir, "standin-server.pfx");
             if (File.Exists(pfxPath))
             {
                 var held = X509CertificateLoader.LoadPkcs12FromFile(pfxPath, null);
-                if (held.MatchesHostname(publicName) && held.NotAfter > DateTime.Now.AddDays(1))
+                if (lookupNames.Append(publicName).All(name => held.MatchesHostname(name)) && held.NotAfter > DateTime.Now.AddDays(1))
                     return held;
             }
             using (var key = RSA.Create(2048))
@@ -234,6 +238,8 @@ namespace LorneRo.Stubs.Server
                 var request = new CertificateRequest("CN=" + publicName, key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
                 var names = new SubjectAlternativeNameBuilder();
                 names.AddDnsName(publicName);
+                foreach (var name in lookupNames)
+                    names.AddDnsName(name);
                 request.CertificateExtensions.Add(names.Build());
                 request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
                 request.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.DigitalSignature | X509KeyUsageFlags.KeyEncipherment | X509KeyUsageFlags.KeyCertSign, false));

@@ -4,7 +4,8 @@
 # (Debian ca-certificates; .NET on Linux reads the OpenSSL store). Run as root.
 # Settings (environment): LORNERO_SERVER_NAME (lornero.devserver.example), LORNERO_SERVER_BIND (127.0.0.1;
 # 0.0.0.0 to let other devices in), LORNERO_SERVER_HTTP_PORT (5080), LORNERO_SERVER_HTTPS_PORT (5443),
-# LORNERO_SERVER_DATA (stubs/Server/data), LORNERO_SERVER_CERTS (its certificate's folder; the data folder). Other arguments go to the server, e.g. --LockoutVersion=9.9.9.
+# LORNERO_SERVER_DATA (stubs/Server/data), LORNERO_SERVER_CERTS (its certificate's folder; the data folder),
+# LORNERO_SERVER_LOOKUP_PORT (unset; 443 answers the app's magic-link lookup names, mapped here too). Other arguments go to the server, e.g. --LockoutVersion=9.9.9.
 # The app's server setting is then "$LORNERO_SERVER_NAME:$LORNERO_SERVER_HTTP_PORT".
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -16,11 +17,16 @@ DATA=${LORNERO_SERVER_DATA:-$PWD/data}
 CERTS=${LORNERO_SERVER_CERTS:-$DATA}
 TRUSTED=/usr/local/share/ca-certificates/lornero-standin-server.crt
 
-grep -qE "^[^#]*[[:space:]]$NAME([[:space:]]|\$)" /etc/hosts || echo "127.0.0.1 $NAME" >> /etc/hosts
+LOOKUP_NAMES=${LORNERO_SERVER_LOOKUP_PORT:+app.au.fieldforms.example app.uk.fieldforms.example}
+LOOKUP=${LORNERO_SERVER_LOOKUP_PORT:+--LookupPort=$LORNERO_SERVER_LOOKUP_PORT --LookupNames=${LOOKUP_NAMES// /,}}
+
+for N in $NAME $LOOKUP_NAMES; do
+    grep -qE "^[^#]*[[:space:]]$N([[:space:]]|\$)" /etc/hosts || echo "127.0.0.1 $N" >> /etc/hosts
+done
 
 dotnet build Server.csproj -nologo -v q -o bin/start
 dotnet bin/start/LorneRo.StandInServer.dll --PublicName="$NAME" --Bind="$BIND" --HttpPort="$HTTP_PORT" \
-    --HttpsPort="$HTTPS_PORT" --DataDir="$DATA" --CertDir="$CERTS" "$@" &
+    --HttpsPort="$HTTPS_PORT" --DataDir="$DATA" --CertDir="$CERTS" $LOOKUP "$@" &
 PID=$!
 trap 'kill $PID 2>/dev/null || true' INT TERM EXIT
 

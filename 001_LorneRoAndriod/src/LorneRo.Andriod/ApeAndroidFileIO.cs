@@ -14,6 +14,7 @@ namespace LorneRo.Andriod
         { 
             switch (folder) 
             { 
+                case Folder.Personal:
                 case Folder.Cache:
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 case Folder.Local:
