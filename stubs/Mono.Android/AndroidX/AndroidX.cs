@@ -375,6 +375,7 @@ namespace AndroidX.ViewPager.Widget
                 else items[i] = (newPosition, items[i].Object);
             }
             var count = adapter.Count;
+            if (count <= 0) return; // as Android: an empty pager keeps its current item and selects no page
             var item = Math.Max(0, Math.Min(currentItem, count - 1));
             var changed = item != currentItem;
             currentItem = item;

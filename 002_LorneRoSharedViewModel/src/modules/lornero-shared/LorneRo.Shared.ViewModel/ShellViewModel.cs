@@ -605,7 +605,7 @@ namespace LorneRo.Shared.ViewModel
             _app.SetSetting(AppSetting.CurrentProjectId, 0);
             _app.SetSetting(AppSetting.CurrentPassword, (string)null);
             _app.SetSetting(AppSetting.CurrentApiAuthToken, (string) null);
-            _app.SetSetting(AppSetting.AutoLogin, false);
+            _app.SetSetting(AppSetting.LoginHasBeenSuccessful, false);
             _app.SetSetting(AppSetting.ContractorFilters, (List<ItemFilter>) null);
             _app.SetSetting(AppSetting.ClientUserInfoAck, false);
             _app.NavigateRootFrame<LoginViewModel>();
