@@ -14,8 +14,10 @@ namespace LorneRo.Andriod
         { 
             switch (folder) 
             { 
+                case Folder.Personal:
                 case Folder.Cache:
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                case Folder.Temporary:
                 case Folder.Local:
                     Java.IO.File local = MainActivity.Instance.ApplicationContext.GetExternalFilesDir("temp");
                     if ((!local.Exists()))
