@@ -22,13 +22,14 @@ namespace LorneRo.Tests.WebApi
         // What the server answers to ape_db_events/list for organisation, user 5, project 7 and its data.
         private const string ServerTransactions = @"{""transactions"":[
  {""id"":1,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""UPDATE_ORGANISATION"",""committed"":""{\""id\"":1,\""name\"":\""Velte Build\""}""},
- {""id"":2,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""NEW_USER"",""committed"":""{\""id\"":5,\""name\"":\""Ann\"",\""email\"":\""ann@example.com\""}""},
+ {""id"":2,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""NEW_USER"",""committed"":""{\""id\"":5,\""name\"":\""Ann\"",\""email\"":\""ann@example.com\"",\""user_type\"":1}""},
  {""id"":3,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""NEW_PROJECT"",""committed"":""{\""id\"":7,\""job_number\"":\""J1\"",\""name\"":\""Tower\"",\""active\"":true,\""project_members\"":[{\""id\"":70,\""user_id\"":5,\""permission_level\"":5}]}""},
  {""id"":4,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""PUBLISH_TEMPLATE"",""committed"":""{\""published_template\"":{\""id\"":21,\""draft_template_id\"":20,\""name\"":\""Daily diary\"",\""type\"":\""PublishedTemplate\"",\""template_type\"":5,\""active\"":true,\""published_version\"":1,\""sections\"":[{\""id\"":30,\""name\"":\""Weather\"",\""order\"":1,\""fields\"":[{\""id\"":40,\""display_name\"":\""Notes\"",\""order\"":1}]}]}}""},
  {""id"":5,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""NEW_STANDARD_PROJECT_LIST"",""committed"":""{\""id\"":60,\""name\"":\""Trades\""}""},
  {""id"":6,""core"":false,""project_id"":7,""status"":""ACCEPTED"",""transaction_type"":""NEW_FORM"",""committed"":""{\""id\"":100,\""template_id\"":21,\""project_id\"":7,\""name\"":\""Diary 1\"",\""status\"":1,\""created_by_user_id\"":5,\""owned_by_user_id\"":5}""},
+ {""id"":8,""core"":false,""project_id"":7,""status"":""ACCEPTED"",""transaction_type"":""NEW_FORM"",""committed"":""{\""id\"":101,\""template_id\"":21,\""project_id\"":7,\""name\"":\""Diary draft\"",\""status\"":0,\""created_by_user_id\"":5,\""owned_by_user_id\"":5}""},
  {""id"":7,""core"":false,""project_id"":7,""status"":""ACCEPTED"",""transaction_type"":""NEW_PROJECT_LIST"",""committed"":""{\""id\"":61,\""project_id\"":7,\""standard_project_list_id\"":60,\""project_list_items\"":[{\""id\"":1,\""name\"":\""Plumbing\""},{\""id\"":2,\""name\"":\""Electrical\""}]}""}
-],""meta"":{""count"":7}}";
+],""meta"":{""count"":8}}";
 
         private readonly DataLayerSetup _setup = new DataLayerSetup();
 
@@ -67,9 +68,6 @@ namespace LorneRo.Tests.WebApi
 
         public void Dispose()
         {
-            Container.Unregister<IApp>();
-            Container.Unregister<ISettingsProvider>();
-            Container.Unregister<CoreStateContainer>();
             _setup.Dispose();
         }
     }

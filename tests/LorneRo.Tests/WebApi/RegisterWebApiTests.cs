@@ -1,0 +1,64 @@
+using System.Linq;
+using LorneRo.Shared.ViewModel;
+using LorneRo.Shared.WebApi;
+using LorneRo.Tests.Data;
+using Newtonsoft.Json.Linq;
+using VelteVik.Data.Storage.Model;
+using Xunit;
+
+namespace LorneRo.Tests.WebApi
+{
+    [Collection(DataLayerCollection.Name)]
+    public class RegisterWebApiTests
+    {
+        [Fact]
+        public void FormsRegisterListsTheProjectsFormsAndTheFilterLookupsInUse()
+        {
+            using (var bed = new WebApiBed())
+            using (var forms = new ProjectFormsViewModel(bed.App, bed.Project))
+            {
+
+                var list = JArray.Parse(WebApiBed.Fetch(new RegisterFormsWebApi(forms), "GET", "/forms.json?page=1").Body);
+
+                Assert.Equal(new[] { "Diary 1", "Diary draft" }, list.Select(item => (string)item["name"]).OrderBy(name => name));
+                var item = list.Single(form => (int)form["id"] == 100);
+                Assert.Equal("Daily diary", (string)item["template"]["name"]);
+                Assert.Equal("Ann", (string)item["owner"]["name"]);
+                Assert.True((bool)item["is_synced"]);
+
+                var templates = JArray.Parse(WebApiBed.Fetch(new TemplatesInUseWebApi<Form, ProjectFormViewModel>(forms), "GET", "/projects/7/templates_in_use.json?type=form").Body);
+                Assert.Equal("Daily diary", (string)templates.Single()["Text"]);
+                var statuses = JArray.Parse(WebApiBed.Fetch(new StatusesInUseWebApi<Form, ProjectFormViewModel, FormStatus>(forms), "GET", "/projects/7/statuses_in_use.json?type=form").Body);
+                Assert.Equal(new[] { (int)FormStatus.Draft, (int)FormStatus.Open }, statuses.Select(status => (int)status).OrderBy(status => status));
+            }
+        }
+
+        [Fact]
+        public void ItemOperationsOfferTheItemsCommandsAndExecuteThem()
+        {
+            using (var bed = new WebApiBed())
+            using (var forms = new ProjectFormsViewModel(bed.App, bed.Project))
+            {
+                var register = new RegisterFormsWebApi(forms);
+                WebApiBed.Fetch(register, "GET", "/forms.json");
+                var operations = new RegisterItemOperationsWebApi<Form, ProjectFormViewModel>(forms);
+
+                var menu = JArray.Parse(WebApiBed.Fetch(operations, "GET", "/forms/101/available_operations").Body);
+
+                Assert.Equal("/execute/101/Details", (string)menu.First()["uri"]);
+                var delete = menu.Single(item => (string)item["name"] == "Actions")["items"].Single(item => (string)item["name"] == "Delete");
+                Assert.Equal("/execute/101/Delete", (string)delete["uri"]);
+                Assert.Equal("{}", WebApiBed.Fetch(operations, "GET", "/forms/999/available_operations").Body);
+
+                // the page runs the entry; the app asks to confirm (the test app answers with the first choice, Delete)
+                var execute = new RegisterItemOperationsExecuteWebApi<Form, ProjectFormViewModel>(register, forms);
+                var deleted = JObject.Parse(WebApiBed.Fetch(execute, (string)delete["method"], (string)delete["uri"]).Body);
+
+                Assert.Equal(101, (int)deleted["id"]);
+                Assert.Equal("Confirm Delete", bed.App.Messages.Single().Title);
+                Assert.True(bed.Project.Forms.GetById(101).IsDeleted);
+                Assert.True(bed.Project.Forms.GetById(101).IsNotSynced);
+            }
+        }
+    }
+}
