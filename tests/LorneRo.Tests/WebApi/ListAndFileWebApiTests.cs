@@ -1,0 +1,77 @@
+using System.Linq;
+using LorneRo.Shared.ViewModel;
+using LorneRo.Shared.WebApi;
+using LorneRo.Tests.Data;
+using Newtonsoft.Json.Linq;
+using VelteVik.Data.Api;
+using VelteVik.Data.Storage.Model;
+using Xunit;
+
+namespace LorneRo.Tests.WebApi
+{
+    [Collection(DataLayerCollection.Name)]
+    public class ListAndFileWebApiTests
+    {
+        [Fact]
+        public void ProjectListIsServedToThePageAndEditedByIt()
+        {
+            using (var bed = new WebApiBed())
+            {
+                var lists = new ProjectListWebApi(bed.Project);
+
+                var all = JArray.Parse(WebApiBed.Fetch(lists, "GET", "/projects/7/project_lists.json").Body);
+                Assert.Equal("Trades", (string)all.Single(item => (int)item["standard_project_list_id"] == 60)["name"]);
+                var list = JObject.Parse(WebApiBed.Fetch(lists, "GET", "/projects/7/project_lists/61.json").Body);
+                Assert.Equal(new[] { "Electrical", "Plumbing" }, list["entries"].Select(item => (string)item["name"]));
+                Assert.Equal(WebApiResponseCode.NotFound, WebApiBed.Fetch(lists, "GET", "/projects/7/project_lists/999.json").ResponseCode);
+
+                var update = new UpdateListItemsWebApi(bed.Project);
+                var answer = WebApiBed.Fetch(update, "PATCH", "/projects/7/project_lists/61/update_list_items.json", new { item_operations = new[] { new { type = "create", with = new[] { "Roofing" } } } });
+
+                Assert.Equal("{}", answer.Body);
+                list = JObject.Parse(WebApiBed.Fetch(lists, "GET", "/projects/7/project_lists/61.json").Body);
+                Assert.Equal(new[] { "Electrical", "Plumbing", "Roofing" }, list["entries"].Select(item => (string)item["name"]));
+                var transaction = bed.Project.GetUnsubmittedTransactions(bed.Project.ProjectLists.GetById(61).UnsubmittedTransactionIds).Single();
+                Assert.Equal(TransactionType.UPDATE_PROJECT_LIST, transaction.TransactionType);
+
+                // an item the list does not hold is refused and the user told
+                var refused = WebApiBed.Fetch(update, "PATCH", "/projects/7/project_lists/61/update_list_items.json", new { item_operations = new[] { new { type = "delete", where = new[] { "Glazing" } } } });
+                Assert.Equal(WebApiResponseCode.ApiError, refused.ResponseCode);
+                Assert.Equal("Error Updating List", bed.App.Messages.Single().Title);
+            }
+        }
+
+        [Fact]
+        public void FilesOfTheOpenFormAndCapturedFilesAreServedFromTheDevice()
+        {
+            using (var bed = new WebApiBed())
+            {
+                // the form as the app opens it
+                var form = (Form)bed.Project.Forms.GetById(100).MaterializeClone();
+                var viewModel = new ProjectFormViewModel(bed.App, bed.Project) { Template = bed.Project.CoreStateContainer.Templates.GetById(21), TemplatedItem = form };
+                var signature = new byte[] { 1, 2, 3 };
+                bed.Project.SaveAttachment(new File { Id = 900 }, signature).Wait();
+                var storedFiles = new StoredFilesWebApi<Form, ProjectFormViewModel>(viewModel);
+
+                var stored = WebApiBed.Fetch(storedFiles, "GET", "/stored_files/900");
+                Assert.Equal(signature, stored.BinaryBody);
+                Assert.Equal("image/png", stored.MimeType);
+                Assert.Equal(WebApiResponseCode.NotFound, WebApiBed.Fetch(storedFiles, "GET", "/stored_files/901").ResponseCode);
+
+                // a photo just captured (CaptureDeviceFileWebApi answers its client reference, md5 and type)
+                var photo = new File { ClientReference = "7f1c2a90-5e4b-4c8e-9d51-0c2f6b1d8e43", DataMD5 = "c4ca4238a0b923820dcc509a6f75849b", ContentType = "image/jpeg" };
+                bed.Project.SaveAttachment(photo, new byte[] { 9, 8 }).Wait();
+                var attachments = new GetAttachmentWebApi(bed.Project);
+
+                var captured = WebApiBed.Fetch(attachments, "GET", "/get_attachment?client_reference=7f1c2a90-5e4b-4c8e-9d51-0c2f6b1d8e43&data_md5=c4ca4238a0b923820dcc509a6f75849b&name=image_1.jpg&content_type=image%2Fjpeg");
+                Assert.Equal(new byte[] { 9, 8 }, captured.BinaryBody);
+                Assert.Equal("image/jpeg", captured.MimeType);
+                Assert.Equal(WebApiResponseCode.NotFound, WebApiBed.Fetch(attachments, "GET", "/get_attachment?client_reference=0d4e2a9c-2b7f-4f3e-8a61-5c9b7e3d1f20").ResponseCode);
+
+                // an image association the form does not hold is rejected
+                var images = new ImageAssociationsWebApi<Form, ProjectFormViewModel>(viewModel);
+                Assert.Equal(WebApiResponseStatus.Reject, WebApiBed.Fetch(images, "GET", "/image_associations/5").Status);
+            }
+        }
+    }
+}
