@@ -60,5 +60,20 @@ namespace LorneRo.Tests.WebApi
                 Assert.Null(WebApiBed.Fetch(handler, "GET", "/forms/100"));
             }
         }
+            [Fact]
+        public void FormsToLinkAreThoseOfTheTemplateThatAreNotOpen()
+        {
+            using (var bed = new WebApiBed())
+            {
+                var handler = new FormBaseTemplatesWebApi(bed.Project);
+                bed.App.OpenFormList.Add(bed.Project.Forms.GetById(101));
+
+                var forms = JArray.Parse(WebApiBed.Fetch(handler, "GET", "/forms.json?draft_template_id=20").Body);
+
+                Assert.Equal("Diary 1", (string)forms.Single()["name"]);
+                Assert.Equal("Daily diary", (string)forms.Single()["meta"]["template_name"]);
+                Assert.Equal(WebApiResponseCode.NotFound, WebApiBed.Fetch(handler, "GET", "/forms.json?draft_template_id=99").ResponseCode);
+            }
+        }
     }
 }
