@@ -59,6 +59,30 @@ namespace LorneRo.Tests.Data
         }
 
         [Fact]
+        public void DeletesMarkRootsDeletedAndRemoveChildren()
+        {
+            const string deletes = @"{""transactions"":[
+ {""id"":6,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""DELETE_PROJECT_MEMBER"",""committed"":""{\""id\"":70,\""user_id\"":5}""},
+ {""id"":7,""core"":true,""status"":""ACCEPTED"",""transaction_type"":""UPDATE_PUBLISHED_OR_ARCHIVED_TEMPLATE"",""committed"":""{\""id\"":21,\""sections\"":[{\""id\"":30,\""_destroy\"":true},{\""id\"":31,\""name\"":\""Labour\"",\""order\"":2}]}""},
+ {""id"":8,""core"":true,""status"":""REJECTED"",""transaction_type"":""DELETE_TEMPLATE"",""committed"":""{\""id\"":21}""}
+],""meta"":{""count"":3}}";
+            using (var setup = new DataLayerSetup())
+            {
+                var core = Synchronize(setup, new FedServerApi(setup.App, ServerTransactions)).CoreStateContainer;
+                core.Reset(new FedServerApi(setup.App, deletes));
+                core.Synchronize();
+
+                Assert.Empty(core.GetProjectMembers());
+                Assert.True(core.ProjectMembers.GetById(70).IsDeleted);
+                var template = core.Templates.GetById(21);
+                template.Materialize();
+                Assert.False(template.IsDeleted);
+                Assert.Equal(new[] { 31 }, template.Sections.Keys);
+                Assert.Equal("Labour", template.Sections.GetById(31).Name);
+            }
+        }
+
+        [Fact]
         public void MigrationNotYetRunReprocessesTheTemplatesItConcerns()
         {
             using (var setup = new DataLayerSetup())
