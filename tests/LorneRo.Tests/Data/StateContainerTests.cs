@@ -71,6 +71,7 @@ namespace LorneRo.Tests.Data
                 var core = Synchronize(setup, new FedServerApi(setup.App, ServerTransactions)).CoreStateContainer;
                 core.Reset(new FedServerApi(setup.App, deletes));
                 core.Synchronize();
+                DataLayerSetup.WaitForEntitiesPersisted(core);
 
                 Assert.Empty(core.GetProjectMembers());
                 Assert.True(core.ProjectMembers.GetById(70).IsDeleted);
