@@ -45,6 +45,8 @@ namespace LorneRo.Tests.WebApi
             core.Synchronize();
             Project = ProjectStateContainer.GetForProject(_setup.App, serverApi, core, core.Projects.GetById(7));
             Project.Synchronize();
+            DataLayerSetup.WaitForEntitiesPersisted(core);
+            DataLayerSetup.WaitForEntitiesPersisted(Project);
 
             App = new TestApp { CurrentUser = core.Users.GetById(5), CurrentServer = FedServerApi.ServerName };
             App.SetSetting(AppSetting.Projects, new List<SubscribedProject> { new SubscribedProject { Server = FedServerApi.ServerName, ProjectId = 7, SyncCompleted = true } });
