@@ -68,6 +68,11 @@ namespace LorneRo.Tests.WebApi
                 Assert.Equal("image/jpeg", captured.MimeType);
                 Assert.Equal(WebApiResponseCode.NotFound, WebApiBed.Fetch(attachments, "GET", "/get_attachment?client_reference=0d4e2a9c-2b7f-4f3e-8a61-5c9b7e3d1f20").ResponseCode);
 
+                // the page's upload handshake: a file already on the device is not sent again
+                var uploads = new ApeUploadsWebApi(bed.Project);
+                Assert.True((bool)JObject.Parse(WebApiBed.Fetch(uploads, "POST", "/ape_uploads", new { ape_upload = new { data_md5 = "c4ca4238a0b923820dcc509a6f75849b" } }).Body)["exists"]);
+                Assert.False((bool)JObject.Parse(WebApiBed.Fetch(uploads, "POST", "/ape_uploads", new { ape_upload = new { data_md5 = "c81e728d9d4c2f636f067f89cc14862c" } }).Body)["exists"]);
+
                 // an image association the form does not hold is rejected
                 var images = new ImageAssociationsWebApi<Form, ProjectFormViewModel>(viewModel);
                 Assert.Equal(WebApiResponseStatus.Reject, WebApiBed.Fetch(images, "GET", "/image_associations/5").Status);

@@ -60,5 +60,24 @@ namespace LorneRo.Tests.WebApi
                 Assert.True(bed.Project.Forms.GetById(101).IsNotSynced);
             }
         }
+            [Fact]
+        public void FilterSetByThePageNarrowsTheRegisterAndIsReadBack()
+        {
+            using (var bed = new WebApiBed())
+            using (var forms = new ProjectFormsViewModel(bed.App, bed.Project))
+            {
+                var register = new RegisterFormsWebApi(forms);
+                WebApiBed.Fetch(register, "GET", "/forms.json");
+                var filters = new FiltersWebApi<Form, ProjectFormViewModel, FormStatus>(forms);
+
+                var put = WebApiBed.Fetch(filters, "PUT", "/projects/7/form_filters/5", new { form_filter = new { statuses = new[] { (int)FormStatus.Draft }, date_raised_from = (string)null, date_raised_to = (string)null } });
+
+                Assert.Equal("{}", put.Body);
+                var list = JArray.Parse(WebApiBed.Fetch(register, "GET", "/forms.json").Body);
+                Assert.Equal(101, (int)list.Single()["id"]);
+                var read = JObject.Parse(WebApiBed.Fetch(filters, "GET", "/projects/7/form_filters/5").Body);
+                Assert.Equal(new[] { (int)FormStatus.Draft }, read["statuses"].Select(status => (int)status));
+            }
+        }
     }
 }
