@@ -2,6 +2,7 @@ using System;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
+using Android.Views.InputMethods;
 using Android.Webkit;
 
 namespace LorneRo.Andriod.Views
@@ -24,6 +25,16 @@ namespace LorneRo.Andriod.Views
 
         protected ApeWebView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
+        }
+
+        public override IInputConnection OnCreateInputConnection(EditorInfo outAttrs)
+        {
+            var inputConnection = base.OnCreateInputConnection(outAttrs);
+            if (DisableGoButton && outAttrs != null && (outAttrs.ImeOptions & ImeAction.ImeMaskAction) == ImeAction.Go)
+            {
+                outAttrs.ImeOptions = (outAttrs.ImeOptions & ~ImeAction.ImeMaskAction) | ImeAction.None;
+            }
+            return inputConnection;
         }
     }
 }
