@@ -16,6 +16,9 @@ namespace LorneRo.Tests.App
 
         public AppHost()
         {
+            // the app's private files (SpecialFolder.Personal) in a folder of this run's own, not the machine's Documents
+            var personal = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lornero-app-" + Guid.NewGuid().ToString("N"))).FullName;
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", personal);
             Activity = Instrumentation.StartActivitySync<MainActivity>();
             if (!SpinWait.SpinUntil(() => App?.ActiveRootFrame is LoginViewModel, TimeSpan.FromSeconds(20)))
             {
