@@ -17,6 +17,7 @@ namespace LorneRo.Andriod
                 case Folder.Personal:
                 case Folder.Cache:
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                case Folder.Temporary:
                 case Folder.Local:
                     Java.IO.File local = MainActivity.Instance.ApplicationContext.GetExternalFilesDir("temp");
                     if ((!local.Exists()))
