@@ -235,7 +235,8 @@ namespace LorneRo.Stubs.Server
             }
             using (var key = RSA.Create(2048))
             {
-                var request = new CertificateRequest("CN=" + publicName, key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                // a subject of its own: stand-ins side by side each trust their own certificate, not one of the same name
+                var request = new CertificateRequest("CN=" + publicName + ", O=LorneRo stand-in " + Guid.NewGuid().ToString("N"), key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
                 var names = new SubjectAlternativeNameBuilder();
                 names.AddDnsName(publicName);
                 foreach (var name in lookupNames)

@@ -15,7 +15,8 @@ HTTP_PORT=${LORNERO_SERVER_HTTP_PORT:-5080}
 HTTPS_PORT=${LORNERO_SERVER_HTTPS_PORT:-5443}
 DATA=${LORNERO_SERVER_DATA:-$PWD/data}
 CERTS=${LORNERO_SERVER_CERTS:-$DATA}
-TRUSTED=/usr/local/share/ca-certificates/lornero-standin-server.crt
+# one trusted file per certificate folder, so that stand-ins started side by side (tests, a session) stay trusted
+TRUSTED=/usr/local/share/ca-certificates/lornero-standin-$(echo "$CERTS" | md5sum | cut -c1-12).crt
 
 LOOKUP_NAMES=${LORNERO_SERVER_LOOKUP_PORT:+app.au.fieldforms.example app.uk.fieldforms.example}
 LOOKUP=${LORNERO_SERVER_LOOKUP_PORT:+--LookupPort=$LORNERO_SERVER_LOOKUP_PORT --LookupNames=${LOOKUP_NAMES// /,}}
