@@ -17,6 +17,7 @@ namespace LorneRo.Andriod
                 case Folder.Personal:
                 case Folder.Cache:
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                case Folder.Temporary:
                 case Folder.Local:
                     Java.IO.File local = MainActivity.Instance.ApplicationContext.GetExternalFilesDir("temp");
                     if ((!local.Exists()))
@@ -33,6 +34,8 @@ namespace LorneRo.Andriod
                     }
 
                     return downloads.AbsolutePath;
+                case Folder.Temp:
+                    return MainActivity.Instance.ApplicationContext.ExternalCacheDir.AbsolutePath;
                 default:
                     throw new Exception("Unsupported Folder Type");
             }

@@ -12,6 +12,8 @@ namespace VelteVik.Common
         Local,
         Temporary,
         Downloads,
+        /// <summary>The PDF renderer's page and tile cache, cleared for each document it opens.</summary>
+        Temp,
     }
 
     /// <summary>

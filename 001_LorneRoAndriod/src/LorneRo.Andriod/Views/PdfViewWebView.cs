@@ -367,7 +367,7 @@ namespace LorneRo.Andriod.Views
                     }
                 }
 
-                FileIO.WriteData(fileName, pngBytes, Folder.Cache);
+                FileIO.WriteData(fileName, pngBytes, Folder.Temp);
                 RecordStopwatch(sw, "WriteData");
 
                 return pngBytes;

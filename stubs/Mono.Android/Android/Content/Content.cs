@@ -66,6 +66,16 @@ namespace Android.Content
             return new Java.IO.File(dir);
         }
 
+        public virtual Java.IO.File ExternalCacheDir
+        {
+            get
+            {
+                var dir = Path.Combine(Android.OS.Environment.DeviceRoot, "Android", "data", PackageName, "cache");
+                Directory.CreateDirectory(dir);
+                return new Java.IO.File(dir);
+            }
+        }
+
         [return: Android.Runtime.GeneratedEnum]
         public virtual Permission CheckSelfPermission(string permission) =>
             PackageManager.IsGranted(permission) ? Permission.Granted : Permission.Denied;

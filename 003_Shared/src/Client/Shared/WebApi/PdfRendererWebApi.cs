@@ -132,7 +132,7 @@ namespace LorneRo.Shared.WebApi
         double[] _pageRenderTasksCompletesss;
         public void GenerateThumbs()
         {
-            FileIO.ClearFolder(Folder.Temporary);
+            FileIO.ClearFolder(Folder.Temp);
             _pageRenderTasksComplete = new bool[Pages.Count];
             _pageRenderTasksCompletesss = new double[Pages.Count];
 
@@ -288,7 +288,7 @@ namespace LorneRo.Shared.WebApi
             }
             try
             {
-            var pageBytes = FileIO.ReadData($"PdfPageRender.{pageIndex}.png", Folder.Temporary);
+            var pageBytes = FileIO.ReadData($"PdfPageRender.{pageIndex}.png", Folder.Temp);
                 return new WebApiResponse()
                 {
                     BinaryBody = pageBytes
@@ -387,7 +387,7 @@ namespace LorneRo.Shared.WebApi
                         }
                     }
 
-                    FileIO.WriteData(rawTileFileName, tileBytes.CompressBytes(), Folder.Temporary);
+                    FileIO.WriteData(rawTileFileName, tileBytes.CompressBytes(), Folder.Temp);
                     _renderedTiles.Add(rawTileFileName);
 
                     return new WebApiResponse()
@@ -439,12 +439,12 @@ namespace LorneRo.Shared.WebApi
             {
                 return new WebApiResponse()
                 {
-                    BinaryBody = FileIO.ReadData(tileFileName, Folder.Temporary).DecompressBytes()
+                    BinaryBody = FileIO.ReadData(tileFileName, Folder.Temp).DecompressBytes()
                 };
             }
             return new WebApiResponse()
             {
-                BinaryBody = FileIO.ReadData(tileFileName, Folder.Temporary)
+                BinaryBody = FileIO.ReadData(tileFileName, Folder.Temp)
             };
         }
 
