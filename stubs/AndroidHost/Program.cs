@@ -285,7 +285,8 @@ namespace AndroidHost
             if (started == null) { Console.WriteLine("the app waits for no result"); return; }
             answered++;
             var uris = files.Select(f => Android.Net.Uri.Parse(new Uri(Path.GetFullPath(f)).AbsoluteUri)).ToArray();
-            var data = uris.Length == 0 ? null : new Intent { Data = uris[0], ClipData = uris.Length > 1 ? new ClipData(uris) : null };
+            // the picker hands its result with a read grant on the picked files, as Android's do
+            var data = uris.Length == 0 ? null : new Intent { Data = uris[0], ClipData = uris.Length > 1 ? new ClipData(uris) : null, Flags = ActivityFlags.GrantReadUriPermission };
             Instrumentation.SendResult(started, uris.Length == 0 ? Result.Canceled : Result.Ok, data);
             Console.WriteLine(uris.Length == 0 ? "cancelled" : $"picked {uris.Length} file(s)");
         }
