@@ -34,6 +34,8 @@ namespace LorneRo.Andriod
                     }
 
                     return downloads.AbsolutePath;
+                case Folder.Temp:
+                    return MainActivity.Instance.ApplicationContext.ExternalCacheDir.AbsolutePath;
                 default:
                     throw new Exception("Unsupported Folder Type");
             }
