@@ -229,7 +229,7 @@ namespace LorneRo.Shared.ViewModel
         public List<SubscribedProject> GetSubscribedProjectsForServer(IServerApi server)
         {
             var serverId = (server.ConnectedServer ?? string.Empty).ToLowerInvariant();
-            return (GetSetting<List<SubscribedProject>>(AppSetting.Projects) ?? new List<SubscribedProject>()).Where(item => item.Server == serverId).ToList();
+            return (GetSetting<List<SubscribedProject>>(AppSetting.SubscribedProjects) ?? new List<SubscribedProject>()).Where(item => item.Server == serverId).ToList();
         }
 
         public virtual void LaunchUrl(string url)

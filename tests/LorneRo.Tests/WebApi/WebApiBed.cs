@@ -47,7 +47,7 @@ namespace LorneRo.Tests.WebApi
             Project.Synchronize();
 
             App = new TestApp { CurrentUser = core.Users.GetById(5), CurrentServer = FedServerApi.ServerName };
-            App.SetSetting(AppSetting.Projects, new List<SubscribedProject> { new SubscribedProject { Server = FedServerApi.ServerName, ProjectId = 7, SyncCompleted = true } });
+            App.SetSetting(AppSetting.SubscribedProjects, new List<SubscribedProject> { new SubscribedProject { Server = FedServerApi.ServerName, ProjectId = 7, SyncCompleted = true } });
             App.ProjectStateContainerSafe = Project;
             Container.Register<IApp>(App);
             Container.Register<ISettingsProvider>(App);
