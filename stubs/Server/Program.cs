@@ -120,7 +120,7 @@ namespace LorneRo.Stubs.Server
                     return Json(new JObject { ["ok"] = true, ["matches"] = 0, ["errors"] = new JArray() });
                 var appUri = string.IsNullOrWhiteSpace(form["app_uri"]) ? "ape://app.login" : form["app_uri"].ToString();
                 var link = appUri + "?auth_token=" + Uri.EscapeDataString(store.IssueToken(user, publicUrl));
-                var line = $"{DateTimeOffset.UtcNow:o} magic link for {user["email"]} ({form["device"]}): {link}";
+                var line = $"{DateTimeOffset.UtcNow:o} magic link for {user["email"]} ({form["device"]}, asked at {request.Host.Host}): {link}";
                 Console.WriteLine(line);
                 File.AppendAllText(Path.Combine(dataDir, "magic-links.txt"), line + Environment.NewLine);
                 return Json(new JObject { ["ok"] = true, ["matches"] = 1, ["errors"] = new JArray() });

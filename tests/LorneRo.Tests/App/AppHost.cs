@@ -10,19 +10,41 @@ namespace LorneRo.Tests.App
     /// <summary>The app as the host starts it: MainActivity created and resumed on the main thread, up to its Login screen.</summary>
     public class AppHost
     {
-        public MainActivity Activity { get; }
+        public MainActivity Activity { get; private set; }
 
         public ApeAndriodApp App => Container.Get<ApeAndriodApp>();
 
         public AppHost()
         {
-            // the app's private files (SpecialFolder.Personal) in a folder of this run's own, not the machine's Documents
-            var personal = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lornero-app-" + Guid.NewGuid().ToString("N"))).FullName;
-            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", personal);
-            Activity = Instrumentation.StartActivitySync<MainActivity>();
+            Start(true);
             if (!SpinWait.SpinUntil(() => App?.ActiveRootFrame is LoginViewModel, TimeSpan.FromSeconds(20)))
             {
                 throw new TimeoutException("the app did not reach its Login screen");
+            }
+            Instrumentation.WaitForIdleSync();
+        }
+
+        void Start(bool freshStorage)
+        {
+            if (freshStorage)
+            {
+                // the app's private files (SpecialFolder.Personal) in a folder of this run's own, not the machine's Documents
+                var personal = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lornero-app-" + Guid.NewGuid().ToString("N"))).FullName;
+                Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", personal);
+            }
+            Activity = Instrumentation.StartActivitySync<MainActivity>();
+        }
+
+        /// <summary>The app started anew, as after its process ended: on the private files it has (a returning account) or on fresh ones; up to its first screen.</summary>
+        public void Restart(bool freshStorage)
+        {
+            var previous = App;
+            Thread.Sleep(300); // the settings the app saves a moment after a change
+            MainActivity.RootView = null; // a new process has no root view kept
+            Start(freshStorage);
+            if (!SpinWait.SpinUntil(() => App != previous && App?.ActiveRootFrame != null, TimeSpan.FromSeconds(20)))
+            {
+                throw new TimeoutException("the restarted app showed no screen");
             }
             Instrumentation.WaitForIdleSync();
         }

@@ -36,7 +36,12 @@ namespace LorneRo.Tests.Server
         }
 
         // Server settings such as "--LockoutVersion=9.9.9".
-        internal StandInServer(params string[] arguments)
+        internal StandInServer(params string[] arguments) : this(null, arguments)
+        {
+        }
+
+        // lookupPort: the https port answering the app's magic-link lookup names (start.sh maps them here)
+        internal StandInServer(int? lookupPort, params string[] arguments)
         {
             var root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "LorneRo.sln")))
@@ -50,10 +55,13 @@ namespace LorneRo.Tests.Server
             start.ArgumentList.Add(Path.Combine(root, "stubs", "Server", "start.sh"));
             foreach (var argument in arguments)
                 start.ArgumentList.Add(argument);
-            start.Environment["LORNERO_SERVER_CERTS"] = CertDir;
+            // a lookup server's certificate also names the lookup names: a folder of its own, so the others' stays
+            start.Environment["LORNERO_SERVER_CERTS"] = lookupPort == null ? CertDir : CertDir + "-lookup";
             start.Environment["LORNERO_SERVER_HTTP_PORT"] = HttpPort.ToString();
             start.Environment["LORNERO_SERVER_HTTPS_PORT"] = HttpsPort.ToString();
             start.Environment["LORNERO_SERVER_DATA"] = DataDir;
+            if (lookupPort != null)
+                start.Environment["LORNERO_SERVER_LOOKUP_PORT"] = lookupPort.ToString();
             var ready = new TaskCompletionSource<bool>();
             var output = new List<string>();
             _process = new Process { StartInfo = start };
@@ -96,6 +104,8 @@ namespace LorneRo.Tests.Server
                 Directory.Delete(_files.Root, true);
             if (_files != null && Directory.Exists(CertDir))
                 Directory.Delete(CertDir, true);
+            if (Directory.Exists(CertDir + "-lookup"))
+                Directory.Delete(CertDir + "-lookup", true);
         }
     }
 
