@@ -91,6 +91,17 @@ namespace LorneRo.Tests.App
             return File.Exists(file) ? File.ReadAllLines(file).Where(line => line.Contains(" for " + email + " ")).ToArray() : new string[0];
         }
 
+        // the link a server of the test's own sends for Alice (the app's lookup asks only the regional names)
+        private string MagicLinkFrom(StandInServer server)
+        {
+            using (var http = new HttpClient())
+            {
+                var form = new FormUrlEncodedContent(new Dictionary<string, string> { ["email"] = Alice, ["app_uri"] = "ape://app.login", ["device"] = "test" });
+                http.PostAsync("http://" + server.Server + "/server/lookup.json", form).Result.EnsureSuccessStatusCode();
+            }
+            return MagicLinkLines(server, Alice).Last().Split(' ').Last();
+        }
+
         // welcome page, "Get started" (server page), "Sign in with email instead", the e-mail, "Send magic link"
         private void SendMagicLink(string email)
         {
@@ -210,14 +221,7 @@ namespace LorneRo.Tests.App
             try
             {
                 _host.Restart(true); // the app's own storage again (the server's start sets the tests' one)
-                string link;
-                using (var http = new HttpClient())
-                {
-                    var form = new FormUrlEncodedContent(new Dictionary<string, string> { ["email"] = Alice, ["app_uri"] = "ape://app.login", ["device"] = "test" });
-                    http.PostAsync("http://" + server.Server + "/server/lookup.json", form).Result.EnsureSuccessStatusCode();
-                    link = MagicLinkLines(server, Alice).Last().Split(' ').Last();
-                }
-                OpenLink(link);
+                OpenLink(MagicLinkFrom(server));
                 Reached<ShellViewModel>();
             }
             finally
@@ -229,6 +233,23 @@ namespace LorneRo.Tests.App
 
             Reached<ShellViewModel>();
             Assert.Equal(Alice, _host.App.CurrentUser?.Email);
+        }
+
+        [Fact]
+        public void SignIn_ServerLocksThisVersionOut_StaysOnLoginAskingForAnUpdate()
+        {
+            using (var server = new StandInServer("--LockoutVersion=99.0.0"))
+            {
+                _host.Restart(true); // the app's own storage again (the server's start sets the tests' one)
+                var login = Assert.IsType<LoginViewModel>(_host.App.ActiveRootFrame);
+
+                OpenLink(MagicLinkFrom(server));
+
+                Wait(() => login.Message == "Your client is too old to connect to this server. Please update it." && !login.IsBusy ? login : null, "the lockout message");
+                Assert.True(login.RequiresLogin);
+                Assert.Same(login, _host.App.ActiveRootFrame);
+                Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
+            }
         }
     }
 }
