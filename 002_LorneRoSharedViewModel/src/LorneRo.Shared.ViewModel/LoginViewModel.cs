@@ -90,6 +90,10 @@ namespace LorneRo.Shared.ViewModel
 			}
 			else
 			{
+				if (payload.HasUrl)
+				{
+					app.SetSetting(AppSetting.LoginServer, payload.Url);
+				}
 				app.SetSetting(AppSetting.LoginEmail, payload.Email);
 				app.SetSetting(AppSetting.LoginAuthToken, new EncryptedString(authToken));
 				app.SetSetting(AppSetting.LoginHasBeenSuccessful, true);

@@ -24,7 +24,7 @@ namespace LorneRo.Tests.App
             Instrumentation.WaitForIdleSync();
         }
 
-        void Start(bool freshStorage)
+        void Start(bool freshStorage, Android.Content.Intent intent = null)
         {
             if (freshStorage)
             {
@@ -32,16 +32,16 @@ namespace LorneRo.Tests.App
                 var personal = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lornero-app-" + Guid.NewGuid().ToString("N"))).FullName;
                 Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", personal);
             }
-            Activity = Instrumentation.StartActivitySync<MainActivity>();
+            Activity = Instrumentation.StartActivitySync<MainActivity>(intent);
         }
 
-        /// <summary>The app started anew, as after its process ended: on the private files it has (a returning account) or on fresh ones; up to its first screen.</summary>
-        public void Restart(bool freshStorage)
+        /// <summary>The app started anew, as after its process ended: on the private files it has (a returning account) or on fresh ones, by the launcher or by a link (intent); up to its first screen.</summary>
+        public void Restart(bool freshStorage, Android.Content.Intent intent = null)
         {
             var previous = App;
             Thread.Sleep(300); // the settings the app saves a moment after a change
             MainActivity.RootView = null; // a new process has no root view kept
-            Start(freshStorage);
+            Start(freshStorage, intent);
             if (!SpinWait.SpinUntil(() => App != previous && App?.ActiveRootFrame != null, TimeSpan.FromSeconds(20)))
             {
                 throw new TimeoutException("the restarted app showed no screen");

@@ -251,5 +251,18 @@ namespace LorneRo.Tests.App
                 Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
             }
         }
+
+        // the link tapped while the app is not running starts it with the link (OnCreate, before the Login screen is made)
+        [Fact]
+        public void AuthTokenLink_StartingTheApp_SignsIn()
+        {
+            var before = MagicLinkLines(_server, Alice).Length;
+            SendMagicLink(Alice);
+            var line = Wait(() => MagicLinkLines(_server, Alice).Skip(before).LastOrDefault(), "the magic link");
+
+            _host.Restart(true, new Intent(Intent.ActionView, Android.Net.Uri.Parse(line.Split(' ').Last())));
+
+            Reached<ShellViewModel>();
+        }
     }
 }
