@@ -236,16 +236,22 @@ namespace LorneRo.Tests.App
         }
 
         [Fact]
-        public void SignIn_ServerLocksThisVersionOut_StaysOnLoginAskingForAnUpdate()
+        public void SignInByLink_TheServerRefuses_StaysOnLoginSayingWhy()
         {
             using (var server = new StandInServer("--LockoutVersion=99.0.0"))
             {
                 _host.Restart(true); // the app's own storage again (the server's start sets the tests' one)
                 var login = Assert.IsType<LoginViewModel>(_host.App.ActiveRootFrame);
 
-                OpenLink(MagicLinkFrom(server));
+                // a link whose token the server never issued
+                OpenLink(MagicLinkFrom(_server) + "x");
+                Wait(() => login.Message == "Wrong email or password" && !login.IsBusy ? login : null, "the refusal");
+                Assert.False(_host.App.GetSetting<EncryptedString>(AppSetting.LoginAuthToken).HasValue);
 
+                // a server that locks this version out
+                OpenLink(MagicLinkFrom(server));
                 Wait(() => login.Message == "Your client is too old to connect to this server. Please update it." && !login.IsBusy ? login : null, "the lockout message");
+
                 Assert.True(login.RequiresLogin);
                 Assert.Same(login, _host.App.ActiveRootFrame);
                 Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
