@@ -33,6 +33,8 @@ namespace LorneRo.Andriod
                     }
 
                     return downloads.AbsolutePath;
+                case Folder.Temporary:
+                    return MainActivity.Instance.ApplicationContext.CacheDir.AbsolutePath;
                 default:
                     throw new Exception("Unsupported Folder Type");
             }

@@ -32,6 +32,8 @@ namespace AndroidX.AppCompat.App
 
         public void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar) =>
             actionBar = toolbar == null ? null : new ActionBar(this, toolbar);
+
+        internal override void OnOptionsMenuShown(IMenu menu) => actionBar?.Toolbar.ShowActionItems(menu);
     }
 
     // The action bar shown by the toolbar: its title is the toolbar's title
@@ -41,6 +43,8 @@ namespace AndroidX.AppCompat.App
         readonly AndroidX.AppCompat.Widget.Toolbar toolbar;
 
         internal ActionBar(Context context, AndroidX.AppCompat.Widget.Toolbar toolbar) { this.context = context; this.toolbar = toolbar; }
+
+        internal AndroidX.AppCompat.Widget.Toolbar Toolbar => toolbar;
 
         public string Title
         {
@@ -104,6 +108,24 @@ namespace AndroidX.AppCompat.Widget
         public string NavigationContentDescription { get; set; }
 
         public void SetNavigationOnClickListener(View.IOnClickListener listener) => navigationListener = listener;
+
+        readonly List<View> actionItems = new List<View>();
+
+        // the menu's items shown as actions (Always / IfRoom), each a view with the item's id, as ActionMenuItemView
+        internal void ShowActionItems(IMenu menu)
+        {
+            actionItems.ForEach(RemoveView);
+            actionItems.Clear();
+            for (var i = 0; menu != null && i < menu.Size(); i++)
+            {
+                var item = menu.GetItem(i);
+                if (!item.IsVisible || (item.ShowAsAction & (ShowAsAction.Always | ShowAsAction.IfRoom)) == 0) continue;
+                var view = new TextView(Context) { Id = item.ItemId, Text = item.Title, Enabled = item.IsEnabled };
+                view.Click += (s, e) => ((Android.Views.MenuItem)item).Invoke();
+                actionItems.Add(view);
+                AddView(view);
+            }
+        }
 
         // host side: the user taps the navigation (hamburger/back) button
         public bool PerformNavigationClick()

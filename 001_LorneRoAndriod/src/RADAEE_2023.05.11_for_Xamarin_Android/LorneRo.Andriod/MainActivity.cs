@@ -131,11 +131,11 @@ namespace LorneRo.Andriod
         var app = new ApeAndriodApp(this, syncContext);
 
 
-        var clientId = app.GetSetting<string>(AppSetting.ClientId);
+        var clientId = app.GetSetting<string>(AppSetting.DeviceId);
         if (string.IsNullOrWhiteSpace(clientId))
         {
           clientId = Guid.NewGuid().ToString();
-          app.SetSetting<string>(AppSetting.ClientId, clientId);
+          app.SetSetting<string>(AppSetting.DeviceId, clientId);
         }
 
         Container.Register<ApeAndriodApp>(app);

@@ -276,6 +276,8 @@ namespace VelteVik.Data.Storage
             entity = entity ?? new T();
             (entity as ILazyEntityRoot)?.Materialize();
             ApplyJObjectToModel(transaction, jToken, entity);
+            // a changed entity is a new version for those keeping copies (registers sync their items by it)
+            entity.ApplyVersion = Guid.NewGuid();
             if (isDelete)
                 (entity as EntityRoot).IsDeleted = true;
             container.Add(entity);

@@ -114,8 +114,12 @@ namespace Android.App
             {
                 var menu = new Menu(this, item => OnOptionsItemSelected(item));
                 optionsMenu = OnCreateOptionsMenu(menu) ? menu : null;
+                OnOptionsMenuShown(optionsMenu);
             }, null);
         }
+
+        // the app bar shows the menu's action items (AppCompatActivity's toolbar)
+        internal virtual void OnOptionsMenuShown(IMenu menu) { }
 
         public void StartActivityForResult(Intent intent, int requestCode) => Instrumentation.Deliver(this, intent, requestCode);
 

@@ -66,6 +66,17 @@ namespace Android.Content
             return new Java.IO.File(dir);
         }
 
+        // the app's private cache folder (Context.getCacheDir)
+        public virtual Java.IO.File CacheDir
+        {
+            get
+            {
+                var dir = Path.Combine(Android.OS.Environment.DeviceRoot, "data", "user", "0", PackageName, "cache");
+                Directory.CreateDirectory(dir);
+                return new Java.IO.File(dir);
+            }
+        }
+
         [return: Android.Runtime.GeneratedEnum]
         public virtual Permission CheckSelfPermission(string permission) =>
             PackageManager.IsGranted(permission) ? Permission.Granted : Permission.Denied;

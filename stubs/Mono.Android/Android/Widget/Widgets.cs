@@ -246,10 +246,17 @@ namespace Android.Widget
             return Math.Max(below, above);
         }
 
+        // shown, it is a window over the activity, as a dialog is: the host sees and taps its content
+        Android.App.Dialog window;
+
         public void ShowAsDropDown(View anchor, int xoff, int yoff, GravityFlags gravity)
         {
             Anchor = anchor;
             IsShowing = true;
+            window = new Android.App.Dialog(context);
+            window.SetContentView(ContentView);
+            window.DismissEvent += (s, e) => Dismiss();
+            window.Show();
             if (ContentView != null)
             {
                 ContentView.Measure(View.MeasureSpec.MakeMeasureSpec(Width, Width >= 0 ? MeasureSpecMode.Exactly : MeasureSpecMode.Unspecified), 0);
@@ -261,6 +268,7 @@ namespace Android.Widget
         {
             if (!IsShowing) return;
             IsShowing = false;
+            window?.Dismiss();
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
 
