@@ -66,12 +66,11 @@ namespace Android.Content
             return new Java.IO.File(dir);
         }
 
-        // the app's private cache folder (Context.getCacheDir)
-        public virtual Java.IO.File CacheDir
+        public virtual Java.IO.File ExternalCacheDir
         {
             get
             {
-                var dir = Path.Combine(Android.OS.Environment.DeviceRoot, "data", "user", "0", PackageName, "cache");
+                var dir = Path.Combine(Android.OS.Environment.DeviceRoot, "Android", "data", PackageName, "cache");
                 Directory.CreateDirectory(dir);
                 return new Java.IO.File(dir);
             }
