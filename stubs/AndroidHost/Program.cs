@@ -258,7 +258,10 @@ namespace AndroidHost
 
         static string Menu(string idOrTitle)
         {
-            var item = MenuItems().FirstOrDefault(i => ItemName(i) == idOrTitle || string.Equals(i.Title?.Trim(), idOrTitle, StringComparison.OrdinalIgnoreCase))
+            Func<IMenuItem, bool> named = i => ItemName(i) == idOrTitle || string.Equals(i.Title?.Trim(), idOrTitle, StringComparison.OrdinalIgnoreCase);
+            // the app bar's own items first: a submenu's item of the same title shows only once its parent is opened
+            var bar = activity.OptionsMenu == null ? Enumerable.Empty<IMenuItem>() : Enumerable.Range(0, activity.OptionsMenu.Size()).Select(activity.OptionsMenu.GetItem);
+            var item = bar.Where(i => i.IsVisible).FirstOrDefault(named) ?? MenuItems().FirstOrDefault(named)
                 ?? throw new ArgumentException($"no menu item {idOrTitle}");
             return HostInput.Tap(item) ? "chose " + item.Title : item.Title + " did nothing";
         }
