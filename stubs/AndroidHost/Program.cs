@@ -242,9 +242,17 @@ namespace AndroidHost
             for (var v = button ?? Find(idOrText); v != null; v = v.Parent as View)
             {
                 if (v.Parent is AdapterView list) return list.PerformItemClick(v, list.IndexOfChild(v), list.IndexOfChild(v)) ? "tapped row " + list.IndexOfChild(v) : "row not tappable";
-                if ((v as AndroidX.AppCompat.Widget.Toolbar)?.PerformNavigationClick() == true || (v.Enabled && v.PerformClick())) return "tapped " + (Name(v) ?? idOrText);
+                if ((v as AndroidX.AppCompat.Widget.Toolbar)?.PerformNavigationClick() == true || (v.Enabled && (v.PerformClick() || Touch(v)))) return "tapped " + (Name(v) ?? idOrText);
             }
             return "nothing takes the tap";
+        }
+
+        // a finger down and up on the spot, for a view that watches its touches (a gesture detector) rather than clicks
+        static bool Touch(View v)
+        {
+            var time = Environment.TickCount64;
+            var down = v.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, 0, 0, 0));
+            return v.DispatchTouchEvent(MotionEvent.Obtain(time, time + 100, MotionEventActions.Up, 0, 0, 0)) || down;
         }
 
         static string TypeInto(string id, string text)

@@ -1,16 +1,23 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Text;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Locations;
 using Android.Webkit;
 using LorneRo.Andriod;
 using LorneRo.Andriod.Views;
 using LorneRo.Shared.ViewModel;
 using LorneRo.Shared.WebApi;
+using LorneRo.Tests.Server;
 using LorneRo.Tests.ViewModel;
+using VelteVik.Data.Api;
+using VelteVik.Data.Api.v3;
 using VelteVik.Data.Storage;
+using Form = VelteVik.Data.Storage.Model.Form;
+using Project = VelteVik.Data.Storage.Model.Project;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -99,6 +106,96 @@ namespace LorneRo.Tests.App
                 CoreStateContainer.PersistenceAdapterFactory = core;
                 ProjectStateContainer.PersistenceAdapterFactory = project;
                 File.Delete(picked);
+            }
+        }
+            [Fact]
+        public async Task LocationFixAnswersGetLocationAndStampsNewTransactions()
+        {
+            var app = _host.App;
+            app.ClearCurrentLocation();
+            var core = CoreStateContainer.PersistenceAdapterFactory;
+            var project = ProjectStateContainer.PersistenceAdapterFactory;
+            var viewModel = new InteractionLockViewModel(app);
+            try
+            {
+                var request = new WebApiRequest { Url = "/get_location", Options = new WebApiRequestOptions { Method = WebApiRequestMethod.Get } };
+                var answer = new GetLocationWebApi(viewModel).Handle(request);
+                Instrumentation.WaitForIdleSync();
+                var locationManager = (LocationManager)_host.Activity.GetSystemService(Android.Content.Context.LocationService);
+                locationManager.SetTestProviderLocation(LocationManager.GpsProvider,
+                    new Location(LocationManager.GpsProvider) { Latitude = -33.8568, Longitude = 151.2153, Accuracy = 8, Time = 1765400000000 });
+
+                var location = Newtonsoft.Json.Linq.JObject.Parse((await answer).Body);
+                Assert.Equal(-33.8568, (double)location["LOCATION"]["LATITUDE"]);
+                Assert.Equal(151.2153, (double)location["LOCATION"]["LONGITUDE"]);
+                Assert.Equal(1765400000000, (long)location["TIMESTAMP"]);
+
+                // a project of the signed-in app, kept in memory
+                CoreStateContainer.PersistenceAdapterFactory = state => new StateContainerPersistenceAdapterMemory(state, new System.Collections.Generic.List<Transaction>());
+                ProjectStateContainer.PersistenceAdapterFactory = state => new StateContainerPersistenceAdapterMemory(state, new System.Collections.Generic.List<Transaction>());
+                var serverApi = new ServerApiV3(new VelteVik.Common.SettingsProvider());
+                serverApi.OfflineConnect("acme.devserver.example", "site@acme.example");
+                var container = ProjectStateContainer.GetForProject(app, serverApi, new CoreStateContainer(app, serverApi), new Project { Id = 7, Name = "Harbour Bridge" });
+                var transaction = container.CreateTransaction(TransactionType.NEW_FORM, container.Forms, new Form { ProjectId = 7, Name = "Site walk" });
+                Assert.Equal(-33.8568, transaction.TransactionLocation.Lat);
+                Assert.Equal(151.2153, transaction.TransactionLocation.Long);
+            }
+            finally
+            {
+                viewModel.Dispose();
+                CoreStateContainer.PersistenceAdapterFactory = core;
+                ProjectStateContainer.PersistenceAdapterFactory = project;
+            }
+        }
+            [Fact]
+        public async Task SiteAssistantLoadsTheEmbedUrlAndRelaysSpeechToThePage()
+        {
+            var core = CoreStateContainer.PersistenceAdapterFactory;
+            var project = ProjectStateContainer.PersistenceAdapterFactory;
+            var scripts = new System.Collections.Generic.List<string>();
+            SiteAssistantView view = null;
+            try
+            {
+                using (var server = new StandInServer())
+                {
+                    var settings = new DeviceSettings("device-site");
+                    var serverApi = new ServerApiV3(settings);
+                    Assert.Equal(ConnectResult.Valid, (await serverApi.Connect(server.Server, "olive@builder.example", "olive-password")).ConnectResult);
+                    view = new SiteAssistantView(new SiteAssistantViewModel(_host.App, new CoreStateContainer(settings, serverApi)));
+                    WebView.ScriptEngine = (webView, script) => { lock (scripts) scripts.Add(script); return null; };
+                    var assistantWebView = _host.Activity.FindViewById<WebView>(Resource.Id.Webview2);
+                    Instrumentation.RunOnMainSync(() =>
+                    {
+                        view.AssignedWebView = assistantWebView;
+                        view.OnNavigatedTo(_host.Activity);
+                    });
+
+                    Assert.True(SpinWait.SpinUntil(() => assistantWebView.Url != null, TimeSpan.FromSeconds(10)));
+                    Assert.Equal($"http://{server.Server}/insights/site_assistant?platform=android", assistantWebView.Url);
+
+                    // the page's speech shim names itself, then asks to listen; the person speaks
+                    assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"newSpeechRecognition\",\"name\":\"window.apeSpeech\"}");
+                    assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"SpeechShimStart\",\"lang\":\"en-AU\"}");
+                    Android.Speech.SpeechRecognizer recognizer = null;
+                    Assert.True(SpinWait.SpinUntil(() => (recognizer = Android.Speech.SpeechRecognizer.Created.LastOrDefault())?.IsListening == true, TimeSpan.FromSeconds(5)));
+                    Assert.Equal("en-AU", recognizer.ListeningIntent.Extras.GetString(Android.Speech.RecognizerIntent.ExtraLanguage));
+                    recognizer.DeliverResults(new[] { "pour the level two slab" }, new[] { 0.92f });
+
+                    Assert.True(SpinWait.SpinUntil(() => { lock (scripts) return scripts.Any(item => item.StartsWith("window.apeSpeech.onresult(")); }, TimeSpan.FromSeconds(5)));
+                    lock (scripts)
+                    {
+                        Assert.Contains("window.apeSpeech.onstart({})", scripts);
+                        Assert.Contains("\"transcript\":\"pour the level two slab\"", scripts.Single(item => item.StartsWith("window.apeSpeech.onresult(")));
+                    }
+                }
+            }
+            finally
+            {
+                WebView.ScriptEngine = null;
+                if (view != null)
+                    Instrumentation.RunOnMainSync(view.Dispose);
+                CoreStateContainer.PersistenceAdapterFactory = core;
+                ProjectStateContainer.PersistenceAdapterFactory = project;
             }
         }
     }

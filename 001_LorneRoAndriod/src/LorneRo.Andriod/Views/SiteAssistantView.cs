@@ -301,6 +301,8 @@ namespace LorneRo.Andriod.Views
 
         public async void HandleHostNotification(string type, Dictionary<string, object> data)
         {
+            ViewModel.HandleHostNotification(type, data);
+
             if (type == "SpeechShimStart")
             {
                 var hasPermission = await MainActivity.Instance.RequestPermissions(Android.Manifest.Permission.RecordAudio);
