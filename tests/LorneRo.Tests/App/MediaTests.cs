@@ -198,5 +198,57 @@ namespace LorneRo.Tests.App
                 ProjectStateContainer.PersistenceAdapterFactory = project;
             }
         }
+            [Fact]
+        public async Task SuperintendentsAnnotationOnADownloadedDrawingIsSavedAndSent()
+        {
+            var core = CoreStateContainer.PersistenceAdapterFactory;
+            var project = ProjectStateContainer.PersistenceAdapterFactory;
+            PdfViewWebView view = null;
+            try
+            {
+                using (var server = new StandInServer())
+                {
+                    var settings = new DeviceSettings("device-annotate");
+                    var serverApi = new ServerApiV3(settings);
+                    Assert.Equal(ConnectResult.Valid, (await serverApi.Connect(server.Server, "sam@builder.example", "sam-password")).ConnectResult);
+                    var coreContainer = new CoreStateContainer(settings, serverApi);
+                    coreContainer.Synchronize();
+                    var container = ProjectStateContainer.GetForProject(settings, serverApi, coreContainer, coreContainer.Projects.GetById(10));
+                    container.Synchronize();
+                    _host.App.CurrentUser = coreContainer.GetUserFromEmail("sam@builder.example");
+
+                    var drawing = container.GetDrawings().Single();
+                    drawing.Materialize();
+                    var viewModel = await PdfViewModel.CreateFromDrawing(container, drawing);
+                    view = new PdfViewWebView(viewModel);
+                    var webView = _host.Activity.FindViewById<WebView>(Resource.Id.Webview1);
+                    Instrumentation.RunOnMainSync(() =>
+                    {
+                        view.AssignedWebView = webView;
+                        view.OnNavigatedTo(_host.Activity);
+                    });
+                    Instrumentation.WaitForIdleSync();
+                    Assert.True(viewModel.SupportsAddingAnnotation);
+                    Assert.Equal(1, viewModel.PageCount);
+
+                    // the page's annotation editor opens, then saves what was drawn
+                    webView.ConsoleLog("ApeHostNotification:{\"type\":\"ShowAnnotationEditor\"}");
+                    Assert.Equal(PdfViewModel.Modes.Annotating, viewModel.Mode);
+                    webView.ConsoleLog("ApeHostNotification:" + JsonConvert.SerializeObject(new { type = "SaveAnnotation", name = "Cracked slab", annotation = "{\"shapes\":[]}" }));
+                    container.Synchronize();
+
+                    Assert.Equal("Cracked slab", viewModel.DrawingAnnotations.Single().Name);
+                    Assert.Empty(container.UnsubmittedTransactions);
+                }
+            }
+            finally
+            {
+                if (view != null)
+                    Instrumentation.RunOnMainSync(view.Dispose);
+                _host.App.CurrentUser = null;
+                CoreStateContainer.PersistenceAdapterFactory = core;
+                ProjectStateContainer.PersistenceAdapterFactory = project;
+            }
+        }
     }
 }
