@@ -17,7 +17,6 @@ namespace LorneRo.Andriod
                 case Folder.Personal:
                 case Folder.Cache:
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                case Folder.Temporary:
                 case Folder.Local:
                     Java.IO.File local = MainActivity.Instance.ApplicationContext.GetExternalFilesDir("temp");
                     if ((!local.Exists()))
@@ -34,6 +33,8 @@ namespace LorneRo.Andriod
                     }
 
                     return downloads.AbsolutePath;
+                case Folder.Temporary:
+                    return MainActivity.Instance.ApplicationContext.CacheDir.AbsolutePath;
                 case Folder.Temp:
                     return MainActivity.Instance.ApplicationContext.ExternalCacheDir.AbsolutePath;
                 default:

@@ -66,6 +66,18 @@ namespace Android.Content
             return new Java.IO.File(dir);
         }
 
+        // the app's private cache folder (Context.getCacheDir)
+        public virtual Java.IO.File CacheDir
+        {
+            get
+            {
+                var dir = Path.Combine(Android.OS.Environment.DeviceRoot, "data", "user", "0", PackageName, "cache");
+                Directory.CreateDirectory(dir);
+                return new Java.IO.File(dir);
+            }
+        }
+
+        // the app's cache folder on shared storage (Context.getExternalCacheDir)
         public virtual Java.IO.File ExternalCacheDir
         {
             get
