@@ -74,14 +74,15 @@ namespace LorneRo.Tests.App
         }
 
         [Fact]
-        public void FormsRegister_FormsJson_AnswersTheProjectsForms()
+        public void FormsRegister_FormsJson_ListsTheSeededForms()
         {
             using (var device = new Device())
             {
                 SelectProject(device);
                 var answer = device.Run("fetch get /forms.json").Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
                 Assert.Contains("status: Resolve", answer);
-                Assert.IsType<JArray>(JToken.Parse(answer.Last(line => !line.StartsWith("java side"))));
+                var forms = JArray.Parse(answer.Last(line => !line.StartsWith("java side")));
+                Assert.Subset(forms.Select(form => (string)form["name"]).ToHashSet(), new HashSet<string> { "Level 1 slab pre-pour", "Scaffold east face" });
             }
         }
 
