@@ -21,11 +21,42 @@ namespace LorneRo.Tests.App
     [Collection(AppCollection.Name)]
     public class SignInTests : IClassFixture<SignInTests.LookupServer>, IDisposable
     {
-        // the stand-in server that also answers the names the app asks for a magic link (https, port 443 as the app calls them)
-        public class LookupServer : StandInServer
+        // the stand-in server that also answers the names the app asks for a magic link (https, port 443 as the app calls them);
+        // test runs side by side on this machine take port 443 in turn
+        public class LookupServer : StandInServer, IDisposable
         {
-            public LookupServer() : base(443)
+            private static FileStream _turn;
+
+            public LookupServer() : base(WaitForPort443())
             {
+            }
+
+            private static int WaitForPort443()
+            {
+                var deadline = DateTime.UtcNow.AddMinutes(10);
+                while (true)
+                {
+                    try
+                    {
+                        _turn = new FileStream(Path.Combine(Path.GetTempPath(), "lornero-lookup-port-443.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 443);
+                        probe.Start();
+                        probe.Stop();
+                        return 443;
+                    }
+                    catch (Exception) when (DateTime.UtcNow < deadline)
+                    {
+                        _turn?.Dispose();
+                        _turn = null;
+                        Thread.Sleep(1000);
+                    }
+                }
+            }
+
+            public new void Dispose()
+            {
+                base.Dispose();
+                _turn?.Dispose();
             }
         }
 
