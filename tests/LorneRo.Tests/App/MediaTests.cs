@@ -24,13 +24,42 @@ using Xunit;
 namespace LorneRo.Tests.App
 {
     [Collection(AppCollection.Name)]
-    public class MediaTests
+    public class MediaTests : IDisposable
     {
         private readonly AppHost _host;
+        // the app's SQLite persistence, put back after a test that keeps its project in memory
+        private readonly Func<IStateContainerBase, IStateContainerPersistenceAdapter> _core = CoreStateContainer.PersistenceAdapterFactory;
+        private readonly Func<IStateContainerBase, IStateContainerPersistenceAdapter> _project = ProjectStateContainer.PersistenceAdapterFactory;
 
         public MediaTests(AppHost host)
         {
             _host = host;
+        }
+
+        public void Dispose()
+        {
+            CoreStateContainer.PersistenceAdapterFactory = _core;
+            ProjectStateContainer.PersistenceAdapterFactory = _project;
+        }
+
+        // the app shows the view in one of its WebViews, as ApeAndriodApp does
+        private WebView Show(IViewBase view, int webViewId)
+        {
+            var webView = _host.Activity.FindViewById<WebView>(webViewId);
+            Instrumentation.RunOnMainSync(() =>
+            {
+                ((IWebView)view).AssignedWebView = webView;
+                view.OnNavigatedTo(_host.Activity);
+            });
+            Instrumentation.WaitForIdleSync();
+            return webView;
+        }
+
+        private static async Task<ServerApiV3> SignedIn(StandInServer server, DeviceSettings settings, string email, string password)
+        {
+            var serverApi = new ServerApiV3(settings);
+            Assert.Equal(ConnectResult.Valid, (await serverApi.Connect(server.Server, email, password)).ConnectResult);
+            return serverApi;
         }
 
         [Fact]
@@ -44,13 +73,7 @@ namespace LorneRo.Tests.App
             var view = new PdfViewWebView(viewModel);
             try
             {
-                var webView = _host.Activity.FindViewById<WebView>(Resource.Id.Webview3);
-                Instrumentation.RunOnMainSync(() =>
-                {
-                    view.AssignedWebView = webView;
-                    view.OnNavigatedTo(_host.Activity);
-                });
-                Instrumentation.WaitForIdleSync();
+                var webView = Show(view, Resource.Id.Webview3);
 
                 // the page's snapshot of the drawing, then the menu's Export
                 webView.ConsoleLog("ApeHostNotification:" + JsonConvert.SerializeObject(new
@@ -72,13 +95,12 @@ namespace LorneRo.Tests.App
                 Directory.Delete(device, true);
             }
         }
-            [Fact]
+
+        [Fact]
         public async Task PickedFileIsStoredAsAnAttachment()
         {
             var picked = Path.Combine(Path.GetTempPath(), "site-report-" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(picked, "north wall cracked");
-            var core = CoreStateContainer.PersistenceAdapterFactory;
-            var project = ProjectStateContainer.PersistenceAdapterFactory;
             try
             {
                 var api = new CaptureDeviceFileWebApi(ProjectBed.Create());
@@ -103,18 +125,15 @@ namespace LorneRo.Tests.App
             }
             finally
             {
-                CoreStateContainer.PersistenceAdapterFactory = core;
-                ProjectStateContainer.PersistenceAdapterFactory = project;
                 File.Delete(picked);
             }
         }
-            [Fact]
+
+        [Fact]
         public async Task LocationFixAnswersGetLocationAndStampsNewTransactions()
         {
             var app = _host.App;
             app.ClearCurrentLocation();
-            var core = CoreStateContainer.PersistenceAdapterFactory;
-            var project = ProjectStateContainer.PersistenceAdapterFactory;
             var viewModel = new InteractionLockViewModel(app);
             try
             {
@@ -143,15 +162,12 @@ namespace LorneRo.Tests.App
             finally
             {
                 viewModel.Dispose();
-                CoreStateContainer.PersistenceAdapterFactory = core;
-                ProjectStateContainer.PersistenceAdapterFactory = project;
             }
         }
-            [Fact]
+
+        [Fact]
         public async Task SiteAssistantLoadsTheEmbedUrlAndRelaysSpeechToThePage()
         {
-            var core = CoreStateContainer.PersistenceAdapterFactory;
-            var project = ProjectStateContainer.PersistenceAdapterFactory;
             var scripts = new System.Collections.Generic.List<string>();
             SiteAssistantView view = null;
             try
@@ -159,16 +175,10 @@ namespace LorneRo.Tests.App
                 using (var server = new StandInServer())
                 {
                     var settings = new DeviceSettings("device-site");
-                    var serverApi = new ServerApiV3(settings);
-                    Assert.Equal(ConnectResult.Valid, (await serverApi.Connect(server.Server, "olive@builder.example", "olive-password")).ConnectResult);
+                    var serverApi = await SignedIn(server, settings, "olive@builder.example", "olive-password");
                     view = new SiteAssistantView(new SiteAssistantViewModel(_host.App, new CoreStateContainer(settings, serverApi)));
                     WebView.ScriptEngine = (webView, script) => { lock (scripts) scripts.Add(script); return null; };
-                    var assistantWebView = _host.Activity.FindViewById<WebView>(Resource.Id.Webview2);
-                    Instrumentation.RunOnMainSync(() =>
-                    {
-                        view.AssignedWebView = assistantWebView;
-                        view.OnNavigatedTo(_host.Activity);
-                    });
+                    var assistantWebView = Show(view, Resource.Id.Webview2);
 
                     Assert.True(SpinWait.SpinUntil(() => assistantWebView.Url != null, TimeSpan.FromSeconds(10)));
                     Assert.Equal($"http://{server.Server}/insights/site_assistant?platform=android", assistantWebView.Url);
@@ -194,23 +204,19 @@ namespace LorneRo.Tests.App
                 WebView.ScriptEngine = null;
                 if (view != null)
                     Instrumentation.RunOnMainSync(view.Dispose);
-                CoreStateContainer.PersistenceAdapterFactory = core;
-                ProjectStateContainer.PersistenceAdapterFactory = project;
             }
         }
-            [Fact]
+
+        [Fact]
         public async Task SuperintendentsAnnotationOnADownloadedDrawingIsSavedAndSent()
         {
-            var core = CoreStateContainer.PersistenceAdapterFactory;
-            var project = ProjectStateContainer.PersistenceAdapterFactory;
             PdfViewWebView view = null;
             try
             {
                 using (var server = new StandInServer())
                 {
                     var settings = new DeviceSettings("device-annotate");
-                    var serverApi = new ServerApiV3(settings);
-                    Assert.Equal(ConnectResult.Valid, (await serverApi.Connect(server.Server, "sam@builder.example", "sam-password")).ConnectResult);
+                    var serverApi = await SignedIn(server, settings, "sam@builder.example", "sam-password");
                     var coreContainer = new CoreStateContainer(settings, serverApi);
                     coreContainer.Synchronize();
                     var container = ProjectStateContainer.GetForProject(settings, serverApi, coreContainer, coreContainer.Projects.GetById(10));
@@ -221,13 +227,7 @@ namespace LorneRo.Tests.App
                     drawing.Materialize();
                     var viewModel = await PdfViewModel.CreateFromDrawing(container, drawing);
                     view = new PdfViewWebView(viewModel);
-                    var webView = _host.Activity.FindViewById<WebView>(Resource.Id.Webview1);
-                    Instrumentation.RunOnMainSync(() =>
-                    {
-                        view.AssignedWebView = webView;
-                        view.OnNavigatedTo(_host.Activity);
-                    });
-                    Instrumentation.WaitForIdleSync();
+                    var webView = Show(view, Resource.Id.Webview1);
                     Assert.True(viewModel.SupportsAddingAnnotation);
                     Assert.Equal(1, viewModel.PageCount);
 
@@ -246,8 +246,6 @@ namespace LorneRo.Tests.App
                 if (view != null)
                     Instrumentation.RunOnMainSync(view.Dispose);
                 _host.App.CurrentUser = null;
-                CoreStateContainer.PersistenceAdapterFactory = core;
-                ProjectStateContainer.PersistenceAdapterFactory = project;
             }
         }
     }
