@@ -269,10 +269,12 @@ namespace LorneRo.Tests.App
         [Fact]
         public void SignInByLink_TheServerRefuses_StaysOnLoginSayingWhy()
         {
+            LoginViewModel login;
+            string link;
             using (var server = new StandInServer("--LockoutVersion=99.0.0"))
             {
                 _host.Restart(true); // the app's own storage again (the server's start sets the tests' one)
-                var login = Assert.IsType<LoginViewModel>(_host.App.ActiveRootFrame);
+                login = Assert.IsType<LoginViewModel>(_host.App.ActiveRootFrame);
 
                 // a link whose token the server never issued
                 OpenLink(MagicLinkFrom(_server) + "x");
@@ -280,13 +282,17 @@ namespace LorneRo.Tests.App
                 Assert.False(_host.App.GetSetting<EncryptedString>(AppSetting.LoginAuthToken).HasValue);
 
                 // a server that locks this version out
-                OpenLink(MagicLinkFrom(server));
+                OpenLink(link = MagicLinkFrom(server));
                 Wait(() => login.Message == "Your client is too old to connect to this server. Please update it." && !login.IsBusy ? login : null, "the lockout message");
-
-                Assert.True(login.RequiresLogin);
-                Assert.Same(login, _host.App.ActiveRootFrame);
-                Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
             }
+
+            // its link again, the server gone: with no account signed in before, there is nothing to open offline
+            OpenLink(link);
+            Wait(() => login.Message == "Offline or server does not exist" && !login.IsBusy ? login : null, "the offline message");
+
+            Assert.True(login.RequiresLogin);
+            Assert.Same(login, _host.App.ActiveRootFrame);
+            Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
         }
 
         // the link tapped while the app is not running starts it with the link (OnCreate, before the Login screen is made)
