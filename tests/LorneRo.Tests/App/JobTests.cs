@@ -10,7 +10,7 @@ namespace LorneRo.Tests.App
 {
     // The app's jobs through MainActivity started by the host (stubs/AndroidHost), against the stand-in server.
     [Collection("StandInServer")]
-    public class JobTests
+    public partial class JobTests
     {
         private readonly StandInServer _server;
 
