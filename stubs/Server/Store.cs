@@ -275,6 +275,8 @@ namespace LorneRo.Stubs.Server
             {
                 record = new JObject { ["id"] = _state.NextId++, ["lock_version"] = 0, ["created_at"] = now };
                 Merge(record, submitted, parts, userId);
+                if (FormKinds.Contains(kind))
+                    record["created_by_user_id"] = userId;
                 Records(kind)[(int)record["id"]] = record;
             }
             else
@@ -324,6 +326,9 @@ namespace LorneRo.Stubs.Server
                     continue;
                 }
                 var key = property.Name.Substring(0, property.Name.Length - "_attributes".Length);
+                // an empty container ({}) brings no child
+                if (!nested.Properties().Any())
+                    continue;
                 if (nested.Properties().Any() && nested.Properties().All(item => int.TryParse(item.Name, out _)))
                 {
                     var list = target[key] as JArray;
