@@ -242,9 +242,17 @@ namespace AndroidHost
             for (var v = button ?? Find(idOrText); v != null; v = v.Parent as View)
             {
                 if (v.Parent is AdapterView list) return list.PerformItemClick(v, list.IndexOfChild(v), list.IndexOfChild(v)) ? "tapped row " + list.IndexOfChild(v) : "row not tappable";
-                if ((v as AndroidX.AppCompat.Widget.Toolbar)?.PerformNavigationClick() == true || (v.Enabled && v.PerformClick())) return "tapped " + (Name(v) ?? idOrText);
+                if ((v as AndroidX.AppCompat.Widget.Toolbar)?.PerformNavigationClick() == true || (v.Enabled && (v.PerformClick() || Touch(v)))) return "tapped " + (Name(v) ?? idOrText);
             }
             return "nothing takes the tap";
+        }
+
+        // a finger down and up on the spot, for a view that watches its touches (a gesture detector) rather than clicks
+        static bool Touch(View v)
+        {
+            var time = Environment.TickCount64;
+            var down = v.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, 0, 0, 0));
+            return v.DispatchTouchEvent(MotionEvent.Obtain(time, time + 100, MotionEventActions.Up, 0, 0, 0)) || down;
         }
 
         static string TypeInto(string id, string text)
@@ -258,7 +266,10 @@ namespace AndroidHost
 
         static string Menu(string idOrTitle)
         {
-            var item = MenuItems().FirstOrDefault(i => ItemName(i) == idOrTitle || string.Equals(i.Title?.Trim(), idOrTitle, StringComparison.OrdinalIgnoreCase))
+            Func<IMenuItem, bool> named = i => ItemName(i) == idOrTitle || string.Equals(i.Title?.Trim(), idOrTitle, StringComparison.OrdinalIgnoreCase);
+            // the app bar's own items first: a submenu's item of the same title shows only once its parent is opened
+            var bar = activity.OptionsMenu == null ? Enumerable.Empty<IMenuItem>() : Enumerable.Range(0, activity.OptionsMenu.Size()).Select(activity.OptionsMenu.GetItem);
+            var item = bar.Where(i => i.IsVisible).FirstOrDefault(named) ?? MenuItems().FirstOrDefault(named)
                 ?? throw new ArgumentException($"no menu item {idOrTitle}");
             return HostInput.Tap(item) ? "chose " + item.Title : item.Title + " did nothing";
         }
