@@ -27,7 +27,7 @@ namespace AndroidHost
     static class Program
     {
         const string AndroidNs = "http://schemas.android.com/apk/res/android";
-        const string Help = "commands: screen (or an empty line) | tap <id or text> | type <id> <text> | menu <item id or title> | back | open <link> | pick [file ...] | fetch <method> <url> [body] | quit";
+        const string Help = "commands: screen (or an empty line) | tap <id or text> | type <id> <text> | menu <item id or title, or parent > item> | back | open <link> | pick [file ...] | fetch <method> <url> [body] | page | quit";
 
         static Activity activity;
         static string package;
@@ -90,6 +90,7 @@ namespace AndroidHost
                 case "open": Open(rest); break;
                 case "pick": Pick(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
                 case "fetch": Fetch(rest.Split(' ', 3)); break;
+                case "page": Console.WriteLine(PageBody()); break;
                 default: Console.WriteLine(Help); break;
             }
         }
@@ -266,10 +267,13 @@ namespace AndroidHost
 
         static string Menu(string idOrTitle)
         {
-            Func<IMenuItem, bool> named = i => ItemName(i) == idOrTitle || string.Equals(i.Title?.Trim(), idOrTitle, StringComparison.OrdinalIgnoreCase);
-            // the app bar's own items first: a submenu's item of the same title shows only once its parent is opened
+            Func<string, Func<IMenuItem, bool>> named = name => i => ItemName(i) == name || string.Equals(i.Title?.Trim(), name, StringComparison.OrdinalIgnoreCase);
+            // "parent > item": the item of that submenu
+            var path = idOrTitle.Split(" > ", 2);
+            // else the app bar's own items first: a submenu's item of the same title shows only once its parent is opened
             var bar = activity.OptionsMenu == null ? Enumerable.Empty<IMenuItem>() : Enumerable.Range(0, activity.OptionsMenu.Size()).Select(activity.OptionsMenu.GetItem);
-            var item = bar.Where(i => i.IsVisible).FirstOrDefault(named) ?? MenuItems().FirstOrDefault(named)
+            var item = (path.Length == 2 ? Items(MenuItems().FirstOrDefault(named(path[0]))?.SubMenu).FirstOrDefault(named(path[1]))
+                : bar.Where(i => i.IsVisible).FirstOrDefault(named(idOrTitle)) ?? MenuItems().FirstOrDefault(named(idOrTitle)))
                 ?? throw new ArgumentException($"no menu item {idOrTitle}");
             return HostInput.Tap(item) ? "chose " + item.Title : item.Title + " did nothing";
         }
@@ -320,6 +324,14 @@ namespace AndroidHost
             foreach (var p in json.RootElement.EnumerateObject().Where(p => p.Name != "result" && p.Name != "binaryResult"))
                 Console.WriteLine($"{p.Name}: {p.Value}");
             if (json.RootElement.TryGetProperty("result", out var result) && result.ValueKind == JsonValueKind.String) Console.WriteLine(result.GetString());
+        }
+
+        // the body the page's script loads into the page (ape-client.js: GET /body through the WebView's client)
+        static string PageBody()
+        {
+            var web = OnMain(OpenWebView) ?? throw new InvalidOperationException("no WebView is open");
+            var response = web.RequestResource("/body");
+            return response?.Data == null ? "" : new StreamReader(response.Data).ReadToEnd();
         }
 
         // what the page's script would do with what the app evaluates in it: the page it loads, the answers it gets

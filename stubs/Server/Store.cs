@@ -273,7 +273,7 @@ namespace LorneRo.Stubs.Server
             record = null;
             if (op == 'n')
             {
-                record = new JObject { ["id"] = _state.NextId++, ["lock_version"] = 0, ["created_at"] = now };
+                record = new JObject { ["id"] = _state.NextId++, ["lock_version"] = 0, ["created_at"] = now, ["created_by_user_id"] = userId };
                 Merge(record, submitted, parts, userId);
                 Records(kind)[(int)record["id"]] = record;
             }
@@ -324,7 +324,10 @@ namespace LorneRo.Stubs.Server
                     continue;
                 }
                 var key = property.Name.Substring(0, property.Name.Length - "_attributes".Length);
-                if (nested.Properties().Any() && nested.Properties().All(item => int.TryParse(item.Name, out _)))
+                // an empty container ({}) changes nothing
+                if (!nested.Properties().Any())
+                    continue;
+                if (nested.Properties().All(item => int.TryParse(item.Name, out _)))
                 {
                     var list = target[key] as JArray;
                     if (list == null)

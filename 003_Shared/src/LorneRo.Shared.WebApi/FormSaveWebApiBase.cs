@@ -90,7 +90,7 @@ namespace LorneRo.Shared.WebApi
 
             if(id != null)
             {
-                entity = (GetEntityContainer().GetById(id) as ILazyEntityRoot)?.MaterializeClone() as TEntity;
+                entity = (GetEntityContainer()?.GetById(id) as ILazyEntityRoot)?.MaterializeClone() as TEntity;
 
                 // This entity may not exist in the Tracker, but there may be a usable copy sitting in the Unsubmitted list.
                 if(entity == null && id < -1)
