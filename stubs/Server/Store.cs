@@ -326,10 +326,10 @@ namespace LorneRo.Stubs.Server
                     continue;
                 }
                 var key = property.Name.Substring(0, property.Name.Length - "_attributes".Length);
-                // an empty container ({}) brings no child
+                // an empty container ({}) changes nothing
                 if (!nested.Properties().Any())
                     continue;
-                if (nested.Properties().Any() && nested.Properties().All(item => int.TryParse(item.Name, out _)))
+                if (nested.Properties().All(item => int.TryParse(item.Name, out _)))
                 {
                     var list = target[key] as JArray;
                     if (list == null)
