@@ -5,7 +5,7 @@
 // what it holds. Listens on http (the client uses http for "*.devserver.example" names) and https (the
 // magic-link lookup is always https) with its own certificate for PublicName, kept in <CertDir>.
 // Settings (command line --Name=value or environment): PublicName, Bind, HttpPort, HttpsPort, DataDir, CertDir (DataDir),
-// Seed, LockoutVersion, WarnVersion (both off by default), LookupNames and LookupPort (https for the app's
+// Seed, LockoutVersion, WarnVersion (both off by default; also read from <DataDir>/settings.json while running), LookupNames and LookupPort (https for the app's
 // magic-link lookup names, off by default).
 using System;
 using System.Collections.Generic;
@@ -44,6 +44,8 @@ namespace LorneRo.Stubs.Server
             var httpsPort = int.Parse(config["HttpsPort"] ?? "5443");
             var dataDir = Path.GetFullPath(config["DataDir"] ?? Path.Combine(AppContext.BaseDirectory, "data"));
             var store = new Store(dataDir, config["Seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            // settings.json in the data folder, read again when it changes: e.g. LockoutVersion set while the server runs, as after an upgrade
+            builder.Configuration.AddJsonFile(Path.Combine(dataDir, "settings.json"), optional: true, reloadOnChange: true);
             var certDir = Path.GetFullPath(config["CertDir"] ?? dataDir);
             Directory.CreateDirectory(certDir);
             // the names the app posts its magic-link lookup to (LoginViewModel.RequestMagicLink), when the start step maps them here

@@ -442,6 +442,10 @@ namespace LorneRo.Andriod.Views
                     }
                     else if (modelMenuItem is MenuItemCommand)
                     {
+                        // an async command waits for its task when AllowAsync is off: off the UI thread, as its dialogs need it
+                        if ((modelMenuItem as MenuItemCommand)?.Command is DelegateCommand { IsAsync: true } && !DelegateCommand.AllowAsync)
+                            _ = Task.Run(() => (modelMenuItem as MenuItemCommand).Command.Execute(null));
+                        else
                         (modelMenuItem as MenuItemCommand)?.Command?.Execute(null);
                         (Activity as Activity).FindViewById<DrawerLayout>(Resource.Id.drawerLayout)?.CloseDrawers();
                     }
