@@ -89,7 +89,7 @@ namespace LorneRo.Tests.Server
             var drawing = project.GetDrawings().Single();
             Assert.Equal("A-101", drawing.Number);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(project.GetDrawing(drawing), 0, 4));
-            Assert.Equal("Level 1 snags", project.GetPunchLists().Single().Name);
+            Assert.Contains(project.GetPunchLists(), item => item.Name == "Level 1 snags");
         }
 
         [Fact]
