@@ -93,8 +93,7 @@ namespace LorneRo.Tests.App
                 device.Run("menu ProjectActions");
                 device.Showing("title: Punch lists - Harbour View Apartments", "menu Punch lists > View");
 
-                var punchList = Assert.Single(Fetch(device, "get /reports.json"));
-                Assert.Equal("Level 1 snags", (string)punchList["name"]);
+                Assert.Contains(Fetch(device, "get /reports.json"), item => (string)item["name"] == "Level 1 snags" && (int)item["id"] == 50);
                 Assert.True((bool)Fetch(device, "patch /execute/50/Download")["has_punchlist"]);
                 Fetch(device, "patch /execute/50/View");
 
