@@ -273,8 +273,10 @@ namespace LorneRo.Stubs.Server
             record = null;
             if (op == 'n')
             {
-                record = new JObject { ["id"] = _state.NextId++, ["lock_version"] = 0, ["created_at"] = now, ["created_by_user_id"] = userId };
+                record = new JObject { ["id"] = _state.NextId++, ["lock_version"] = 0, ["created_at"] = now };
                 Merge(record, submitted, parts, userId);
+                if (FormKinds.Contains(kind))
+                    record["created_by_user_id"] = userId;
                 Records(kind)[(int)record["id"]] = record;
             }
             else

@@ -21,11 +21,42 @@ namespace LorneRo.Tests.App
     [Collection(AppCollection.Name)]
     public class SignInTests : IClassFixture<SignInTests.LookupServer>, IDisposable
     {
-        // the stand-in server that also answers the names the app asks for a magic link (https, port 443 as the app calls them)
-        public class LookupServer : StandInServer
+        // the stand-in server that also answers the names the app asks for a magic link (https, port 443 as the app calls them);
+        // test runs side by side on this machine take port 443 in turn
+        public class LookupServer : StandInServer, IDisposable
         {
-            public LookupServer() : base(443)
+            private static FileStream _turn;
+
+            public LookupServer() : base(WaitForPort443())
             {
+            }
+
+            private static int WaitForPort443()
+            {
+                var deadline = DateTime.UtcNow.AddMinutes(10);
+                while (true)
+                {
+                    try
+                    {
+                        _turn = new FileStream(Path.Combine(Path.GetTempPath(), "lornero-lookup-port-443.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 443);
+                        probe.Start();
+                        probe.Stop();
+                        return 443;
+                    }
+                    catch (Exception) when (DateTime.UtcNow < deadline)
+                    {
+                        _turn?.Dispose();
+                        _turn = null;
+                        Thread.Sleep(1000);
+                    }
+                }
+            }
+
+            public new void Dispose()
+            {
+                base.Dispose();
+                _turn?.Dispose();
             }
         }
 
@@ -236,20 +267,45 @@ namespace LorneRo.Tests.App
         }
 
         [Fact]
-        public void SignIn_ServerLocksThisVersionOut_StaysOnLoginAskingForAnUpdate()
+        public void SignInByLink_TheServerRefuses_StaysOnLoginSayingWhy()
         {
+            LoginViewModel login;
+            string link;
             using (var server = new StandInServer("--LockoutVersion=99.0.0"))
             {
                 _host.Restart(true); // the app's own storage again (the server's start sets the tests' one)
-                var login = Assert.IsType<LoginViewModel>(_host.App.ActiveRootFrame);
+                login = Assert.IsType<LoginViewModel>(_host.App.ActiveRootFrame);
 
-                OpenLink(MagicLinkFrom(server));
+                // a link whose token the server never issued
+                OpenLink(MagicLinkFrom(_server) + "x");
+                Wait(() => login.Message == "Wrong email or password" && !login.IsBusy ? login : null, "the refusal");
+                Assert.False(_host.App.GetSetting<EncryptedString>(AppSetting.LoginAuthToken).HasValue);
 
+                // a server that locks this version out
+                OpenLink(link = MagicLinkFrom(server));
                 Wait(() => login.Message == "Your client is too old to connect to this server. Please update it." && !login.IsBusy ? login : null, "the lockout message");
-                Assert.True(login.RequiresLogin);
-                Assert.Same(login, _host.App.ActiveRootFrame);
-                Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
             }
+
+            // its link again, the server gone: with no account signed in before, there is nothing to open offline
+            OpenLink(link);
+            Wait(() => login.Message == "Offline or server does not exist" && !login.IsBusy ? login : null, "the offline message");
+
+            Assert.True(login.RequiresLogin);
+            Assert.Same(login, _host.App.ActiveRootFrame);
+            Assert.False(_host.App.GetSetting<bool>(AppSetting.LoginHasBeenSuccessful));
+        }
+
+        // the link tapped while the app is not running starts it with the link (OnCreate, before the Login screen is made)
+        [Fact]
+        public void AuthTokenLink_StartingTheApp_SignsIn()
+        {
+            var before = MagicLinkLines(_server, Alice).Length;
+            SendMagicLink(Alice);
+            var line = Wait(() => MagicLinkLines(_server, Alice).Skip(before).LastOrDefault(), "the magic link");
+
+            _host.Restart(true, new Intent(Intent.ActionView, Android.Net.Uri.Parse(line.Split(' ').Last())));
+
+            Reached<ShellViewModel>();
         }
     }
 }
