@@ -1,5 +1,5 @@
 // Plain stand-in for Sharpbrake.Client (Airbrake error reports; the package is not served here): a notice is
-// built from the exception or message as the real notifier does, and sending it goes nowhere.
+// built from the exception or message as the real notifier does; a sent notice is recorded for the running process, and goes nowhere.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -33,10 +33,18 @@ namespace Sharpbrake.Client
             return new Notice(null, args?.Length > 0 ? string.Format(message, args) : message);
         }
 
+        static readonly List<Notice> _sent = new List<Notice>();
+
+        public static IReadOnlyList<Notice> Sent
+        {
+            get { lock (_sent) return _sent.ToArray(); }
+        }
+
         public Task NotifyAsync(Notice notice)
         {
             if (notice == null)
                 throw new ArgumentNullException(nameof(notice));
+            lock (_sent) _sent.Add(notice);
             return Task.CompletedTask;
         }
     }

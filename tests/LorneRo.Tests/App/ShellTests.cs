@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
 using Google.Android.Material.Navigation;
 using LorneRo.Andriod;
@@ -137,6 +138,46 @@ namespace LorneRo.Tests.App
             }
         }
 
+        [Fact]
+        public void NewsfeedListsTheProjectsChanges()
+        {
+            SignedInWithProject(_server);
+
+            var page = Open<NewsFeedWebView>("ProjectNewsfeed");
+            Assert.True(SpinWait.SpinUntil(() => Body(page).Contains("Alice Admin created punch list\nLevel 1 snags"), Patience), Body(page));
+        }
+
+        [Fact]
+        public void DiagnosticsShowTheLogAndMailItAndRegenerateTheDeviceId()
+        {
+            SignedInWithProject(_server);
+            var marker = "diagnostics " + Guid.NewGuid();
+
+            // an error the app logs is reported (AppCenter) and kept in the history the log view shows
+            Log.Exception(new InvalidOperationException(marker));
+            Assert.Contains(Microsoft.AppCenter.Crashes.Crashes.Errors, item => item.Message.Contains(marker));
+
+            var page = Open<DiagnosticsWebView>("Log");
+            Assert.True(SpinWait.SpinUntil(() => Body(page).Contains(marker), Patience), Body(page));
+            Assert.Contains("Alice Admin", Body(page));
+
+            // the page's buttons
+            int started;
+            lock (Instrumentation.StartedActivities) started = Instrumentation.StartedActivities.Count;
+            Instrumentation.RunOnMainSync(() => page.ConsoleLog("ApeHostNotification:{\"type\":\"EmailDiagnosticsToSupport\"}"));
+            Intent mail;
+            lock (Instrumentation.StartedActivities) mail = Instrumentation.StartedActivities.Skip(started).Single().Intent;
+            Assert.Equal(Intent.ActionChooser, mail.Action);
+            using (var gzip = new System.IO.Compression.GZipStream(File.OpenRead(Path.Combine(FileIO.GetFolderPath(Folder.Downloads), "diagnostics.json.gz")), System.IO.Compression.CompressionMode.Decompress))
+                Assert.Contains(marker, new StreamReader(gzip).ReadToEnd());
+
+            var deviceId = _host.App.GetSetting<string>(AppSetting.DeviceId);
+            Instrumentation.RunOnMainSync(() => page.ConsoleLog("ApeHostNotification:{\"type\":\"RegenerateDeviceId\"}"));
+            Answer("Regenerate Id?", "Yes");
+            Answer("New Device Id", "OK");
+            Assert.NotEqual(deviceId, _host.App.GetSetting<string>(AppSetting.DeviceId));
+        }
+
         // leaves the app as a first start finds it, where the other App tests begin: signed out, no account stored
         public void Dispose()
         {
@@ -179,6 +220,8 @@ namespace LorneRo.Tests.App
                     Assert.True(SpinWait.SpinUntil(() => shellViewModel.CurrentProject == project, Patience));
                 }
             }
+            // the project's page, once the shell has opened it
+            Assert.True(SpinWait.SpinUntil(() => app.ActiveShellFrame != null && !(app.ActiveShellFrame is StartViewModel), Patience));
             Instrumentation.WaitForIdleSync();
             return shellViewModel;
         }
@@ -208,6 +251,32 @@ namespace LorneRo.Tests.App
                 return list["transactions"].Where(item => (int)item["transaction_type"] == (int)TransactionType.NEW_USER_DRAWING_EVENT)
                     .Select(item => (int)item["user_id"]).ToList();
             }
+        }
+
+        // the page a drawer item opens (tapped again while the shell still opens the project's page after signing in)
+        WebView Open<T>(string key)
+        {
+            WebView found = null;
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                Instrumentation.RunOnMainSync(() => found = new[] { Resource.Id.Webview0, Resource.Id.Webview1, Resource.Id.Webview2, Resource.Id.Webview3, Resource.Id.Webview4 }
+                    .Select(id => MainActivity.Instance.FindViewById<WebView>(id))
+                    .FirstOrDefault(item => item?.GetNativeTag<IViewBase>() is T));
+                if (found == null)
+                {
+                    Instrumentation.RunOnMainSync(() => HostInput.Tap(DrawerItem(key)));
+                    Thread.Sleep(500);
+                }
+                return found != null;
+            }, Patience));
+            return found;
+        }
+
+        // the body the page asks the app for
+        static string Body(WebView page)
+        {
+            var body = page.RequestResource("http://private.ape/customer_lornero/body");
+            return body?.Data == null ? "" : new StreamReader(body.Data).ReadToEnd();
         }
 
         // taps the project's row in the project select dialog, when the dialog lists it
