@@ -324,7 +324,14 @@ namespace LorneRo.Stubs.Server
                     continue;
                 }
                 var key = property.Name.Substring(0, property.Name.Length - "_attributes".Length);
-                if (nested.Properties().Any() && nested.Properties().All(item => int.TryParse(item.Name, out _)))
+                if (!nested.Properties().Any())
+                {
+                    // an empty container: no child added, changed or removed
+                    if (target[key] == null)
+                        target[key] = new JArray();
+                    continue;
+                }
+                if (nested.Properties().All(item => int.TryParse(item.Name, out _)))
                 {
                     var list = target[key] as JArray;
                     if (list == null)
