@@ -89,7 +89,8 @@ namespace LorneRo.Tests.Server
             var drawing = project.GetDrawings().Single();
             Assert.Equal("A-101", drawing.Number);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(project.GetDrawing(drawing), 0, 4));
-            Assert.Equal("Level 1 snags", project.GetPunchLists().Single().Name);
+            // the job tests sharing this server may have added punch lists of their own
+            Assert.Contains("Level 1 snags", project.GetPunchLists().Select(item => item.Name));
         }
 
         [Fact]
