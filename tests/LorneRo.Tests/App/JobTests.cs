@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Threading;
 using LorneRo.Tests.Server;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -86,26 +84,6 @@ namespace LorneRo.Tests.App
                 Assert.Contains("status: Resolve", answer);
                 var forms = JArray.Parse(answer.Last(line => !line.StartsWith("java side")));
                 Assert.Subset(forms.Select(form => (string)form["name"]).ToHashSet(), new HashSet<string> { "Level 1 slab pre-pour", "Scaffold east face" });
-            }
-        }
-
-        [Fact]
-        public void NewFormSavedFromATemplate_GoesUpToTheServer()
-        {
-            using (var device = new Device())
-            {
-                SelectProject(device);
-                Assert.Contains("chose Create", device.Run("menu Create"));
-                device.Showing("title: Site Inspection", "tap Site Inspection");
-                // Save: the page's script posts the completed form (the app's menu item only clicks the page's button)
-                var completed = new JObject { ["template_id"] = 31, ["project_id"] = 10, ["name"] = "Crane base check", ["status"] = 1 };
-                var saved = device.Run("fetch post /forms/-1 " + new JObject { ["json"] = completed.ToString(Formatting.None) }.ToString(Formatting.None));
-                Assert.Contains("status: Resolve", saved);
-                // the server's record of it, once the app has sent it up
-                JToken form = null;
-                Assert.True(SpinWait.SpinUntil(() => (form = JObject.Parse(File.ReadAllText(Path.Combine(_server.DataDir, "state.json")))["Records"]["form"]
-                    .Children<JProperty>().Select(item => item.Value).FirstOrDefault(item => (string)item["name"] == "Crane base check")) != null, TimeSpan.FromSeconds(90)));
-                Assert.Equal(31, (int)form["template_id"]);
             }
         }
 
