@@ -55,6 +55,8 @@ namespace LorneRo.Tests.App
         {
             _host = host;
             _server = server;
+            lock (Instrumentation.ShownDialogs)
+                Instrumentation.ShownDialogs.Clear();
         }
 
         [Fact]
@@ -134,7 +136,6 @@ namespace LorneRo.Tests.App
                 // the lockout holds (it is kept in the settings) until the server's version header is below the app's
                 File.WriteAllText(Path.Combine(server.DataDir, "settings.json"), "{ \"LockoutVersion\": \"0.0.1\" }");
                 Assert.True(SpinWait.SpinUntil(() => !shell.ServerApi.IsLockedOut, Patience));
-                Dispose();
             }
         }
 
@@ -188,6 +189,8 @@ namespace LorneRo.Tests.App
             app.SetSetting(AppSetting.LoginServer, (string)null);
             app.SetSetting(AppSetting.LoginEmail, (string)null);
             Instrumentation.RunOnMainSync(() => app.NavigateRootFrame<LoginViewModel>());
+            lock (Instrumentation.ShownDialogs)
+                Instrumentation.ShownDialogs.Clear();
             Instrumentation.WaitForIdleSync();
         }
 
@@ -297,7 +300,7 @@ namespace LorneRo.Tests.App
         static ListView ProjectList()
         {
             lock (Instrumentation.ShownDialogs)
-                return Instrumentation.ShownDialogs.Where(item => item.IsShowing && item.ContentView != null)
+                return Instrumentation.ShownDialogs.Where(item => item.IsShowing && item.ContentView?.Context == MainActivity.Instance)
                     .Select(item => item.ContentView.FindViewById<ListView>(Resource.Id.projectSelectListView)).LastOrDefault(item => item != null);
         }
 
