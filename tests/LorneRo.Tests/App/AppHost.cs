@@ -41,6 +41,7 @@ namespace LorneRo.Tests.App
             var previous = App;
             Thread.Sleep(300); // the settings the app saves a moment after a change
             MainActivity.RootView = null; // a new process has no root view kept
+            LorneRo.Andriod.Views.WebViewCache.Clients.Clear(); // nor the clients of its web views
             Start(freshStorage, intent);
             if (!SpinWait.SpinUntil(() => App != previous && App?.ActiveRootFrame != null, TimeSpan.FromSeconds(20)))
             {
