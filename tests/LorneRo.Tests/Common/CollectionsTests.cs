@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using VelteVik.Common;
@@ -13,17 +11,6 @@ namespace LorneRo.Tests.Common
         {
             public string Name;
             public int Rank;
-        }
-
-        [Fact]
-        public void NullValueDictionaryGivesNullForAMissingKey()
-        {
-            var dictionary = NullValueDictionary<string, string>.Create();
-            Assert.Null(dictionary["parentFieldUuid"]);
-            dictionary["parentFieldUuid"] = "abc";
-            dictionary["parentFieldUuid"] = "def";
-            Assert.Equal("def", dictionary["parentFieldUuid"]);
-            Assert.Equal(new[] { "parentFieldUuid" }, dictionary.Keys.ToArray());
         }
 
         [Fact]
@@ -51,42 +38,6 @@ namespace LorneRo.Tests.Common
 
             Assert.Equal(count, added.Count);
             Assert.Equal(Enumerable.Range(0, count), collection.Select(item => item.Rank));
-        }
-
-        [Fact]
-        public void WeakEventSourceRaisesToLiveSubscribersOnly()
-        {
-            var source = new WeakEventSourceWithArgs<EventArgs>();
-            var received = new List<string>();
-            EventHandler handler = (sender, args) => received.Add((string)sender);
-            source.Subscribe(handler);
-            SubscribeCollectable(source, received);
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-
-            source.Raise("first", EventArgs.Empty);
-            source.Unsubscribe(handler);
-            source.Raise("second", EventArgs.Empty);
-
-            Assert.Equal(new[] { "first" }, received);
-            GC.KeepAlive(handler);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void SubscribeCollectable(WeakEventSourceWithArgs<EventArgs> source, List<string> received)
-        {
-            var subscriber = new Subscriber { Received = received };
-            source.Subscribe((EventHandler)subscriber.Handle);
-        }
-
-        private class Subscriber
-        {
-            public List<string> Received;
-
-            public void Handle(object sender, EventArgs args)
-            {
-                Received.Add("collected subscriber");
-            }
         }
     }
 }

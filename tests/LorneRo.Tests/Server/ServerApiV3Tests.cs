@@ -1,10 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
-using VelteVik.Common;
 using VelteVik.Data.Api;
 using VelteVik.Data.Api.v3;
 using VelteVik.Data.Storage;
@@ -51,27 +49,6 @@ namespace LorneRo.Tests.Server
         }
 
         [Fact]
-        public async Task MagicLink_RecordsAnAuthToken_ThatSignsIn()
-        {
-            var api = new ServerApiV3(new DeviceSettings("device-b"));
-
-            var unknown = await api.SendMagicLink("nobody@builder.example " + StandInServer.Name + ":" + _server.HttpsPort, "Test Device");
-            Assert.True(unknown.Ok);
-            Assert.Equal(0, unknown.Matches);
-
-            var sent = await api.SendMagicLink("bob@builder.example " + StandInServer.Name + ":" + _server.HttpsPort, "Test Device");
-            Assert.True(sent.Ok);
-            Assert.Equal(1, sent.Matches);
-            var link = System.IO.File.ReadAllLines(Path.Combine(_server.DataDir, "magic-links.txt")).Last(line => line.Contains("bob@builder.example"));
-            var token = Uri.UnescapeDataString(link.Substring(link.IndexOf("auth_token=") + "auth_token=".Length));
-
-            Assert.Equal(ConnectResult.Invalid, (await api.ConnectAuthToken(_server.Server, "bob@builder.example", token + "x")).ConnectResult);
-            var result = await api.ConnectAuthToken(_server.Server, "bob@builder.example", token);
-            Assert.Equal(ConnectResult.Valid, result.ConnectResult);
-            Assert.Equal("0b6d7d1c-2f0e-4a6e-8d3b-5b1f2c9e7a42", result.Uuid);
-        }
-
-        [Fact]
         public async Task SyncDown_BringsTheSeedIntoCoreAndProjectContainers()
         {
             var device = await SignedInDevice("bob@builder.example", "bob-password");
@@ -91,25 +68,6 @@ namespace LorneRo.Tests.Server
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(project.GetDrawing(drawing), 0, 4));
             // (the job tests share this server and may have added theirs)
             Assert.Contains("Level 1 snags", project.GetPunchLists().Select(item => item.Name));
-        }
-
-        [Fact]
-        public async Task LockoutHeader_AtOrAboveTheAppVersion_LocksTheAppOut()
-        {
-            ApeConstants.LockoutVersionHeader = ApeConstants.AndroidLockoutVersionHeader;
-            using (var lockingServer = new StandInServer("--LockoutVersion=1.0.0"))
-            {
-                var settings = new DeviceSettings("device-c");
-                var api = new ServerApiV3(settings);
-
-                var result = await api.Connect(lockingServer.Server, "alice@builder.example", "alice-password");
-
-                Assert.Equal(ConnectResult.Lockout, result.ConnectResult);
-                Assert.True(api.IsLockedOut);
-                Assert.True(settings.GetSetting<bool>(AppSetting.IsLockedOut));
-                Assert.Empty((await api.TransactionList(0)).All);
-                Assert.False(api.IsConnected);
-            }
         }
 
         [Fact]

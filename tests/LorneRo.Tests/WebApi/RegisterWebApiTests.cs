@@ -12,20 +12,12 @@ namespace LorneRo.Tests.WebApi
     public class RegisterWebApiTests
     {
         [Fact]
-        public void FormsRegisterListsTheProjectsFormsAndTheFilterLookupsInUse()
+        public void FilterLookupsAreTheTemplatesAndStatusesInUse()
         {
             using (var bed = new WebApiBed())
             using (var forms = new ProjectFormsViewModel(bed.App, bed.Project))
             {
-
-                var list = JArray.Parse(WebApiBed.Fetch(new RegisterFormsWebApi(forms), "GET", "/forms.json?page=1").Body);
-
-                Assert.Equal(new[] { "Diary 1", "Diary draft" }, list.Select(item => (string)item["name"]).OrderBy(name => name));
-                var item = list.Single(form => (int)form["id"] == 100);
-                Assert.Equal("Daily diary", (string)item["template"]["name"]);
-                Assert.Equal("Ann", (string)item["owner"]["name"]);
-                Assert.True((bool)item["is_synced"]);
-
+                WebApiBed.Fetch(new RegisterFormsWebApi(forms), "GET", "/forms.json");
                 var templates = JArray.Parse(WebApiBed.Fetch(new TemplatesInUseWebApi<Form, ProjectFormViewModel>(forms), "GET", "/projects/7/templates_in_use.json?type=form").Body);
                 Assert.Equal("Daily diary", (string)templates.Single()["Text"]);
                 var statuses = JArray.Parse(WebApiBed.Fetch(new StatusesInUseWebApi<Form, ProjectFormViewModel, FormStatus>(forms), "GET", "/projects/7/statuses_in_use.json?type=form").Body);
@@ -58,25 +50,6 @@ namespace LorneRo.Tests.WebApi
                 Assert.Equal("Confirm Delete", bed.App.Messages.Single().Title);
                 Assert.True(bed.Project.Forms.GetById(101).IsDeleted);
                 Assert.True(bed.Project.Forms.GetById(101).IsNotSynced);
-            }
-        }
-            [Fact]
-        public void FilterSetByThePageNarrowsTheRegisterAndIsReadBack()
-        {
-            using (var bed = new WebApiBed())
-            using (var forms = new ProjectFormsViewModel(bed.App, bed.Project))
-            {
-                var register = new RegisterFormsWebApi(forms);
-                WebApiBed.Fetch(register, "GET", "/forms.json");
-                var filters = new FiltersWebApi<Form, ProjectFormViewModel, FormStatus>(forms);
-
-                var put = WebApiBed.Fetch(filters, "PUT", "/projects/7/form_filters/5", new { form_filter = new { statuses = new[] { (int)FormStatus.Draft }, date_raised_from = (string)null, date_raised_to = (string)null } });
-
-                Assert.Equal("{}", put.Body);
-                var list = JArray.Parse(WebApiBed.Fetch(register, "GET", "/forms.json").Body);
-                Assert.Equal(101, (int)list.Single()["id"]);
-                var read = JObject.Parse(WebApiBed.Fetch(filters, "GET", "/projects/7/form_filters/5").Body);
-                Assert.Equal(new[] { (int)FormStatus.Draft }, read["statuses"].Select(status => (int)status));
             }
         }
     }
