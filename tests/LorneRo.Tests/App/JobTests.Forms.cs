@@ -27,6 +27,11 @@ namespace LorneRo.Tests.App
             }
         }
 
+        // The record as the server last committed it
+        private JObject ServerRecord(int id) => JObject.Parse(File.ReadAllText(Path.Combine(_server.DataDir, "state.json")))["Transactions"]
+            .Select(transaction => (string)transaction["committed"]).Where(json => json?.StartsWith("{") == true).Select(JObject.Parse)
+            .Last(record => (int?)record["id"] == id);
+
         // Create, the template picked in the popup, the save menu item, then the page posts the form and goes back
         private static JObject NewForm(Device device, string name, string save, int status)
         {
@@ -54,9 +59,7 @@ namespace LorneRo.Tests.App
                 device.Run("fetch get /forms");
 
                 Synced(device, "Level 2 inspection, east wing", 1);
-                var onServer = JObject.Parse(File.ReadAllText(Path.Combine(_server.DataDir, "state.json")))["Transactions"]
-                    .Select(transaction => (string)transaction["committed"]).Where(json => json?.StartsWith("{") == true).Select(JObject.Parse)
-                    .Last(record => (int?)record["id"] == id);
+                var onServer = ServerRecord(id);
                 Assert.Equal(1, (int)onServer["status"]);
                 Assert.Equal("Level 2 inspection, east wing", (string)onServer["name"]);
             }
@@ -86,6 +89,47 @@ namespace LorneRo.Tests.App
                 Assert.Equal(0, (int)Answer(device.Run("fetch get /forms/approvals_totals.json"))["approvalsToApproveCount"]);
                 // and the register again lists them all
                 Assert.Contains(Answer(device.Run("fetch get /forms.json")), form => (int)form["id"] == open);
+            }
+        }
+
+        // The approval section (Permit to Work, section 371) as the page saves it: status 372, approver 373, requester 374
+        private static string Approval(int id, string status, int approver, int requester) => new JObject { ["json"] = new JObject { ["id"] = id, ["status"] = 1,
+            ["template_id"] = 37, ["project_id"] = 10, ["name"] = "Hot works permit", ["form_sections"] = new JArray(new JObject { ["section_id"] = 371,
+            ["field_values"] = new JArray(new JObject { ["field_id"] = 372, ["value"] = status }, new JObject { ["field_id"] = 373, ["user_id"] = approver },
+            new JObject { ["field_id"] = 374, ["user_id"] = requester }) }) }.ToString(Newtonsoft.Json.Formatting.None) }.ToString(Newtonsoft.Json.Formatting.None);
+
+        [Fact]
+        public void Approval_SubmittedByBob_ShowsInAlicesToApprove_AndHerApprovalReachesTheServer()
+        {
+            int id;
+            using (var bob = new Device())
+            {
+                SelectProject(bob, "bob@builder.example");
+                bob.Run("menu Create");
+                Assert.Contains("tapped", bob.Run("tap Permit to Work"));
+                bob.Showing("\"Save to Project\"");
+                bob.Run("menu Save to Project");
+                Assert.Contains("status: Resolve", bob.Run("fetch post /forms " + Approval(-1, "SUBMITTED", 2, 3)));
+                bob.Run("fetch get /forms");
+                id = (int)Synced(bob, "Hot works permit", 1)["id"];
+            }
+            using (var alice = new Device())
+            {
+                SelectProject(alice);
+                var filters = Answer(alice.Run("fetch get /projects/10/form_filters/2")).ToString(Newtonsoft.Json.Formatting.None);
+                Assert.Contains(Answer(alice.Run("fetch post /forms/approvals.json " + new JObject { ["view"] = "ToApprove", ["filters"] = filters }.ToString(Newtonsoft.Json.Formatting.None))),
+                    form => (int)form["id"] == id && (string)form["approval_status"] == "submitted");
+
+                alice.Run($"fetch patch /execute/{id}/Edit");
+                alice.Showing($"/forms/{id}/edit");
+                alice.Run("menu Save to Project");
+                alice.Run($"fetch post /forms/{id} " + Approval(id, "APPROVED", 2, 3));
+                var deadline = DateTime.UtcNow.AddSeconds(90);
+                while ((string)ServerRecord(id)["approval_status"] != "approved")
+                {
+                    Assert.True(DateTime.UtcNow < deadline, "the approval did not reach the server: " + ServerRecord(id));
+                    Thread.Sleep(1000);
+                }
             }
         }
 

@@ -31,16 +31,16 @@ namespace LorneRo.Tests.App
             return File.ReadLines(Path.Combine(_server.DataDir, "magic-links.txt")).Last(line => line.Contains(email)).Split(' ').Last();
         }
 
-        private string SignIn(Device device)
+        private string SignIn(Device device, string email = "alice@builder.example")
         {
             device.Showing("getStartedButton");
-            device.Run("open " + MagicLink("alice@builder.example"));
+            device.Run("open " + MagicLink(email));
             return device.Showing("HV-001 - Harbour View Apartments");
         }
 
-        private void SelectProject(Device device)
+        private void SelectProject(Device device, string email = "alice@builder.example")
         {
-            SignIn(device);
+            SignIn(device, email);
             device.Showing("title: Forms - Harbour View Apartments", "tap HV-001 - Harbour View Apartments");
         }
 

@@ -81,7 +81,7 @@ namespace LorneRo.Tests.Server
             Assert.Equal(30, core.Organisation.DefaultClientPollingInterval);
             var bob = core.GetUserFromEmail("bob@builder.example");
             Assert.Equal(new[] { "HV-001", "NS-002" }, core.GetProjectsForUser(bob).Select(item => item.JobNumber));
-            Assert.Equal(new[] { TemplateType.MEMO_GENERAL, TemplateType.ACTION, TemplateType.FORM },
+            Assert.Equal(new[] { TemplateType.MEMO_GENERAL, TemplateType.ACTION, TemplateType.FORM, TemplateType.FORM },
                 core.GetTemplates().Where(item => item.Type == "PublishedTemplate").Select(item => item.TemplateType).OrderBy(item => item));
 
             var project = ProjectStateContainer.GetForProject(device.Item3, device.Item1, core, core.Projects.GetById(10));
