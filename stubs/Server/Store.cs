@@ -305,9 +305,25 @@ namespace LorneRo.Stubs.Server
                 if (op == 'd')
                     _state.Deleted.Add(kind + ":" + id);
             }
+            if (kind == "form")
+                FillApproval(record);
             record["updated_at"] = now;
             committed = (JObject)record.DeepClone();
             return null;
+        }
+
+        // What a server keeps itself from a form's approval sections (its template's sections of section_type 1):
+        // the status (field type 22), approver (21) and requester (20) of the last one submitted, else none.
+        void FillApproval(JObject form)
+        {
+            var values = (form["form_sections"] ?? new JArray()).SelectMany(section => section["field_values"] ?? new JArray()).ToList();
+            var active = (Record("template", (int?)form["template_id"] ?? 0)?["sections"] ?? new JArray()).Where(section => (int?)section["section_type"] == 1)
+                .OrderBy(section => (int?)section["order"] ?? 0)
+                .Select(section => (section["fields"] ?? new JArray()).ToLookup(field => (int?)field["field_type"], field => values.FirstOrDefault(value => (int?)value["field_id"] == (int?)field["id"])))
+                .LastOrDefault(fields => !string.IsNullOrWhiteSpace((string)fields[22].FirstOrDefault()?["value"]) && !"NOT_SUBMITTED".Equals((string)fields[22].First()["value"], StringComparison.OrdinalIgnoreCase));
+            form["approval_status"] = ((string)active?[22].First()["value"])?.ToLowerInvariant();
+            form["approval_approver_id"] = active?[21].FirstOrDefault()?["user_id"];
+            form["approval_requester_id"] = active?[20].FirstOrDefault()?["user_id"];
         }
 
         // Rails-style nested attributes, as CompareProps writes them: "x_attributes" holds one child object or

@@ -122,7 +122,6 @@ namespace LorneRo.Tests.App
 
                 alice.Run($"fetch patch /execute/{id}/Edit");
                 alice.Showing($"/forms/{id}/edit");
-                alice.Run("menu Save to Project");
                 alice.Run($"fetch post /forms/{id} " + Approval(id, "APPROVED", 2, 3));
                 var deadline = DateTime.UtcNow.AddSeconds(90);
                 while ((string)ServerRecord(id)["approval_status"] != "approved")
