@@ -280,96 +280,28 @@ namespace LorneRo.Andriod
             CurrentLocation = null;
         }
 
-        public override Task<GeolocationValue> GetGeolocation()
+        public override async Task<GeolocationValue> GetGeolocation()
         {
-            var complete = new TaskCompletionSource<GeolocationValue>();
-            if (CurrentLocation != null)
+            if (CurrentLocation == null)
             {
-                complete.SetResult(CurrentLocation);
-                return complete.Task;
+                InitializeLocationUpdates();
             }
-
-            var permissions = new string[]
+            for (var waited = 0; CurrentLocation == null && waited < 30000; waited += 200)
             {
-                Android.Manifest.Permission.AccessCoarseLocation,
-                Android.Manifest.Permission.AccessFineLocation
-            };
-            MainActivity.Instance.RequestPermissions(permissions, (permissionResults) =>
-            {
-                Accuracy accuracy = Accuracy.NoRequirement;
-                if (permissionResults.Length > 0 && permissionResults[0] == Android.Content.PM.Permission.Granted)
-                {
-                    accuracy = Accuracy.Coarse;
-                }
-                if (permissionResults.Length > 1 && permissionResults[1] == Android.Content.PM.Permission.Granted)
-                {
-                    accuracy = Accuracy.Fine;
-                }
-                if (accuracy != Accuracy.NoRequirement)
-                {
-                    var locationManager = (LocationManager) MainActivity.Instance.GetSystemService(Context.LocationService);
-                    var locationProvider = locationManager.GetBestProvider(new Criteria { Accuracy = accuracy }, true);
-                    if (!String.IsNullOrWhiteSpace(locationProvider))
-                    {
-                        RunOnUi(() =>
-                        {
-                            var locationListener = new OneShotLocationListener(location =>
-                            {
-                                SetCurrentLocation(location);
-                                complete.TrySetResult(CurrentLocation);
-                            });
-                            locationManager.RequestLocationUpdates(locationProvider, 200, 0, locationListener);
-
-                            complete.Task.ContinueWith(task => { locationManager.RemoveUpdates(locationListener); });
-                            Task.Delay(30000).ContinueWith(task => complete.TrySetResult(CurrentLocation));
-                        });
-                        return;
-                    }
-                }
-                complete.TrySetResult(null);
-            });
-
-            return complete.Task;
-        }
-
-        private class OneShotLocationListener : Java.Lang.Object, ILocationListener
-        {
-            private readonly Action<Location> _onLocation;
-
-            public OneShotLocationListener(Action<Location> onLocation)
-            {
-                _onLocation = onLocation;
+                await Task.Delay(200);
             }
-
-            public void OnLocationChanged(Location location)
-            {
-                _onLocation(location);
-            }
-
-            public void OnProviderDisabled(string provider)
-            {
-            }
-
-            public void OnProviderEnabled(string provider)
-            {
-            }
-
-            public void OnStatusChanged(string provider, [Android.Runtime.GeneratedEnum] Availability status, Bundle extras)
-            {
-            }
+            return CurrentLocation;
         }
 
         public override Task<Tuple<File, byte[]>> GetUserSelectedFile()
         {
             var complete = new TaskCompletionSource<Tuple<File, byte[]>>();
 
-            var intent = new Intent(Intent.ActionGetContent);
-            intent.SetType("*/*");
-            intent.AddCategory(Intent.CategoryOpenable);
+            var intent = CaptureDeviceFileWebApi.SelectIntentForType(CaptureDeviceFileWebApi.FileSelectType.SelectFile, String.Empty);
 
             RunOnUi(() =>
             {
-                MainActivity.StartActivityForResult(Intent.CreateChooser(intent, "Select File"), (result) =>
+                MainActivity.StartActivityForResult(intent, (result) =>
                 {
                     if (result?.Data == null)
                     {

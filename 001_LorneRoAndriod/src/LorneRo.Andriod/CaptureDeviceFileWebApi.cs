@@ -22,7 +22,7 @@ namespace LorneRo.Andriod
 {
     public class CaptureDeviceFileWebApi : WebApiBase
     {
-        protected enum FileSelectType
+        protected internal enum FileSelectType
         {
             SelectImage, SelectFile
         }
@@ -35,7 +35,7 @@ namespace LorneRo.Andriod
             _projectStateContainer = projectStateContainer;
         }
 
-        protected Intent SelectIntentForType(FileSelectType selectionType, string filePath)
+        protected internal static Intent SelectIntentForType(FileSelectType selectionType, string filePath)
         {
             var tempFile = new Java.IO.File(filePath);
 

@@ -2,7 +2,6 @@ using System;
 using Android.Runtime;
 
 namespace Java.Interop {
-	// The rest of the class, with the one RegisterPackages for both packages, is 006's jl/__TypeRegistrations.cs.
 	internal partial class __TypeRegistrations {
 		static string[] package_syravo_support_requestlist_mappings;
 		static Type lookup_syravo_support_requestlist_package (string klass)

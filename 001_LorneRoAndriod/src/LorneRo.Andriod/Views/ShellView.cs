@@ -443,10 +443,15 @@ namespace LorneRo.Andriod.Views
                     else if (modelMenuItem is MenuItemCommand)
                     {
                         // an async command waits for its task when AllowAsync is off: off the UI thread, as its dialogs need it
-                        if ((modelMenuItem as MenuItemCommand)?.Command is DelegateCommand { IsAsync: true } && !DelegateCommand.AllowAsync)
-                            _ = Task.Run(() => (modelMenuItem as MenuItemCommand).Command.Execute(null));
+                        var command = (modelMenuItem as MenuItemCommand)?.Command as DelegateCommand;
+                        if (command != null && command.IsAsync && !DelegateCommand.AllowAsync)
+                        {
+                            Task.Run(() => command.Execute(null));
+                        }
                         else
-                        (modelMenuItem as MenuItemCommand)?.Command?.Execute(null);
+                        {
+                            (modelMenuItem as MenuItemCommand)?.Command?.Execute(null);
+                        }
                         (Activity as Activity).FindViewById<DrawerLayout>(Resource.Id.drawerLayout)?.CloseDrawers();
                     }
                     else

@@ -1,5 +1,3 @@
-// Invoker of syravo/messaging/Engine: named by IEngine's [Register] connector but defined nowhere in the
-// first commit; GetObject<IEngine> (ChatEngine.Engine()) activates it. Written in the generator's style.
 using System;
 using Android.Runtime;
 using Java.Interop;

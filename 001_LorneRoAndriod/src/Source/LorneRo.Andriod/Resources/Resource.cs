@@ -12,7 +12,7 @@ namespace LorneRo.Andriod {
 		
 		static Dictionary<string, int> _idsByName;
 		
-		static Dictionary<string, int> IdsByName => _idsByName ??= typeof(Id).GetFields(BindingFlags.Public | BindingFlags.Static)
+		static Dictionary<string, int> IdsByName => _idsByName = _idsByName ?? typeof(Id).GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Where(constant => constant.IsLiteral)
 			.ToDictionary(constant => constant.Name, constant => (int)constant.GetRawConstantValue());
 		

@@ -51,7 +51,7 @@ namespace LorneRo.Shared.ViewModel
         protected void SetupCommands(Dictionary<String, ICommand> commands)
         {
             var app = Container.Get<IApp>();
-            var hasWrite = new Func<Boolean>(() => (int)ProjectStateContainer.GetPermissionLevelForUser(app.CurrentUser) >= (int)PermissionLevel.CreateRecords);
+            var hasWrite = new Func<Boolean>(() => (int)ProjectStateContainer.GetPermissionLevelForUser(app.CurrentUser) >= (int)ProjectMember.PermissionLevels.ReadWrite);
             var canSubmit = new Func<Boolean>(() => hasWrite());
             var isAnApprover = new Func<Boolean>(() => ProjectStateContainer.GetProjectMemberForUser(app.CurrentUser)?.CanApprove == true);
             var isTheApprover = new Func<Boolean>(() => isAnApprover() && GetApproverUserId() == app.CurrentUser.Id);

@@ -51,7 +51,7 @@ namespace LorneRo.Shared.ViewModel
             var commands = new Dictionary<String, ICommand>();
             var app = Container.Get<IApp>();
 
-            Func<Boolean> hasWrite = () => (int)ProjectStateContainer.GetPermissionLevelForUser(app.CurrentUser) >= (int)PermissionLevel.CreateRecords;
+            Func<Boolean> hasWrite = () => (int)ProjectStateContainer.GetPermissionLevelForUser(app.CurrentUser) >= (int)ProjectMember.PermissionLevels.ReadWrite;
             Func<Boolean> hasValue = () => TypedValue != null;
 
             commands["GetLocation"] = new DelegateCommand(() => hasWrite() && !hasValue(), () => GetLocation()) { Label = "Get Location", IsExecutingLabel = "Getting Location..." };

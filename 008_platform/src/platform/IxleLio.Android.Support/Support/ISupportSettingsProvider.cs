@@ -1,5 +1,3 @@
-// Binding of syravo/support/SupportSettingsProvider: named by RequestListModule_ModelFactory but defined nowhere in the first commit;
-// written from its callers in the generator's style, with only the members they use.
 using Android.Runtime;
 using Java.Interop;
 

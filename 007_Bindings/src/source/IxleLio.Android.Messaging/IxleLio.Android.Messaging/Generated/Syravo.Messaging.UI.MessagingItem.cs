@@ -1,5 +1,3 @@
-// Binding of syravo/messaging/ui/MessagingItem: named by MessagingState.Builder but defined nowhere in the first commit;
-// written from its callers in the generator's style, with only the members they use.
 using System;
 using Android.Runtime;
 using Java.Interop;

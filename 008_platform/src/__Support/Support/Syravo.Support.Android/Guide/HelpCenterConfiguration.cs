@@ -1,5 +1,3 @@
-// Binding of syravo/support/guide/HelpCenterConfiguration and its Builder: named by HelpCenterActivity and the app (ApeAndriodApp.ShowHelpCenter) but defined nowhere in the first commit;
-// written from its callers in the generator's style, with only the members they use.
 using System;
 using Android.Runtime;
 using Java.Interop;
