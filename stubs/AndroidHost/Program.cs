@@ -34,7 +34,8 @@ namespace AndroidHost
         static List<(string Scheme, string Host)> viewFilters;
         static readonly Dictionary<WebView, string> pages = new Dictionary<WebView, string>();
         static readonly Dictionary<int, string> answers = new Dictionary<int, string>();
-        static int fetchId, toastsSeen, startedSeen, crashesSeen, javaSeen, answered;
+        static int fetchId, toastsSeen, startedSeen, crashesSeen, javaSeen, answered, eventsSeen, errorsSeen, noticesSeen;
+        static string userSeen;
 
         static int Main(string[] args)
         {
@@ -148,6 +149,20 @@ namespace AndroidHost
                     Console.WriteLine($"the app opened {s.Component?.PackageName}: {s.Intent}" + (s.RequestCode >= 0 ? " (it waits for a result: pick [file ...])" : ""));
                 }
             foreach (var call in Android.Runtime.JavaVM.Calls.Skip(javaSeen).ToList()) { javaSeen++; Console.WriteLine("java side (vendor SDK) called: " + call); }
+            // what the app reported to AppCenter and Airbrake (the stand-ins record it and send nothing)
+            if (Microsoft.AppCenter.AppCenter.UserId != userSeen) Console.WriteLine("AppCenter user id: " + (userSeen = Microsoft.AppCenter.AppCenter.UserId));
+            var events = Microsoft.AppCenter.Analytics.Analytics.Events.Skip(eventsSeen).ToList();
+            eventsSeen += events.Count;
+            if (events.Count > 0) Console.WriteLine("AppCenter events: " + string.Join(", ", events.GroupBy(e => e.Key).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key)));
+            foreach (var e in Microsoft.AppCenter.Crashes.Crashes.Errors.Skip(errorsSeen).ToList()) { errorsSeen++; Console.WriteLine($"AppCenter error: {e.GetType().Name}: {e.Message}"); }
+            foreach (var n in Sharpbrake.Client.AirbrakeNotifier.Sent.Skip(noticesSeen).ToList())
+            {
+                noticesSeen++;
+                Console.WriteLine($"Airbrake notice ({n.Context.Severity}): {n.Message}" + (n.Params?.Count > 0 ? " | " + string.Join(", ", n.Params.Select(p => $"{p.Key}={p.Value}")) : ""));
+            }
+            // answers to fetches that came after their wait
+            lock (answers)
+                foreach (var id in answers.Keys.OrderBy(id => id).ToList()) { Console.WriteLine($"late answer to fetch {id}:"); PrintAnswer(answers[id]); answers.Remove(id); }
             lock (Instrumentation.UncaughtExceptions)
                 foreach (var e in Instrumentation.UncaughtExceptions.Skip(crashesSeen).ToList()) { crashesSeen++; Console.WriteLine("app crashed: " + e.Message); }
         }
@@ -299,7 +314,8 @@ namespace AndroidHost
                 started = Instrumentation.StartedActivities.Where(s => s.RequestCode >= 0).Skip(answered).FirstOrDefault();
             if (started == null) { Console.WriteLine("the app waits for no result"); return; }
             answered++;
-            var uris = files.Select(f => Android.Net.Uri.Parse(new Uri(Path.GetFullPath(f)).AbsoluteUri)).ToArray();
+            // as content:// links of the files app's provider, as Android's chooser hands them (the ContentResolver reads their type and stream)
+            var uris = files.Select(f => AndroidX.Core.Content.FileProvider.GetUriForFile(activity, "com.android.externalstorage.documents", new Java.IO.File(Path.GetFullPath(f)))).ToArray();
             // the picker hands its result with a read grant on the picked files, as Android's do
             var data = uris.Length == 0 ? null : new Intent { Data = uris[0], ClipData = uris.Length > 1 ? new ClipData(uris) : null, Flags = ActivityFlags.GrantReadUriPermission };
             Instrumentation.SendResult(started, uris.Length == 0 ? Result.Canceled : Result.Ok, data);
@@ -318,12 +334,25 @@ namespace AndroidHost
             web.ConsoleLog($"ApeFetchServer[{id}]:{request}");
             string answer;
             lock (answers)
+            {
                 while (!answers.TryGetValue(id, out answer))
-                    if (!Monitor.Wait(answers, TimeSpan.FromSeconds(60))) { Console.WriteLine("no answer within 60 s"); return; }
+                    if (!Monitor.Wait(answers, TimeSpan.FromSeconds(60))) { Console.WriteLine($"no answer within 60 s (fetch {id}; printed when it comes, after a command)"); return; }
+                answers.Remove(id);
+            }
+            PrintAnswer(answer);
+        }
+
+        static void PrintAnswer(string answer)
+        {
             using var json = JsonDocument.Parse(answer);
             foreach (var p in json.RootElement.EnumerateObject().Where(p => p.Name != "result" && p.Name != "binaryResult"))
                 Console.WriteLine($"{p.Name}: {p.Value}");
             if (json.RootElement.TryGetProperty("result", out var result) && result.ValueKind == JsonValueKind.String) Console.WriteLine(result.GetString());
+            if (json.RootElement.TryGetProperty("binaryResult", out var binary) && binary.ValueKind == JsonValueKind.String)
+            {
+                var bytes = binary.GetBytesFromBase64();
+                Console.WriteLine($"binary body: {json.RootElement.GetProperty("mimeType")}, {bytes.Length} bytes, MD5 {Convert.ToHexString(System.Security.Cryptography.MD5.HashData(bytes)).ToLowerInvariant()}");
+            }
         }
 
         // the body the page's script loads into the page (ape-client.js: GET /body through the WebView's client)

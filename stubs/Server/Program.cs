@@ -60,7 +60,7 @@ namespace LorneRo.Stubs.Server
             });
 
             var app = builder.Build();
-            var publicUrl = "http://" + publicName + ":" + httpPort;
+            var publicUrl = "http://" + publicName + (httpPort == 80 ? "" : ":" + httpPort);
 
             app.Use(async (context, next) =>
             {

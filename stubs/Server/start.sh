@@ -6,7 +6,7 @@
 # 0.0.0.0 to let other devices in), LORNERO_SERVER_HTTP_PORT (5080), LORNERO_SERVER_HTTPS_PORT (5443),
 # LORNERO_SERVER_DATA (stubs/Server/data), LORNERO_SERVER_CERTS (its certificate's folder; the data folder),
 # LORNERO_SERVER_LOOKUP_PORT (unset; 443 answers the app's magic-link lookup names, mapped here too). Other arguments go to the server, e.g. --LockoutVersion=9.9.9.
-# The app's server setting is then "$LORNERO_SERVER_NAME:$LORNERO_SERVER_HTTP_PORT".
+# The app's server setting is then "$LORNERO_SERVER_NAME:$LORNERO_SERVER_HTTP_PORT" (the bare name on port 80).
 set -euo pipefail
 cd "$(dirname "$0")"
 NAME=${LORNERO_SERVER_NAME:-lornero.devserver.example}
@@ -40,5 +40,5 @@ if ! cmp -s "$CERTS/standin-server.crt" "$TRUSTED"; then
     update-ca-certificates >/dev/null
 fi
 curl -sf "https://$NAME:$HTTPS_PORT/signin.json" >/dev/null && echo "https://$NAME:$HTTPS_PORT is trusted"
-echo "Server setting for the app: $NAME:$HTTP_PORT; magic links are written to $DATA/magic-links.txt"
+echo "Server setting for the app: $NAME$([ "$HTTP_PORT" = 80 ] || echo ":$HTTP_PORT"); magic links are written to $DATA/magic-links.txt"
 wait $PID

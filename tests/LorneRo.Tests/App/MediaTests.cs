@@ -99,7 +99,7 @@ namespace LorneRo.Tests.App
         [Fact]
         public async Task PickedFileIsStoredAsAnAttachment()
         {
-            var picked = Path.Combine(Path.GetTempPath(), "site-report-" + Guid.NewGuid().ToString("N") + ".txt");
+            var picked = Path.Combine(Path.GetTempPath(), "site-report-" + Guid.NewGuid().ToString("N") + ".pdf");
             File.WriteAllText(picked, "north wall cracked");
             try
             {
@@ -111,16 +111,17 @@ namespace LorneRo.Tests.App
                 Instrumentation.WaitForIdleSync();
                 Instrumentation.StartedActivity chooser;
                 lock (Instrumentation.StartedActivities) chooser = Instrumentation.StartedActivities.Last(item => item.RequestCode >= 0);
-                // the person picks the file in the chooser the app opened
+                // the person picks the file in the chooser the app opened, which hands it as a content:// link
                 Instrumentation.SendResult(chooser, Result.Ok, new Android.Content.Intent
                 {
-                    Data = Android.Net.Uri.Parse(new Uri(picked).AbsoluteUri),
+                    Data = AndroidX.Core.Content.FileProvider.GetUriForFile(_host.Activity, "com.android.externalstorage.documents", new Java.IO.File(picked)),
                     Flags = Android.Content.ActivityFlags.GrantReadUriPermission
                 });
 
                 var body = Newtonsoft.Json.Linq.JArray.Parse((await response).Body);
                 Assert.Equal(Path.GetFileName(picked), (string)body.Single()["FILE_NAME"]);
                 Assert.Equal(18, (int)body.Single()["LENGTH"]);
+                Assert.Equal("application/pdf", (string)body.Single()["CONTENT_TYPE"]);
                 Assert.Equal(_host.App.GenerateMD5(File.ReadAllBytes(picked)), (string)body.Single()["MD5"]);
             }
             finally
