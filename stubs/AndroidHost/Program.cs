@@ -155,11 +155,7 @@ namespace AndroidHost
             eventsSeen += events.Count;
             if (events.Count > 0) Console.WriteLine("AppCenter events: " + string.Join(", ", events.GroupBy(e => e.Key).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key)));
             foreach (var e in Microsoft.AppCenter.Crashes.Crashes.Errors.Skip(errorsSeen).ToList()) { errorsSeen++; Console.WriteLine($"AppCenter error: {e.GetType().Name}: {e.Message}"); }
-            foreach (var n in Sharpbrake.Client.AirbrakeNotifier.Sent.Skip(noticesSeen).ToList())
-            {
-                noticesSeen++;
-                Console.WriteLine($"Airbrake notice ({n.Context.Severity}): {n.Message}" + (n.Params?.Count > 0 ? " | " + string.Join(", ", n.Params.Select(p => $"{p.Key}={p.Value}")) : ""));
-            }
+            foreach (var n in Sharpbrake.Client.AirbrakeNotifier.Sent.Skip(noticesSeen).ToList()) { noticesSeen++; Console.WriteLine($"Airbrake notice ({n.Context.Severity}): {n.Message} ({n.Params?.Count ?? 0} params)"); }
             // answers to fetches that came after their wait
             lock (answers)
                 foreach (var id in answers.Keys.OrderBy(id => id).ToList()) { Console.WriteLine($"late answer to fetch {id}:"); PrintAnswer(answers[id]); answers.Remove(id); }

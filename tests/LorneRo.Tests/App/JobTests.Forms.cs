@@ -12,7 +12,7 @@ namespace LorneRo.Tests.App
     {
         // The last line of a fetch's answer: the handler's JSON
         private static JToken Answer(string output) =>
-            JToken.Parse(output.Split('\n', StringSplitOptions.RemoveEmptyEntries).Last(line => !line.StartsWith("java side") && !line.StartsWith("the app opened")));
+            JToken.Parse(output.Split('\n', StringSplitOptions.RemoveEmptyEntries).Last(line => line.StartsWith("[") || line.StartsWith("{")));
 
         // The forms register's item once the server has it (the app syncs on its own)
         private static JObject Synced(Device device, string name, int status)

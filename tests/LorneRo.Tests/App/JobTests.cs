@@ -82,7 +82,7 @@ namespace LorneRo.Tests.App
                 SelectProject(device);
                 var answer = device.Run("fetch get /forms.json").Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
                 Assert.Contains("status: Resolve", answer);
-                var forms = JArray.Parse(answer.Last(line => !line.StartsWith("java side")));
+                var forms = JArray.Parse(answer.Last(line => line.StartsWith("[")));
                 Assert.Subset(forms.Select(form => (string)form["name"]).ToHashSet(), new HashSet<string> { "Level 1 slab pre-pour", "Scaffold east face" });
             }
         }

@@ -17,7 +17,7 @@ namespace LorneRo.Tests.App
         {
             var answer = device.Run("fetch " + request).Split('\n', StringSplitOptions.RemoveEmptyEntries);
             Assert.Contains("status: Resolve", answer);
-            return JToken.Parse(answer.Last(line => !line.StartsWith("java side")));
+            return JToken.Parse(answer.Last(line => line.StartsWith("[") || line.StartsWith("{")));
         }
 
         // The register's page asked until its list shows what is looked for (the app syncs with the server meanwhile)
