@@ -7,6 +7,7 @@
 // Usage: AndroidHost [AndroidManifest.xml] [app assembly .dll]
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,6 +17,8 @@ using System.Threading;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
+using Android.Locations;
+using Android.Speech;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
@@ -27,13 +30,14 @@ namespace AndroidHost
     static class Program
     {
         const string AndroidNs = "http://schemas.android.com/apk/res/android";
-        const string Help = "commands: screen (or an empty line) | tap <id or text> | type <id> <text> | menu <item id or title, or parent > item> | back | open <link> | pick [file ...] | fetch <method> <url> [body] | page | quit";
+        const string Help = "commands: screen (or an empty line) | tap <id or text> | type <id> <text> | menu <item id or title, or parent > item> | back | open <link> | pick [file ...] | fetch <method> <url> [body] | page | notify <json> | gps <latitude> <longitude> [accuracy] | speak <text> [confidence] | speech-error <code or name> | quit";
 
         static Activity activity;
         static string package;
         static List<(string Scheme, string Host)> viewFilters;
         static readonly Dictionary<WebView, string> pages = new Dictionary<WebView, string>();
         static readonly Dictionary<int, string> answers = new Dictionary<int, string>();
+        static Timer gps;
         static int fetchId, toastsSeen, startedSeen, crashesSeen, javaSeen, answered;
 
         static int Main(string[] args)
@@ -91,6 +95,10 @@ namespace AndroidHost
                 case "pick": Pick(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
                 case "fetch": Fetch(rest.Split(' ', 3)); break;
                 case "page": Console.WriteLine(PageBody()); break;
+                case "notify": Page().ConsoleLog("ApeHostNotification:" + rest); break;
+                case "gps": Gps(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
+                case "speak": Speak(rest); break;
+                case "speech-error": Listening().DeliverError(Enum.Parse<SpeechRecognizerError>(rest, true)); break;
                 default: Console.WriteLine(Help); break;
             }
         }
@@ -306,12 +314,14 @@ namespace AndroidHost
             Console.WriteLine(uris.Length == 0 ? "cancelled" : $"picked {uris.Length} file(s)");
         }
 
-        // ---- the open page's requests (ApeFetchServer through the WebView's chrome client) ----
+        // ---- the open page's requests (ApeFetchServer through the WebView's chrome client) and notifications (ApeHostNotification) ----
+
+        static WebView Page() => OnMain(OpenWebView) ?? throw new InvalidOperationException("no WebView is open");
 
         static void Fetch(string[] words)
         {
             if (words.Length < 2) throw new ArgumentException("fetch <method> <url> [body]");
-            var web = OnMain(OpenWebView) ?? throw new InvalidOperationException("no WebView is open");
+            var web = Page();
             var id = Interlocked.Increment(ref fetchId);
             var method = char.ToUpperInvariant(words[0][0]) + words[0].Substring(1).ToLowerInvariant();
             var request = JsonSerializer.Serialize(new { fetchId = id, url = words[1], options = new { method, body = words.Length > 2 ? words[2] : null } });
@@ -329,9 +339,38 @@ namespace AndroidHost
         // the body the page's script loads into the page (ape-client.js: GET /body through the WebView's client)
         static string PageBody()
         {
-            var web = OnMain(OpenWebView) ?? throw new InvalidOperationException("no WebView is open");
-            var response = web.RequestResource("/body");
+            var response = Page().RequestResource("/body");
             return response?.Data == null ? "" : new StreamReader(response.Data).ReadToEnd();
+        }
+
+        // ---- the device: a location fix, what the person says to the speech recognizer ----
+
+        // the device is at that place from now on: its GPS reports the fix each second, as a receiver with a fix does,
+        // and Android's LocationManager hands each report to the listeners the app registered for it
+        static void Gps(string[] words)
+        {
+            if (words.Length < 2) throw new ArgumentException("gps <latitude> <longitude> [accuracy]");
+            var at = words.Take(3).Select(w => double.Parse(w, CultureInfo.InvariantCulture)).Append(0).ToArray();
+            var locationManager = (LocationManager)Application.Context.GetSystemService(Context.LocationService);
+            gps?.Dispose();
+            gps = new Timer(_ => locationManager.SetTestProviderLocation(LocationManager.GpsProvider, new Location(LocationManager.GpsProvider)
+                { Latitude = at[0], Longitude = at[1], Accuracy = (float)at[2], Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }), null, 0, 1000);
+            Console.WriteLine($"the GPS reports {at[0]}, {at[1]} (accuracy {at[2]} m) each second");
+        }
+
+        static SpeechRecognizer Listening()
+        {
+            lock (SpeechRecognizer.Created)
+                return SpeechRecognizer.Created.LastOrDefault(r => r.IsListening) ?? throw new InvalidOperationException("no speech recognizer is listening");
+        }
+
+        // the phrase heard, with its confidence score when the last word is one (e.g. 0.9)
+        static void Speak(string text)
+        {
+            var last = text.Substring(text.LastIndexOf(' ') + 1);
+            if (!(last != text && last.Contains('.') && float.TryParse(last, NumberStyles.Float, CultureInfo.InvariantCulture, out var score))) score = 1f;
+            else text = text[..^last.Length].TrimEnd();
+            Listening().DeliverResults(new[] { text }, new[] { score });
         }
 
         // what the page's script would do with what the app evaluates in it: the page it loads, the answers it gets

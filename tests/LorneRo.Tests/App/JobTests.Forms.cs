@@ -63,6 +63,26 @@ namespace LorneRo.Tests.App
         }
 
         [Fact]
+        public void FormViewer_ToolbarEdit_WaitsForThePagesFirstNotification()
+        {
+            using (var device = new Device())
+            {
+                SelectProject(device);
+                var id = (int)NewForm(device, "Hoarding check", "Save to Project", 1)["id"];
+                device.Run($"fetch get /forms/{id}");
+                device.Showing("\"Edit\"");
+
+                // the page has told the app nothing yet: Edit does nothing
+                device.Run("menu Edit");
+                Assert.Contains("- TextView \"Edit\"", device.Run("screen"));
+                // once its script has sent a notification, Edit makes the form writeable
+                device.Run("notify {\"type\":\"FormStateDetailsUpdated\"}");
+                device.Run("menu Edit");
+                Assert.DoesNotContain("- TextView \"Edit\"", device.Showing("- TextView \"Save\""));
+            }
+        }
+
+        [Fact]
         public void FormsRegister_FilterAndApprovalsView_NarrowTheList()
         {
             using (var device = new Device())
