@@ -60,6 +60,23 @@ namespace LorneRo.Tests.WebApi
                 Assert.Null(WebApiBed.Fetch(handler, "GET", "/forms/100"));
             }
         }
+        [Fact]
+        public void TwoNewFormsSavedInARowAreEachTheirOwn()
+        {
+            using (var bed = new WebApiBed())
+            {
+                // a new item's page posts it under the view model's id -1, the second before the first has gone up
+                var handler = new FormSaveWebApi(bed.Project);
+                var first = JObject.Parse(WebApiBed.Fetch(handler, "POST", "/forms/-1", new { json = "{\"id\":-1,\"template_id\":21,\"project_id\":7,\"name\":\"Diary 2\"}" }).Body);
+                var second = JObject.Parse(WebApiBed.Fetch(handler, "POST", "/forms/-1", new { json = "{\"id\":-1,\"template_id\":21,\"project_id\":7,\"name\":\"Diary 3\"}" }).Body);
+
+                Assert.True((int)first["id"] < -1 && (int)second["id"] < -1 && (int)first["id"] != (int)second["id"]);
+                Assert.Equal("Diary 2", bed.Project.Forms.GetById((int)first["id"]).Name);
+                Assert.Equal(0, (int)second["lock_version"]);
+                Assert.Equal(2, bed.Project.UnsubmittedTransactions.Values.Count(item => item.TransactionType == VelteVik.Data.Api.TransactionType.NEW_FORM));
+            }
+        }
+
             [Fact]
         public void FormsToLinkAreThoseOfTheTemplateThatAreNotOpen()
         {
