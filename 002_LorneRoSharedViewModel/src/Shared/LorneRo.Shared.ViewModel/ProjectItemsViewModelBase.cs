@@ -467,7 +467,7 @@ namespace LorneRo.Shared.ViewModel
 
                         if (formSectionField != null)
                         {
-                            if (keyValuePair.Value.ControlType == FieldBase.ControlTypes.CT_LIST_MULTI || keyValuePair.Value.ControlType == FieldBase.ControlTypes.PeoplePicker)
+                            if (keyValuePair.Value.ControlType == FieldBase.ControlTypes.CT_LIST_MULTI || keyValuePair.Value.ControlType == FieldBase.ControlTypes.PeoplePicker || keyValuePair.Value.ControlType == FieldBase.ControlTypes.METRO_DATE_RANGE)
                                 formSectionField.Value = value;
                             else
                                 formSectionField.ValueIds = value.SplitAndTrim(',').Select(item => item.ToInt32()).Where(item => item.HasValue).Select(item => item.Value).ToList();
