@@ -77,21 +77,9 @@ namespace LorneRo.Tests.WebApi
                 Assert.Equal(101, (int)list.Single()["id"]);
                 var read = JObject.Parse(WebApiBed.Fetch(filters, "GET", "/projects/7/form_filters/5").Body);
                 Assert.Equal(new[] { (int)FormStatus.Draft }, read["statuses"].Select(status => (int)status));
-            }
-        }
 
-        [Fact]
-        public void DateRangeFilterNarrowsTheRegisterAndIsReadBack()
-        {
-            using (var bed = new WebApiBed())
-            using (var forms = new ProjectFormsViewModel(bed.App, bed.Project))
-            {
-                var register = new RegisterFormsWebApi(forms);
-                WebApiBed.Fetch(register, "GET", "/forms.json");
-                var filters = new FiltersWebApi<Form, ProjectFormViewModel, FormStatus>(forms);
-
+                // a date range, sent as the field's text
                 WebApiBed.Fetch(filters, "PUT", "/projects/7/form_filters/5", new { form_filter = new { date_raised_from = "2026-12-09", date_raised_to = "2026-12-10" } });
-
                 Assert.Equal(100, (int)JArray.Parse(WebApiBed.Fetch(register, "GET", "/forms.json").Body).Single()["id"]);
                 Assert.Equal("2026-12-09", (string)JObject.Parse(WebApiBed.Fetch(filters, "GET", "/projects/7/form_filters/5").Body)["date_raised_from"]);
             }
