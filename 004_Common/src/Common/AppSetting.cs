@@ -38,7 +38,6 @@ namespace VelteVik.Common
         ProjectAreaItemFilter,
         ProjectPickerIncludeSubscribedAll,
         Projects,
-        SelectedProjectId,
         ServerEnvironment,
         SubscribedProjects,
     }

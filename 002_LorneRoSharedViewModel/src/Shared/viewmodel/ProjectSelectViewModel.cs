@@ -264,7 +264,7 @@ namespace LorneRo.Shared.ViewModel
 
                 projectSelectItem.IsSubscribed = false;
 
-                if (App.GetSetting<int?>(AppSetting.SelectedProjectId) == projectStateContainer.Project.Id)
+                if (App.GetSetting<int?>(AppSetting.CurrentProjectId) == projectStateContainer.Project.Id)
                 {
                     App.DismissModal();
                     ShellViewModel.CurrentProject = null;
