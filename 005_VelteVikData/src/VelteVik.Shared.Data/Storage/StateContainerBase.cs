@@ -280,9 +280,6 @@ namespace VelteVik.Data.Storage
             entity.ApplyVersion = Guid.NewGuid();
             if (isDelete)
                 (entity as EntityRoot).IsDeleted = true;
-            // a new item (id -1) enters under its own unsubmitted id (below -1)
-            if (entity.Id == -1)
-                entity.Id = 0;
             container.Add(entity);
             return entity;
         }

@@ -143,6 +143,9 @@ namespace VelteVik.Data.Storage
 
 		public UnsubmittedTransaction CreateTransaction<T>(TransactionType transactionType, EntityContainer<T> container, T entity) where T : EntityRoot
 		{
+			// a new item (id -1) takes its own unsubmitted id (below -1), which its transactions carry
+			if (entity.Id == -1)
+				entity.Id = GetNextId();
 			return CreateTransaction(transactionType, container.GetById(entity.Id), entity);
 		}
 
