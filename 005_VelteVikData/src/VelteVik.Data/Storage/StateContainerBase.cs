@@ -319,7 +319,7 @@ namespace VelteVik.Data.Storage
                 {
                     // Each loop iteration will result in a subset of the root objects, which we need
                     // to add to our current snapshot, or set initially if we don't have one yet.
-                    root = memoryStateContainer.ApplyTransaction(transaction).FirstOrDefault() ?? root;
+                    root = memoryStateContainer.ApplyTransaction(transaction, true).FirstOrDefault() ?? root;
                 }
             }
             return root;
