@@ -33,7 +33,6 @@ namespace VelteVik.Common
         OfflineMode,
         ProjectAreaItemFilter,
         ProjectPickerIncludeSubscribedAll,
-        SelectedProjectId,
         ServerEnvironment,
         SubscribedProjects,
     }
