@@ -104,12 +104,18 @@ namespace LorneRo.Tests.App
 
                 // the Approvals menu item has the page ask for the forms waiting on this user: none is
                 Assert.Contains("chose Approvals", device.Run("menu Approvals"));
-                var filters = Answer(device.Run("fetch get /projects/10/form_filters/2")).ToString(Newtonsoft.Json.Formatting.None);
-                Assert.Empty(Answer(device.Run("fetch post /forms/approvals.json " + new JObject { ["view"] = "ToApprove", ["filters"] = filters }.ToString(Newtonsoft.Json.Formatting.None))));
+                Assert.Empty(ToApprove(device));
                 Assert.Equal(0, (int)Answer(device.Run("fetch get /forms/approvals_totals.json"))["approvalsToApproveCount"]);
                 // and the register again lists them all
                 Assert.Contains(Answer(device.Run("fetch get /forms.json")), form => (int)form["id"] == open);
             }
+        }
+
+        // The forms waiting on this user, as the page's approvals view asks them with the register's filter
+        private static JToken ToApprove(Device device)
+        {
+            var filters = Answer(device.Run("fetch get /projects/10/form_filters/2")).ToString(Newtonsoft.Json.Formatting.None);
+            return Answer(device.Run("fetch post /forms/approvals.json " + new JObject { ["view"] = "ToApprove", ["filters"] = filters }.ToString(Newtonsoft.Json.Formatting.None)));
         }
 
         // The approval section (Permit to Work, section 371) as the page saves it: status 372, approver 373, requester 374
@@ -136,9 +142,7 @@ namespace LorneRo.Tests.App
             using (var alice = new Device())
             {
                 SelectProject(alice);
-                var filters = Answer(alice.Run("fetch get /projects/10/form_filters/2")).ToString(Newtonsoft.Json.Formatting.None);
-                Assert.Contains(Answer(alice.Run("fetch post /forms/approvals.json " + new JObject { ["view"] = "ToApprove", ["filters"] = filters }.ToString(Newtonsoft.Json.Formatting.None))),
-                    form => (int)form["id"] == id && (string)form["approval_status"] == "submitted");
+                Assert.Contains(ToApprove(alice), form => (int)form["id"] == id && (string)form["approval_status"] == "submitted");
 
                 alice.Run($"fetch patch /execute/{id}/Edit");
                 alice.Showing($"/forms/{id}/edit");
