@@ -30,13 +30,14 @@ namespace AndroidHost
     static class Program
     {
         const string AndroidNs = "http://schemas.android.com/apk/res/android";
-        const string Help = "commands: screen (or an empty line) | tap <id or text> | type <id> <text> | menu <item id or title, or parent > item> | back | open <link> | pick [file ...] | fetch <method> <url> [body] | page | notify <json> | gps <latitude> <longitude> [accuracy] | speak <text> [confidence] | speech-error <code or name> | quit";
+        const string Help = "commands: screen (or an empty line) | tap <id or text> | type <id> <text> | menu <item id or title, or parent > item> | back | open <link> | link <url> | pick [file ...] | fetch <method> <url> [body] | page | notify <json> | gps <latitude> <longitude> [accuracy] | speak <text> [confidence] | speech-error <code or name> | quit";
 
         static Activity activity;
         static string package;
         static List<(string Scheme, string Host)> viewFilters;
         static readonly Dictionary<WebView, string> pages = new Dictionary<WebView, string>();
         static readonly Dictionary<int, string> answers = new Dictionary<int, string>();
+        static readonly List<string> ran = new List<string>();
         static Timer gps;
         static int fetchId, toastsSeen, startedSeen, crashesSeen, javaSeen, answered, eventsSeen, errorsSeen, noticesSeen;
         static string userSeen;
@@ -93,6 +94,7 @@ namespace AndroidHost
                 case "menu": Console.WriteLine(OnMain(() => Menu(rest))); break;
                 case "back": Instrumentation.RunOnMainSync(activity.OnBackPressed); break;
                 case "open": Open(rest); break;
+                case "link": Console.WriteLine(Page().FollowLink(rest) ? "the app kept the page from loading " + rest : "the page loaded " + rest); break;
                 case "pick": Pick(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
                 case "fetch": Fetch(rest.Split(' ', 3)); break;
                 case "page": Console.WriteLine(PageBody()); break;
@@ -164,6 +166,12 @@ namespace AndroidHost
             if (events.Count > 0) Console.WriteLine("AppCenter events: " + string.Join(", ", events.GroupBy(e => e.Key).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key)));
             foreach (var e in Microsoft.AppCenter.Crashes.Crashes.Errors.Skip(errorsSeen).ToList()) { errorsSeen++; Console.WriteLine($"AppCenter error: {e.GetType().Name}: {e.Message}"); }
             foreach (var n in Sharpbrake.Client.AirbrakeNotifier.Sent.Skip(noticesSeen).ToList()) { noticesSeen++; Console.WriteLine($"Airbrake notice ({n.Context.Severity}): {n.Message} ({n.Params?.Count ?? 0} params)"); }
+            // what the app handed the page's script (other than the page it loads and the answers to its fetches), long ones cut
+            lock (ran)
+            {
+                foreach (var script in ran) Console.WriteLine("the app ran in the page: " + (script.Length > 300 ? script.Substring(0, 300) + "..." : script));
+                ran.Clear();
+            }
             // answers to fetches that came after their wait
             lock (answers)
                 foreach (var id in answers.Keys.OrderBy(id => id).ToList()) { Console.WriteLine($"late answer to fetch {id}:"); PrintAnswer(answers[id]); answers.Remove(id); }
@@ -415,6 +423,7 @@ namespace AndroidHost
                     Monitor.PulseAll(answers);
                 }
             }
+            else if (!script.Contains(load)) lock (ran) ran.Add(script);
             return "null";
         }
     }

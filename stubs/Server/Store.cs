@@ -402,7 +402,7 @@ namespace LorneRo.Stubs.Server
             {
                 ["id"] = _state.NextTransactionId++, ["transaction_type"] = type, ["status"] = status, ["project_id"] = projectId,
                 ["core"] = projectId == null, ["user_id"] = userId, ["submitted_from_device"] = device, ["submitter_transaction_id"] = submitterId,
-                ["client_platform_info"] = (string)sent?["client_platform_info"], ["client_ip_address"] = clientIp,
+                ["client_platform_info"] = (string)sent?["client_platform_info"], ["location"] = sent?["location"]?.DeepClone(), ["client_ip_address"] = clientIp,
                 ["created_at"] = now, ["updated_at"] = now, ["committed"] = committed, ["error_code"] = errorCode, ["error"] = error,
                 ["news_feed_message"] = newsFeed
             };

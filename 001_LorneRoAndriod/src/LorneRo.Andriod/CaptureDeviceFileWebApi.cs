@@ -124,7 +124,7 @@ namespace LorneRo.Andriod
                         {
                             using (var sourceStream = MainActivity.Instance.ContentResolver.OpenInputStream(contentUri))
                             {
-                                using (var destStream = new FileStream(tempFilePath, FileMode.OpenOrCreate))
+                                using (var destStream = new FileStream(tempFilePath, FileMode.Create))
                                 {
                                     await sourceStream.CopyToAsync(destStream);
                                 }

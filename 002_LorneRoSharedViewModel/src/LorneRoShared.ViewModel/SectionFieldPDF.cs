@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using VelteVik.Common;
 using VelteVik.Data.Storage;
@@ -73,7 +74,7 @@ namespace LorneRo.Shared.ViewModel
             }
         }
 
-        public override void OnPropertyChanged(string propertyName = null)
+        public override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
             if (propertyName == nameof(CurrentFileState))

@@ -108,5 +108,18 @@ namespace LorneRo.Tests.App
                 Assert.Contains("syravo/messaging/MessagingConfiguration$Builder.show", device.Run("menu HelpAndSupport"));
             }
         }
+
+        [Fact]
+        public void SiteAssistant_LinkToAFormOnTheServer_OpensTheForm()
+        {
+            using (var device = new Device())
+            {
+                SelectProject(device, "olive@builder.example");
+                device.Run("tap siteAssistantButtonView");
+                device.Showing("open WebView siteAssistantWebView");
+                Assert.Contains("the app kept the page from loading", device.Run($"link http://{_server.Server}/forms/60?project_id=10"));
+                device.Showing("title: Site Inspection 1");
+            }
+        }
     }
 }

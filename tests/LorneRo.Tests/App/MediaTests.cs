@@ -97,36 +97,41 @@ namespace LorneRo.Tests.App
         }
 
         [Fact]
-        public async Task PickedFileIsStoredAsAnAttachment()
+        public async Task PickedFilesAreEachStoredAsAnAttachment()
         {
-            var picked = Path.Combine(Path.GetTempPath(), "site-report-" + Guid.NewGuid().ToString("N") + ".pdf");
-            File.WriteAllText(picked, "north wall cracked");
+            var picked = new[] { "site-report-" + Guid.NewGuid().ToString("N") + ".pdf", "note-" + Guid.NewGuid().ToString("N") + ".txt" }
+                .Select(name => Path.Combine(Path.GetTempPath(), name)).ToArray();
+            File.WriteAllText(picked[0], "north wall cracked");
+            File.WriteAllText(picked[1], "see photo");
             try
             {
                 var api = new CaptureDeviceFileWebApi(ProjectBed.Create());
-                var request = new WebApiRequest { Url = "/capture_device_file?max=1", Options = new WebApiRequestOptions { Method = WebApiRequestMethod.Get } };
+                var request = new WebApiRequest { Url = "/capture_device_file?max=2", Options = new WebApiRequestOptions { Method = WebApiRequestMethod.Get } };
                 Assert.True(api.ShouldHandleUri(request));
 
                 var response = api.Handle(request);
                 Instrumentation.WaitForIdleSync();
                 Instrumentation.StartedActivity chooser;
                 lock (Instrumentation.StartedActivities) chooser = Instrumentation.StartedActivities.Last(item => item.RequestCode >= 0);
-                // the person picks the file in the chooser the app opened, which hands it as a content:// link
+                // the person picks both files in the chooser the app opened, which hands them as content:// links
+                var uris = picked.Select(file => AndroidX.Core.Content.FileProvider.GetUriForFile(_host.Activity, "com.android.externalstorage.documents", new Java.IO.File(file))).ToArray();
                 Instrumentation.SendResult(chooser, Result.Ok, new Android.Content.Intent
                 {
-                    Data = AndroidX.Core.Content.FileProvider.GetUriForFile(_host.Activity, "com.android.externalstorage.documents", new Java.IO.File(picked)),
+                    Data = uris[0],
+                    ClipData = new Android.Content.ClipData(uris),
                     Flags = Android.Content.ActivityFlags.GrantReadUriPermission
                 });
 
                 var body = Newtonsoft.Json.Linq.JArray.Parse((await response).Body);
-                Assert.Equal(Path.GetFileName(picked), (string)body.Single()["FILE_NAME"]);
-                Assert.Equal(18, (int)body.Single()["LENGTH"]);
-                Assert.Equal("application/pdf", (string)body.Single()["CONTENT_TYPE"]);
-                Assert.Equal(_host.App.GenerateMD5(File.ReadAllBytes(picked)), (string)body.Single()["MD5"]);
+                Assert.Equal(picked.Select(Path.GetFileName), body.Select(item => (string)item["FILE_NAME"]));
+                Assert.Equal(new[] { 18, 9 }, body.Select(item => (int)item["LENGTH"]));
+                Assert.Equal("application/pdf", (string)body[0]["CONTENT_TYPE"]);
+                Assert.Equal(picked.Select(file => _host.App.GenerateMD5(File.ReadAllBytes(file))), body.Select(item => (string)item["MD5"]));
             }
             finally
             {
-                File.Delete(picked);
+                foreach (var file in picked)
+                    File.Delete(file);
             }
         }
 

@@ -117,5 +117,13 @@ namespace LorneRo.Tests.Data
                 @"{""id"":15,""lock_version"":0,""name"":""Trades"",""managed"":true}");
             Assert.True(list.Managed);
         }
+
+        [Fact]
+        public void TransactionWithTheLocationItWasMadeAt()
+        {
+            var transaction = RoundTrip(VelteVik.Data.Api.TransactionJsonSerializer.Instance,
+                @"{""id"":26,""transaction_type"":47,""project_id"":10,""location"":{""lat"":-33.8568,""long"":151.2153,""accuracy"":8.0,""timestamp"":""2026-12-11T00:13:33+00:00""}}");
+            Assert.Equal(151.2153, transaction.TransactionLocation.Long);
+        }
     }
 }

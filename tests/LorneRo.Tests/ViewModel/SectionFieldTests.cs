@@ -124,6 +124,18 @@ namespace LorneRo.Tests.ViewModel
         }
 
         [Fact]
+        public void LinkedFormsPdfDownloadStateReachesItsListener()
+        {
+            var pdf = new SectionFieldPDF(new Form { Id = 60 }, ProjectBed.Create());
+            var states = new List<SectionFieldFileBase.FileState>();
+            pdf.OnStateChanged = args => states.Add(args.CurrentFileState);
+
+            pdf.CurrentFileState = SectionFieldFileBase.FileState.Downloading;
+
+            Assert.Equal(new[] { SectionFieldFileBase.FileState.Downloading }, states);
+        }
+
+        [Fact]
         public void ParsedFormulaComputesFromTheFieldsBesideIt()
         {
             var project = ProjectBed.Create();

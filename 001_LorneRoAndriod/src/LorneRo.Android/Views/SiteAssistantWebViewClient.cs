@@ -32,7 +32,7 @@ namespace LorneRo.Andriod.Views
 
         bool ShouldOverrideUrlLoadingShared(WebView view, Uri uri)
         {
-            if (uri.Host == _viewModel.ServerHost)
+            if (uri.Authority == _viewModel.ServerHost)
             {
                 _viewModel.OnLoadUrl(uri);
             }

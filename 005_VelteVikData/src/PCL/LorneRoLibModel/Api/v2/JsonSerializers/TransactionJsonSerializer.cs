@@ -28,7 +28,7 @@ namespace VelteVik.Data.Api
             if (@object.Status != null) { writer.WritePropertyName("status"); writer.WriteValue((int)@object.Status); }
             if (@object.SubmittedFromDevice != null) { writer.WritePropertyName("submitted_from_device"); writer.WriteValue(@object.SubmittedFromDevice); }
             if (@object.SubmitterTransactionId != null) { writer.WritePropertyName("submitter_transaction_id"); writer.WriteValue(@object.SubmitterTransactionId); }
-            if (@object.TransactionLocation != null) { writer.WritePropertyName("location"); writer.WriteValue(@object.TransactionLocation); }
+            if (@object.TransactionLocation != null) { writer.WritePropertyName("location"); writer.WriteRawValue(JsonConvert.SerializeObject(@object.TransactionLocation)); }
             if (@object.TransactionType != null) { writer.WritePropertyName("transaction_type"); writer.WriteValue((int)@object.TransactionType); }
             if (@object.UpdatedAt != null) { writer.WritePropertyName("updated_at"); writer.WriteValue(@object.UpdatedAt); }
             if (@object.UserId != null) { writer.WritePropertyName("user_id"); writer.WriteValue(@object.UserId); }
