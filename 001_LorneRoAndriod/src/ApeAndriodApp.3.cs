@@ -56,14 +56,14 @@ namespace LorneRo.Andriod
         private IViewBase _currentRootView;
         private bool inited;
 
-        public bool HasFreeWebView => GetWebViews().Any(item => item.GetNativeTag<IViewBase>() == null);
+        public bool HasFreeWebView => GetWebViews()?.Any(item => item.GetNativeTag<IViewBase>() == null) ?? true;
 
         private DrawerLayout _drawerLayout;
         private ActionBarDrawerToggle _actionBarDrawerToggle;
 
         public override DraveTorPlatform Platform => DraveTorPlatform.Android;
 
-        public override List<IFormBase> OpenFormList => GetWebViews().Select(item =>
+        public override List<IFormBase> OpenFormList => (GetWebViews() ?? new List<WebView>()).Select(item =>
                 item.GetNativeTag<IViewBase>()?.ViewModelBase)
             .OfType<IProjectTemplatedItemViewModel>()
             .Select(v => v.Form)
@@ -646,7 +646,7 @@ namespace LorneRo.Andriod
         public void OnLayoutSizeChanged(int height)
         {
             _currentRootView?.OnLayoutSizeChanged(height);
-            GetWebViews()
+            GetWebViews()?
                 .Select(item => item.GetNativeTag<IViewBase>())
                 .LastOrDefault(item => item != null)?
                 .OnLayoutSizeChanged(height);
@@ -758,7 +758,7 @@ namespace LorneRo.Andriod
                 _currentRootView?.OnShowing();
 
                 // notify current web views to startup
-                var webView = this.GetWebViews().LastOrDefault(item => item.GetNativeTag<IViewBase>() != null);
+                var webView = this.GetWebViews()?.LastOrDefault(item => item.GetNativeTag<IViewBase>() != null);
                 var view = webView?.GetNativeTag<IViewBase>();
 
                 if (view?.ViewModelBase?.IsNavigatedTo == true)
