@@ -406,7 +406,7 @@ namespace LorneRo.Andriod.Views {
 
             itemViewModel.FormOpenedFrom = FormOpenedFromSource.QuestionLink;
 
-            if ( template.BaseFormClassType == typeof(ApeAction) ) {
+            if ( template.BaseFormClassType == typeof(ApeAction) && !String.IsNullOrEmpty( parentFieldUuid ) ) {
                 var guid = new Guid( parentFieldUuid );
                 var attachedField = this.ViewModel.Template.GetAllFieldsAndColumns().FirstOrDefault( f => f.Uuid == guid );
 
