@@ -35,7 +35,20 @@ namespace LorneRo.Andriod
 
         public override void OnPermissionRequest(PermissionRequest request)
         {
-            request.Grant(request.GetResources());
+            var origin = request.Origin;
+            var pageUrl = _view.Url;
+            var page = pageUrl != null ? Android.Net.Uri.Parse(pageUrl) : null;
+            if (origin != null && page != null
+                && string.Equals(origin.Scheme, page.Scheme, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(origin.Host, page.Host, StringComparison.OrdinalIgnoreCase)
+                && origin.Port == page.Port)
+            {
+                request.Grant(request.GetResources());
+            }
+            else
+            {
+                request.Deny();
+            }
         }
 
         public override bool OnJsAlert(WebView view, string url, string message, JsResult result)

@@ -21,6 +21,7 @@ namespace Android.Net
 
         public abstract string Scheme { get; }
         public abstract string Host { get; }
+        public abstract int Port { get; }
         public abstract string Path { get; }
         public abstract string Query { get; }
         public abstract IList<string> PathSegments { get; }
@@ -39,6 +40,7 @@ namespace Android.Net
 
             public override string Scheme => uri?.Scheme ?? (text.Contains(':') ? text.Substring(0, text.IndexOf(':')) : null);
             public override string Host => uri?.Host;
+            public override int Port => uri == null || uri.IsDefaultPort ? -1 : uri.Port;
             public override string Path => uri != null ? System.Uri.UnescapeDataString(uri.AbsolutePath) : text.Split('?', '#')[0];
             public override string Query => uri != null && uri.Query.Length > 1 ? uri.Query.Substring(1) : null;
             public override IList<string> PathSegments => Path.Split('/', StringSplitOptions.RemoveEmptyEntries).ToList();

@@ -137,7 +137,7 @@ namespace Android.Webkit
 
         public PermissionRequest RequestPermission(params string[] resources)
         {
-            var request = new PermissionRequest(resources);
+            var request = new PermissionRequest(resources) { Origin = Url == null ? null : Android.Net.Uri.Parse(Url) };
             OnMain(() => { if (WebChromeClient != null) WebChromeClient.OnPermissionRequest(request); else request.Deny(); });
             return request;
         }
@@ -273,6 +273,7 @@ namespace Android.Webkit
 
         internal PermissionRequest(string[] resources) { this.resources = resources; }
 
+        public Android.Net.Uri Origin { get; internal set; }
         public string[] Granted { get; private set; }
         public bool Denied { get; private set; }
         public string[] GetResources() => resources;
