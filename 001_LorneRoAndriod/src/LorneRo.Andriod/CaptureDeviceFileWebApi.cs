@@ -120,7 +120,7 @@ namespace LorneRo.Andriod
                     for (int i = 0; i < uriList.Count; i++)
                     {
                         var contentUri = uriList[i];
-                        if (intent.Flags == ActivityFlags.GrantReadUriPermission)
+                        if ((intent.Flags & ActivityFlags.GrantReadUriPermission) == ActivityFlags.GrantReadUriPermission)
                         {
                             using (var sourceStream = MainActivity.Instance.ContentResolver.OpenInputStream(contentUri))
                             {

@@ -113,13 +113,13 @@ namespace LorneRo.Tests.App
                 Instrumentation.WaitForIdleSync();
                 Instrumentation.StartedActivity chooser;
                 lock (Instrumentation.StartedActivities) chooser = Instrumentation.StartedActivities.Last(item => item.RequestCode >= 0);
-                // the person picks both files in the chooser the app opened, which hands them as content:// links
+                // the person picks both files in the chooser the app opened, which hands them as content:// links, readable and writable
                 var uris = picked.Select(file => AndroidX.Core.Content.FileProvider.GetUriForFile(_host.Activity, "com.android.externalstorage.documents", new Java.IO.File(file))).ToArray();
                 Instrumentation.SendResult(chooser, Result.Ok, new Android.Content.Intent
                 {
                     Data = uris[0],
                     ClipData = new Android.Content.ClipData(uris),
-                    Flags = Android.Content.ActivityFlags.GrantReadUriPermission
+                    Flags = Android.Content.ActivityFlags.GrantReadUriPermission | Android.Content.ActivityFlags.GrantWriteUriPermission
                 });
 
                 var body = Newtonsoft.Json.Linq.JArray.Parse((await response).Body);
