@@ -33,10 +33,9 @@ namespace LorneRo.Andriod.Views
                 PopPage(false);
             }
 
-            if (Count > 0 && _pageStack.LastOrDefault() == page)
-                return;
+            if (Count == 0 || _pageStack.LastOrDefault() != page)
+                _pageStack.Add(page);
 
-            _pageStack.Add(page);
             NotifyDataSetChanged();
         }
 
