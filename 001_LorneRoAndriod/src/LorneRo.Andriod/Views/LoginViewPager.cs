@@ -181,7 +181,7 @@ namespace LorneRo.Andriod.Views
         {
             var index = Adapter.PositionForPage(page);
 
-            if (index > 0 && index <= this.CurrentItem)
+            if (index >= 0 && index <= this.CurrentItem)
             {
                 SetCurrentItem(index, false);
             }
