@@ -245,6 +245,14 @@ namespace LorneRo.Tests.App
 
                     Assert.Equal("Cracked slab", viewModel.DrawingAnnotations.Single().Name);
                     Assert.Empty(container.UnsubmittedTransactions);
+
+                    // the editor closes, and its toolbar with it
+                    var tools = _host.Activity.FindViewById(Resource.Id.annotating_tools);
+                    Instrumentation.WaitForIdleSync();
+                    Assert.Equal(Android.Views.ViewStates.Visible, tools.Visibility);
+                    webView.ConsoleLog("ApeHostNotification:{\"type\":\"CloseAnnotationEditor\"}");
+                    Instrumentation.WaitForIdleSync();
+                    Assert.Equal(Android.Views.ViewStates.Invisible, tools.Visibility);
                 }
             }
             finally

@@ -121,10 +121,7 @@ namespace LorneRo.Andriod.Views
                 ViewModel.OnDispose(() => Container.Get<IApp>().RunOnUi(() => Activity.Window.SetSoftInputMode(SoftInput.AdjustResize)));
             }
 
-            if (ViewModel.Mode == PdfViewModel.Modes.Annotating)
-            {
-                Activity.FindViewById<Android.Widget.LinearLayout>(Resource.Id.annotating_tools).Visibility = ViewModel.Mode == PdfViewModel.Modes.Annotating ? ViewStates.Visible : ViewStates.Invisible;
-            }
+            Activity.FindViewById<Android.Widget.LinearLayout>(Resource.Id.annotating_tools).Visibility = ViewModel.Mode == PdfViewModel.Modes.Annotating ? ViewStates.Visible : ViewStates.Invisible;
         }
 
         protected override void CreateOptionsMenu(IMenu menu)
