@@ -189,6 +189,12 @@ namespace LorneRo.Tests.App
                     Assert.True(SpinWait.SpinUntil(() => assistantWebView.Url != null, TimeSpan.FromSeconds(10)));
                     Assert.Equal($"http://{server.Server}/insights/site_assistant?platform=android", assistantWebView.Url);
 
+                    // once the page has loaded, a resource failing later leaves it in place
+                    var loading = _host.Activity.FindViewById(Resource.Id.siteAssistantLoadingIndicator);
+                    Assert.True(SpinWait.SpinUntil(() => loading.Visibility == Android.Views.ViewStates.Invisible, TimeSpan.FromSeconds(10)));
+                    assistantWebView.FailLoad(assistantWebView.Url + "&late", -2, "net::ERR_FAILED");
+                    Assert.Equal($"http://{server.Server}/insights/site_assistant?platform=android", assistantWebView.Url);
+
                     // the page's speech shim names itself, then asks to listen; the person speaks
                     assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"newSpeechRecognition\",\"name\":\"window.apeSpeech\"}");
                     assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"SpeechShimStart\",\"lang\":\"en-AU\"}");

@@ -155,7 +155,7 @@ namespace LorneRo.Andriod.Views
             {
                 if (_isLoading && _isLoading != value)
                 {
-                    _fullyLoaded = false;
+                    _fullyLoaded = true;
                 }
                 _isLoading = value;
 
@@ -216,6 +216,7 @@ namespace LorneRo.Andriod.Views
 
             webView.SetWebViewClient(new SiteAssistantWebViewClient(webView, this.ViewModel)
             {
+                OnLoadFinished = (sender, url) => IsLoading = false,
                 OnLoadFailed = (sender, errorDescription) =>
                 {
                     if (!_fullyLoaded)
@@ -235,6 +236,7 @@ namespace LorneRo.Andriod.Views
 
             if (url != null)
             {
+                _fullyLoaded = false;
                 IsLoading = true;
                 AssignedWebView.LoadUrl(url.ToString());
             }

@@ -12,6 +12,7 @@ namespace LorneRo.Andriod.Views
         WebView _view;
         SiteAssistantViewModel _viewModel;
         public Action<object, string> OnLoadFailed { get; set; }
+        public Action<object, string> OnLoadFinished { get; set; }
 
         public SiteAssistantWebViewClient(WebView view, SiteAssistantViewModel viewModel)
         {
@@ -37,6 +38,15 @@ namespace LorneRo.Andriod.Views
                 _viewModel.OnLoadUrl(uri);
             }
             return true;
+        }
+
+        public override void OnPageFinished(WebView view, string url)
+        {
+            if (!_loadingFailed)
+            {
+                OnLoadFinished?.Invoke(this, url);
+            }
+            base.OnPageFinished(view, url);
         }
 
         public override void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
