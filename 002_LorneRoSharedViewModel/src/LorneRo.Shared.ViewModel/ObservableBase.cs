@@ -57,7 +57,9 @@ namespace LorneRo.Shared.ViewModel {
                 return;
             }
             PropertyChangedEventArgs ev;
-            if (!PropertyChangedEventArgsCache.TryGetValue(propertyName, out ev)) {
+            if (propertyName == null) {
+                ev = new PropertyChangedEventArgs(propertyName);
+            } else if (!PropertyChangedEventArgsCache.TryGetValue(propertyName, out ev)) {
                 ev = new PropertyChangedEventArgs(propertyName);
                 PropertyChangedEventArgsCache[propertyName] = ev;
             }
