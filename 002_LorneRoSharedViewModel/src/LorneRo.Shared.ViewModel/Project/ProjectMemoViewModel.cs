@@ -22,6 +22,9 @@ namespace LorneRo.Shared.ViewModel
         {
             get
             {
+                if (TemplatedItem == null)
+                    return null;
+
                 if (TemplatedItem.Status == MemoStatus.Closed)
                     return TemplatedItem.Status.ToDisplayString();
 
