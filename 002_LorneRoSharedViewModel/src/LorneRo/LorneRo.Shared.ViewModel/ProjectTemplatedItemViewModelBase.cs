@@ -931,7 +931,19 @@ namespace LorneRo.Shared.ViewModel
         }
 
         private IDictionary<int, Tuple<TemplateSectionFieldBase, FormFieldBase>> _fieldLookup;
-        public IDictionary<int, Tuple<TemplateSectionFieldBase, FormFieldBase>> FormFieldLookup => _fieldLookup = _fieldLookup ?? (Form.AllFieldsAndColumns(Template).ToDictionary(t => t.Item2.Id));
+        private IFormBase _fieldLookupForm;
+        public IDictionary<int, Tuple<TemplateSectionFieldBase, FormFieldBase>> FormFieldLookup
+        {
+            get
+            {
+                if (_fieldLookup == null || _fieldLookupForm != Form)
+                {
+                    _fieldLookupForm = Form;
+                    _fieldLookup = Form.AllFieldsAndColumns(Template).ToDictionary(t => t.Item2.Id);
+                }
+                return _fieldLookup;
+            }
+        }
         public FormFieldBase FormFieldForId(int id) => FormFieldLookup.ContainsKey(id) ? FormFieldLookup[id].Item2 : null;
         public void UpdateValueById(int id, string value, string jsonValue)
         {
