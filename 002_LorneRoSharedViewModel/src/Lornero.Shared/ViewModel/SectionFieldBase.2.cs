@@ -465,7 +465,7 @@ namespace LorneRo.Shared.ViewModel
 			}
 
 			return existing.Count != otherHashes.Count ||
-					existing.Any(a => !otherHashes.Contains(a.BlobFile.DataMD5));
+					existing.Any(a => !otherHashes.Contains(a.BlobFile?.DataMD5));
 		}
 
 		public virtual string GetFilterValue()
