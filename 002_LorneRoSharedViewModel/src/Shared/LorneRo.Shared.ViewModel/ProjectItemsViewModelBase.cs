@@ -128,21 +128,23 @@ namespace LorneRo.Shared.ViewModel
 
         public override async Task NavigatingTo(bool isInModal)
         {
-            _app.PropertyChanged += (object s, PropertyChangedEventArgs args) => {
-                UpdateItems();
-            };
+            Observable.FromEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>(
+                handler => (s, e) => handler(e),
+                handler => _app.PropertyChanged += handler,
+                handler => _app.PropertyChanged -= handler
+            ).Subscribe(args => UpdateItems()).SwapAndHoldDisposable(this, "App.PropertyChanged");
 
             var coreUpdateTemplateTransactions = new[] { TransactionType.DownloadSubscribeOfflineSuccess, TransactionType.CollectorSynced, TransactionType.REPORT_GENERATED};
 
             _app.ProjectStateContainerSafe.Transitions
                 .Where(item => coreUpdateTemplateTransactions.Contains(item.TransactionType))
-                .Subscribe(args => UpdateItems());;
+                .Subscribe(args => UpdateItems()).SwapAndHoldDisposable(this, "ProjectStateContainerSafe.Transitions");
 
             Observable.FromEvent<EventHandler<AppSetting>, AppSetting>(
                 handler => (s, e) => handler(e),
                 handler => _app.SettingUpdated += handler,
                 handler => _app.SettingUpdated -= handler
-            ).Where(args => args == AppSetting.OfflineMode).Subscribe(args => RefreshAllCommands());
+            ).Where(args => args == AppSetting.OfflineMode).Subscribe(args => RefreshAllCommands()).SwapAndHoldDisposable(this, "App.SettingUpdated");
 
             UpdateItems();
 
