@@ -499,14 +499,19 @@ namespace LorneRo.Shared.ViewModel
             {
                 _app.ShowModal(new InteractionLockViewModel(_app));
                 
-                var stateContainers = new StateContainerBase[] { _coreStateContainer }.Union(GetSubscribedProjects()).ToList();
-                foreach (var item in stateContainers)
+                try
                 {
-                    await item.DropPersistedEntities();
+                    var stateContainers = new StateContainerBase[] { _coreStateContainer }.Union(GetSubscribedProjects()).ToList();
+                    foreach (var item in stateContainers)
+                    {
+                        await item.DropPersistedEntities();
+                    }
+                    await _stateContainerSyncController.SyncAll(stateContainers, reset: true, force: true);
                 }
-                await _stateContainerSyncController.SyncAll(stateContainers, reset: true, force: true);
-
-                _app.DismissModal();
+                finally
+                {
+                    _app.DismissModal();
+                }
             }
         }
 
