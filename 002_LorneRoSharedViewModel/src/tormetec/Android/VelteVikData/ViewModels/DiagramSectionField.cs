@@ -36,8 +36,8 @@ namespace LorneRo.Shared.ViewModel
 
         protected void ProcessAttachment(File blobFile, Byte[] bytes)
         {
-            _diagramBytes = bytes;
-            blobFile.Length = _diagramBytes?.Length;
+            _diagramBytes = bytes ?? new Byte[0];
+            blobFile.Length = bytes?.Length;
             App.RunOnUi(() =>
             {
                 OnPropertyChanged("TypedValue");
