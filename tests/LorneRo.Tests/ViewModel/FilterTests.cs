@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LorneRo.Shared.ViewModel;
 using VelteVik.Common;
 using Xunit;
@@ -49,6 +50,18 @@ namespace LorneRo.Tests.ViewModel
             // dates before 1950 are no date at all
             Assert.Null(new DateRangeSectionField.Range { From = new DateTimeOffset(1900, 1, 1, 0, 0, 0, TimeSpan.Zero) }.From);
             Assert.Equal("from 01-May-2024 to 01-Jun-2024", range.ToString());
+        }
+
+        [Fact]
+        public void ThisWeekRunsFromMondayToSunday()
+        {
+            var field = new DateRangeSectionField { FormField = new VelteVik.Data.Storage.Model.FormSectionField() };
+
+            field.PredefinedRanges.First(option => option.Text == "This Week").IsSelected = true;
+
+            Assert.Equal(DayOfWeek.Monday, field.TypedValue.From.Value.DayOfWeek);
+            Assert.Equal(DayOfWeek.Sunday, field.TypedValue.To.Value.DayOfWeek);
+            Assert.Equal(6, (field.TypedValue.To.Value - field.TypedValue.From.Value).Days);
         }
     }
 }

@@ -354,7 +354,7 @@ namespace LorneRo.Shared.ViewModel {
                         break;
                     case "This Week":
                         start = StartOfWeek(DateTime.Today, DayOfWeek.Monday);
-                        end = start.AddDays(7);
+                        end = start.AddDays(6);
                         break;
                     case "This Month":
                         start = DateTime.Today.AddDays((DateTime.Today.Day * -1) + 1);
@@ -365,7 +365,7 @@ namespace LorneRo.Shared.ViewModel {
                         end = StartOfWeek(DateTime.Today, DayOfWeek.Monday).AddDays(-1);
                         break;
                     case "Last Month":
-                        start = DateTime.Today.AddMonths(-1).AddDays((DateTime.Today.Day * -1) + 1);
+                        start = DateTime.Today.AddDays((DateTime.Today.Day * -1) + 1).AddMonths(-1);
                         end = start.AddMonths(1).AddDays(-1);
                         break;
                 }
