@@ -316,11 +316,11 @@ namespace LorneRo.Shared.WebApi
 
 
             var rawTileFileName = $"PdfPageTileRender.{pageIndex}.{thisScale}.{source}.raw";
-            if (_renderedTiles.Contains(tileFileName))
+            if (IsTileRendered(tileFileName))
             {
                 return HandleTilePngAlreadyRendered(tileFileName, false);
             }
-            else if (_renderedTiles.Contains(rawTileFileName))
+            else if (IsTileRendered(rawTileFileName))
             {
                 return HandleTilePngAlreadyRendered(rawTileFileName, true);
             }
@@ -388,7 +388,7 @@ namespace LorneRo.Shared.WebApi
                     }
 
                     FileIO.WriteData(rawTileFileName, tileBytes.CompressBytes(), Folder.Temp);
-                    _renderedTiles.Add(rawTileFileName);
+                    AddRenderedTile(rawTileFileName);
 
                     return new WebApiResponse()
                     {
@@ -412,7 +412,7 @@ namespace LorneRo.Shared.WebApi
                 Container.Get<IApp>().RunOnUi(async () =>
                 {
                     pngTileBytes = await SaveToPng(tileFileName, (int)(sourceRect.Width * thisScale), (int)(sourceRect.Height * thisScale), tileBytes, tileSize, tileSize).ConfigureAwait(false);
-                    _renderedTiles.Add(tileFileName);
+                    AddRenderedTile(tileFileName);
                     isComplete = true;
                 });
 
@@ -424,7 +424,7 @@ namespace LorneRo.Shared.WebApi
             else
             {
                 pngTileBytes = SaveToPng(tileFileName, (int)(sourceRect.Width * thisScale), (int)(sourceRect.Height * thisScale), tileBytes, tileSize, tileSize).Result;
-                _renderedTiles.Add(tileFileName);
+                AddRenderedTile(tileFileName);
             }
             return new WebApiResponse()
             {
@@ -484,6 +484,22 @@ namespace LorneRo.Shared.WebApi
                 };
             }
             return WebApiResponse.NotFound(null);
+        }
+
+        private bool IsTileRendered(String name)
+        {
+            lock (_renderedTiles)
+            {
+                return _renderedTiles.Contains(name);
+            }
+        }
+
+        private void AddRenderedTile(String name)
+        {
+            lock (_renderedTiles)
+            {
+                _renderedTiles.Add(name);
+            }
         }
 
         bool _disposed;
