@@ -143,8 +143,8 @@ namespace LorneRo.Shared.WebApi
             {
                 var range = new DateRangeSectionField.Range()
                 {
-                    From = filters[@"date_raised_from"].ToObject<string>().ToDateTimeOffset(),
-                    To = filters[@"date_raised_to"].ToObject<string>().ToDateTimeOffset()
+                    From = filters[@"date_raised_from"]?.ToObject<string>().ToDateTimeOffset(),
+                    To = filters[@"date_raised_to"]?.ToObject<string>().ToDateTimeOffset()
                 };
                 newFilter["Date"] = range.ToString();
             }

@@ -67,6 +67,10 @@ namespace LorneRo.Tests.WebApi
 
                 Assert.Equal(100, (int)JArray.Parse(WebApiBed.Fetch(register, "GET", "/forms.json").Body).Single()["id"]);
                 Assert.Equal("2026-12-09", (string)JObject.Parse(WebApiBed.Fetch(filters, "GET", "/projects/7/form_filters/5").Body)["date_raised_from"]);
+
+                // a range with no end date keeps its start
+                WebApiBed.Fetch(filters, "PUT", "/projects/7/form_filters/5", new { form_filter = new { date_raised_from = "2026-12-10" } });
+                Assert.Equal("2026-12-10", (string)JObject.Parse(WebApiBed.Fetch(filters, "GET", "/projects/7/form_filters/5").Body)["date_raised_from"]);
             }
         }
     }
