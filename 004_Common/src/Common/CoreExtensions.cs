@@ -304,12 +304,10 @@ namespace VelteVik.Common {
 
 		public static List<PropertyInfo> GetCachedRuntimeProperties(this Type type) {
 			List<PropertyInfo> properties;
-			// use get-try-add.  faster than concurrent dictionary for some read scenarios
-			if (!CachedRuntimeProperties.TryGetValue(type, out properties)) {
-				lock (CachedRuntimeProperties) {
-					if (!CachedRuntimeProperties.TryGetValue(type, out properties)) {
-						CachedRuntimeProperties[type] = properties = type.GetRuntimeProperties().Where(item => item.SetMethod != null).ToList();
-					}
+			// use get-try-add under the lock, since a plain dictionary is not safe for concurrent reads and writes
+			lock (CachedRuntimeProperties) {
+				if (!CachedRuntimeProperties.TryGetValue(type, out properties)) {
+					CachedRuntimeProperties[type] = properties = type.GetRuntimeProperties().Where(item => item.SetMethod != null).ToList();
 				}
 			}
 			return properties;
@@ -593,12 +591,13 @@ namespace VelteVik.Common {
 
 		public static async Task<byte[]> AsByteArray(this Stream stream) {
 			byte[] bytes = new byte[stream.Length];
-			await stream.ReadAsync(bytes, 0, bytes.Length);
+			int offset = 0, read;
+			while (offset < bytes.Length && (read = await stream.ReadAsync(bytes, offset, bytes.Length - offset)) > 0) offset += read;
 			return bytes;
 		}
 
 		public static DateTime ToDisplayTime(this DateTime dateTime) {
-			if (dateTime.Kind == DateTimeKind.Local) return dateTime.ToLocalTime();
+			if (dateTime.Kind == DateTimeKind.Utc) return dateTime.ToLocalTime();
 			if (dateTime.Kind == DateTimeKind.Unspecified) return DateTime.SpecifyKind(dateTime, DateTimeKind.Utc);
 			return dateTime;
 		}
@@ -609,7 +608,7 @@ namespace VelteVik.Common {
 
 		public static void ReadProperties(this JsonTextReader reader, Dictionary<string, Action<JsonTextReader>> propertyHandlers) {
 			while (reader.TokenType != JsonToken.EndObject) {
-				reader.Read(); // read the property name
+				if (!reader.Read()) break; // read the property name
 				if (reader.TokenType != JsonToken.PropertyName) continue;
 				var propertyName = reader.Value as string;
 				Action<JsonTextReader> handler;
