@@ -27,7 +27,7 @@ namespace VelteVik.Common
                             .ToList();
 
                 // cache the value so we don't go through the very slow GetCustomAttribute again
-                DependantsCache[dependantsKey] = (dependantPropertyNames.Count > 0) ? dependantPropertyNames : null;
+                DependantsCache[dependantsKey] = dependantPropertyNames;
             }
 
             return dependantPropertyNames;
