@@ -213,7 +213,7 @@ namespace VelteVik.Data.Storage.Model
                     reader.Read();
                 }
             }
-            else
+            else if (Debugger.IsAttached)
             {
                 Debugger.Break();
             }
@@ -229,9 +229,12 @@ namespace VelteVik.Data.Storage.Model
         protected virtual JsonConverter GetJsonConverter(Type jsonConverterType)
         {
             JsonConverter converter;
-            if (!_jsonConverters.TryGetValue(jsonConverterType, out converter))
+            lock (_jsonConverters)
             {
-                _jsonConverters[jsonConverterType] = converter = (JsonConverter)Activator.CreateInstance(jsonConverterType);
+                if (!_jsonConverters.TryGetValue(jsonConverterType, out converter))
+                {
+                    _jsonConverters[jsonConverterType] = converter = (JsonConverter)Activator.CreateInstance(jsonConverterType);
+                }
             }
             return converter;
         }
