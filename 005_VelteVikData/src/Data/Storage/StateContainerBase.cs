@@ -247,7 +247,10 @@ namespace VelteVik.Data.Storage
                 {
                     while (reader.TokenType != JsonToken.EndObject)
                     {
-                        reader.Read();
+                        if (!reader.Read())
+                        {
+                            break;
+                        }
 
                         if (reader.TokenType == JsonToken.PropertyName)
                         {
