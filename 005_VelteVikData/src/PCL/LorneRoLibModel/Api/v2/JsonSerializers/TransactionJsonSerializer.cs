@@ -51,11 +51,11 @@ namespace VelteVik.Data.Api
                 case "core": target.IsCore = reader.ReadAsBoolean().GetValueOrDefault(); break;
                 case "news_feed_message": target.NewsFeedMessage = reader.ReadAsString(); break;
                 case "project_id": target.ProjectId = reader.ReadAsInt32(); break;
-                case "status": target.Status = reader.TokenType == JsonToken.Integer ? (TransactionStatus) reader.ReadAsInt32().GetValueOrDefault() : (TransactionStatus)Enum.Parse(typeof(TransactionStatus), reader.ReadAsString()); break;
+                case "status": reader.Read(); target.Status = reader.TokenType == JsonToken.Null ? target.Status : reader.TokenType == JsonToken.Integer ? (TransactionStatus)Convert.ToInt32(reader.Value) : (TransactionStatus)Enum.Parse(typeof(TransactionStatus), (string)reader.Value); break;
                 case "submitted_from_device": target.SubmittedFromDevice = reader.ReadAsString(); break;
                 case "submitter_transaction_id": target.SubmitterTransactionId = reader.ReadAsInt32().GetValueOrDefault(); break;
                 case "location": reader.Read(); target.TransactionLocation = reader.TokenType == JsonToken.Null ? null : JsonConvert.DeserializeObject<GeolocationValue>(JObject.Load(reader).ToString()); reader.Read(); break;
-                case "transaction_type": target.TransactionType = reader.TokenType == JsonToken.Integer ? (TransactionType)reader.ReadAsInt32().GetValueOrDefault() : (TransactionType)Enum.Parse(typeof(TransactionType), reader.ReadAsString()); break;
+                case "transaction_type": reader.Read(); target.TransactionType = reader.TokenType == JsonToken.Null ? target.TransactionType : reader.TokenType == JsonToken.Integer ? (TransactionType)Convert.ToInt32(reader.Value) : (TransactionType)Enum.Parse(typeof(TransactionType), (string)reader.Value); break;
                 case "updated_at": target.UpdatedAt = reader.ReadAsDateTimeOffset().GetValueOrDefault(); break;
                 case "user_id": target.UserId = reader.ReadAsInt32().GetValueOrDefault(); break;
                 default: reader.Read(); return;
