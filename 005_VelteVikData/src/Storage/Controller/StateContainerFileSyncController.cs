@@ -17,6 +17,7 @@ namespace VelteVik.Data.Storage.Controller
         private Func<List<StateContainerBase>> _currentStateContainers;
         
         private bool _syncFiles;
+        private readonly object _syncFilesLock = new object();
         private IDisposable _syncFilesInterval;
         private Dictionary<EntityRootTypeCode, Dictionary<int, int>> _syncFilesEntitiesChecked;
 
@@ -70,7 +71,14 @@ namespace VelteVik.Data.Storage.Controller
         public void SyncFilesOnInterval(TimeSpan syncInterval) {
             _syncFilesInterval?.Dispose();
             _syncFilesInterval = Observable.Interval(syncInterval).Subscribe(async item => {
-                await SyncFiles().ConfigureAwait(false);
+                try
+                {
+                    await SyncFiles().ConfigureAwait(false);
+                }
+                catch (Exception ex)
+                {
+                    Log.Warning().Submit(ex);
+                }
             });
         }
 
@@ -87,13 +95,16 @@ namespace VelteVik.Data.Storage.Controller
 
             return LongRunningTask.Run(() =>
             {
-                try
+                lock (_syncFilesLock)
                 {
                     if(_syncFiles)
                     {
                         return;
                     }
                     _syncFiles = true;
+                }
+                try
+                {
 
                     if (!_serverApi.IsConnected)
                     {
