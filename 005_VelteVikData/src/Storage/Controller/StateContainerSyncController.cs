@@ -13,6 +13,8 @@ namespace VelteVik.Data.Storage.Controller {
         private Func<List<StateContainerBase>> _currentStateContainers;
         private Func<StateContainerBase> _highPriorityStateContainer;
 
+        private readonly object _syncLock = new object();
+
         private bool _syncAll;
         private IDisposable _syncAllInterval;
 
@@ -29,7 +31,11 @@ namespace VelteVik.Data.Storage.Controller {
 		{
 			_syncAllInterval?.Dispose();
 			_syncAllInterval = Observable.Interval(syncInterval).Subscribe(async item => {
-				await SyncAll(false).ConfigureAwait(false);
+				try {
+					await SyncAll(false).ConfigureAwait(false);
+				} catch (Exception ex) {
+					Log.Warning().Submit(ex);
+				}
 			});
 		}
 
@@ -47,19 +53,22 @@ namespace VelteVik.Data.Storage.Controller {
 
             return LongRunningTask.Run(() =>
             {
-                try
-                {
-                    if(force) {
-                        while(_syncAll) {
-                            Task.Delay(50).Wait();
-                        }
+                if(force) {
+                    while(_syncAll) {
+                        Task.Delay(50).Wait();
                     }
+                }
 
+                lock (_syncLock)
+                {
                     if(_syncAll) {
                         return;
                     }
                     _syncAll = true;
+                }
 
+                try
+                {
                     foreach (var stateContainer in stateContainers.OrderByDescending(item => item is CoreStateContainer).ThenByDescending(item => item == _highPriorityStateContainer()).ThenByDescending(item => item.LastFullSync.HasValue).ThenByDescending(item => item.UnsubmittedTransactions.Count).ToList())
                     {
                         while (stateContainer.IsSyncing)
@@ -106,7 +115,11 @@ namespace VelteVik.Data.Storage.Controller {
 		{
             _syncUnsubmittedInterval?.Dispose();
 			_syncUnsubmittedInterval = Observable.Interval(syncUnsubmittedInterval).Subscribe(async item => {
-				await SyncUnsubmitted().ConfigureAwait(false);
+				try {
+					await SyncUnsubmitted().ConfigureAwait(false);
+				} catch (Exception ex) {
+					Log.Warning().Submit(ex);
+				}
 			});
 		}
 
@@ -124,13 +137,16 @@ namespace VelteVik.Data.Storage.Controller {
 
 			return LongRunningTask.Run(() =>
             {
-                try
+                lock (_syncLock)
                 {
                     if (_syncUnsubmitted) {
                         return;
                     }
                     _syncUnsubmitted = true;
+                }
 
+                try
+                {
                     foreach (var stateContainer in stateContainers.Where(item => item.UnsubmittedTransactions.Count > 0).OrderByDescending(item => item is CoreStateContainer).ThenByDescending(item => item == _highPriorityStateContainer()).ThenByDescending(item => item.UnsubmittedTransactions.Count).ToList())
                     {
                         if (!_currentStateContainers().Contains(stateContainer) || stateContainer.IsDropped)
