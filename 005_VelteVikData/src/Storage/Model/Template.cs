@@ -103,7 +103,7 @@ namespace VelteVik.Data.Storage.Model
         /// </summary>
         public ILookup<string, string> CellDependenciesLookup()
         {
-            return CellDependencies
+            return (CellDependencies ?? new Dictionary<string, List<string>>())
                 .SelectMany(item => item.Value, (item, uuid) => new { item.Key, uuid })
                 .ToLookup(item => item.Key, item => item.uuid);
         }
