@@ -266,6 +266,8 @@ namespace VelteVik.Data.Api.v2
 				{
 					IsConnected = false;
 					IsOfflineConnected = true;
+					OnPropertyChanged(nameof(IsConnected));
+					OnPropertyChanged(nameof(IsOfflineConnected));
 				}
 
 				if (timeout
