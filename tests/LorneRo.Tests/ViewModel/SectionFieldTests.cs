@@ -152,5 +152,18 @@ namespace LorneRo.Tests.ViewModel
             qty.TypedValue = "2.5";
             Assert.Equal("5", doubled.TypedValue);
         }
+
+        [Fact]
+        public void TableCellTakesTheImagesOfTheCellItIsCopiedFrom()
+        {
+            var current = new FormSectionFieldRowField { FieldId = 5 };
+            current.InlineImageAssociations.Add(new InlineImageAssociation { Id = 7, Uuid = "u", BlobFileId = 10 });
+            var incoming = new FormSectionFieldRowField { FieldId = 5 };
+            incoming.InlineImageAssociations.Add(new InlineImageAssociation { Id = 7, Uuid = "u" });
+
+            incoming.CopyFrom(current);
+
+            Assert.Equal(10, incoming.InlineImageAssociations.Values.Single().BlobFileId);
+        }
     }
 }

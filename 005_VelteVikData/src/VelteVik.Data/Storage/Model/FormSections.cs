@@ -42,9 +42,9 @@ namespace VelteVik.Data.Storage.Model
 			base.CopyFrom(copyFrom);
 
 			// Save us being in a bad state where we have no way to upload the binary file, but the new version doesn't know about it either.
-			if (!(copyFrom is FormSectionField))
+			if (!(copyFrom is FormSectionFieldBase))
 				return;
-			var section = (FormSectionField)copyFrom;
+			var section = (FormSectionFieldBase)copyFrom;
 			InlineImageAssociations = FixNewAssociationFiles(InlineImageAssociations, section.InlineImageAssociations);
 			FileAttachmentAssociations = FixNewAssociationFiles(FileAttachmentAssociations, section.FileAttachmentAssociations);
 		}
@@ -57,7 +57,7 @@ namespace VelteVik.Data.Storage.Model
 				var currentMatchingAssociation = currentAssociations.Values.FirstOrDefault(x => x.Uuid == incoming.Uuid);
 
 				if (currentMatchingAssociation != null &&
-					(currentMatchingAssociation.BlobFile.Type != null && incoming.BlobFile.Type == null))
+					(currentMatchingAssociation.BlobFile?.Type != null && incoming.BlobFile?.Type == null))
 				{
 					incoming.BlobFile = currentMatchingAssociation.BlobFile;
 				}
