@@ -83,6 +83,8 @@ namespace VelteVik.Data.Storage.Model {
                         break;
                     default:
                             reader.Read();
+                            reader.Skip();
+                            reader.Read();
                             break;
             }
         }
