@@ -125,5 +125,15 @@ namespace LorneRo.Tests.Data
                 @"{""id"":26,""transaction_type"":47,""project_id"":10,""location"":{""lat"":-33.8568,""long"":151.2153,""accuracy"":8.0,""timestamp"":""2026-12-11T00:13:33+00:00""}}");
             Assert.Equal(151.2153, transaction.TransactionLocation.Long);
         }
+
+        [Fact]
+        public void ObjectAndArrayValuesTheAppDoesNotReadArePassedOver()
+        {
+            var field = FormSectionFieldRowFieldJsonSerializer.Instance.Deserialize(
+                @"{""layout"":{""field_id"":9},""field_id"":5,""inline_image_associations"":[{""id"":1,""meta"":{""id"":9,""uuid"":""x""},""tags"":[{""uuid"":""y""}],""uuid"":""u1""},{""id"":2,""uuid"":""u2""}]}");
+
+            Assert.Equal(5, field.FieldId);
+            Assert.Equal(new[] { "u1", "u2" }, field.InlineImageAssociations.Values.OrderBy(item => item.Id).Select(item => item.Uuid));
+        }
     }
 }

@@ -162,6 +162,12 @@ namespace VelteVik.Data.Storage.Model
                     {
                         var propName = reader.Value as string;
                         HandleProperty(target, CoerceReaderForProperty(target, reader, propName), propName);
+                        // a property no case reads leaves the reader on its value: an object or array is passed over whole
+                        if (reader.TokenType == JsonToken.StartObject || reader.TokenType == JsonToken.StartArray)
+                        {
+                            reader.Skip();
+                            reader.Read();
+                        }
                     }
                     else
                     {
