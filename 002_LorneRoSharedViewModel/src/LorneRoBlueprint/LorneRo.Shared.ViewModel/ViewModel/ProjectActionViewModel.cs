@@ -49,7 +49,7 @@ namespace LorneRo.Shared.ViewModel
         {
             get
             {
-                return this.TemplatedItem.Status.ToDisplayString();
+                return this.TemplatedItem?.Status.ToDisplayString();
             }
         }
 

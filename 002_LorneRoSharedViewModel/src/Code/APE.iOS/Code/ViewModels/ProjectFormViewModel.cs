@@ -26,7 +26,7 @@ namespace LorneRo.Shared.ViewModel
         {
             get
             {
-                var status = TemplatedItem.ApprovalStatus.ToEnum(ApprovalStatuses.None);
+                var status = (TemplatedItem?.ApprovalStatus).ToEnum(ApprovalStatuses.None);
                 if (status == ApprovalStatuses.None)
                     return null;
                 // for to-approve, show special text
@@ -37,7 +37,7 @@ namespace LorneRo.Shared.ViewModel
         }
         public bool HasApprovalStatus
         {
-            get { return TemplatedItem.ApprovalStatus.ToEnum(ApprovalStatuses.None) != ApprovalStatuses.None; }
+            get { return (TemplatedItem?.ApprovalStatus).ToEnum(ApprovalStatuses.None) != ApprovalStatuses.None; }
         }
         public bool RequiresApprovalAction
         {
@@ -45,7 +45,7 @@ namespace LorneRo.Shared.ViewModel
         }
         public string StatusLine1 { get { return string.Format("{0} - Owned by {1}", Status, OwnedBy?.Name); } }
         public string StatusLine2 { get { return string.Format("Raised on {0:dddd dd MMM yyyy} by {1}", TemplatedItem?.DateRaised.ToDisplayTime(), CreatedBy?.Name); } }
-        public override string Status { get { return TemplatedItem.Status.ToString(); } }
+        public override string Status { get { return TemplatedItem?.Status.ToString(); } }
         #endregion
 
         public override TransactionType NewTransactionType { get { return TransactionType.NEW_FORM; } }
