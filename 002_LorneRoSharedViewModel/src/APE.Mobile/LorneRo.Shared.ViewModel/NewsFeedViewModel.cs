@@ -64,7 +64,7 @@ namespace LorneRo.Shared.ViewModel {
             StateContainerBase.ObserveProperty(nameof(StateContainerBase.Transactions)).Sample(TimeSpan.FromMilliseconds(500)).ObserveOn(_app.SynchronizationContext).Subscribe(async args => {
                 await UpdateTransactions();
                 return;
-            }).HoldDisposable(this);
+            }).SwapAndHoldDisposable(this, "StateContainerBase.Transactions");
             Task.Delay(10).ContinueWith(task => {
                 _app.SynchronizationContext.Post(async state => {
                     await UpdateTransactions();
