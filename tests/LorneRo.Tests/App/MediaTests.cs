@@ -113,13 +113,13 @@ namespace LorneRo.Tests.App
                 Instrumentation.WaitForIdleSync();
                 Instrumentation.StartedActivity chooser;
                 lock (Instrumentation.StartedActivities) chooser = Instrumentation.StartedActivities.Last(item => item.RequestCode >= 0);
-                // the person picks both files in the chooser the app opened, which hands them as content:// links
+                // the person picks both files in the chooser the app opened, which hands them as content:// links, readable and writable
                 var uris = picked.Select(file => AndroidX.Core.Content.FileProvider.GetUriForFile(_host.Activity, "com.android.externalstorage.documents", new Java.IO.File(file))).ToArray();
                 Instrumentation.SendResult(chooser, Result.Ok, new Android.Content.Intent
                 {
                     Data = uris[0],
                     ClipData = new Android.Content.ClipData(uris),
-                    Flags = Android.Content.ActivityFlags.GrantReadUriPermission
+                    Flags = Android.Content.ActivityFlags.GrantReadUriPermission | Android.Content.ActivityFlags.GrantWriteUriPermission
                 });
 
                 var body = Newtonsoft.Json.Linq.JArray.Parse((await response).Body);
@@ -189,6 +189,12 @@ namespace LorneRo.Tests.App
                     Assert.True(SpinWait.SpinUntil(() => assistantWebView.Url != null, TimeSpan.FromSeconds(10)));
                     Assert.Equal($"http://{server.Server}/insights/site_assistant?platform=android", assistantWebView.Url);
 
+                    // once the page has loaded, a resource failing later leaves it in place
+                    var loading = _host.Activity.FindViewById(Resource.Id.siteAssistantLoadingIndicator);
+                    Assert.True(SpinWait.SpinUntil(() => loading.Visibility == Android.Views.ViewStates.Invisible, TimeSpan.FromSeconds(10)));
+                    assistantWebView.FailLoad(assistantWebView.Url + "&late", -2, "net::ERR_FAILED");
+                    Assert.Equal($"http://{server.Server}/insights/site_assistant?platform=android", assistantWebView.Url);
+
                     // the page's speech shim names itself, then asks to listen; the person speaks
                     assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"newSpeechRecognition\",\"name\":\"window.apeSpeech\"}");
                     assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"SpeechShimStart\",\"lang\":\"en-AU\"}");
@@ -245,6 +251,14 @@ namespace LorneRo.Tests.App
 
                     Assert.Equal("Cracked slab", viewModel.DrawingAnnotations.Single().Name);
                     Assert.Empty(container.UnsubmittedTransactions);
+
+                    // the editor closes, and its toolbar with it
+                    var tools = _host.Activity.FindViewById(Resource.Id.annotating_tools);
+                    Instrumentation.WaitForIdleSync();
+                    Assert.Equal(Android.Views.ViewStates.Visible, tools.Visibility);
+                    webView.ConsoleLog("ApeHostNotification:{\"type\":\"CloseAnnotationEditor\"}");
+                    Instrumentation.WaitForIdleSync();
+                    Assert.Equal(Android.Views.ViewStates.Invisible, tools.Visibility);
                 }
             }
             finally

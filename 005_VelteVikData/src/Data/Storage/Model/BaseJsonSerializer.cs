@@ -162,6 +162,12 @@ namespace VelteVik.Data.Storage.Model
                     {
                         var propName = reader.Value as string;
                         HandleProperty(target, CoerceReaderForProperty(target, reader, propName), propName);
+                        // a property no case reads leaves the reader on its value: an object or array is passed over whole
+                        if (reader.TokenType == JsonToken.StartObject || reader.TokenType == JsonToken.StartArray)
+                        {
+                            reader.Skip();
+                            reader.Read();
+                        }
                     }
                     else
                     {
@@ -213,7 +219,7 @@ namespace VelteVik.Data.Storage.Model
                     reader.Read();
                 }
             }
-            else
+            else if (Debugger.IsAttached)
             {
                 Debugger.Break();
             }
@@ -229,9 +235,12 @@ namespace VelteVik.Data.Storage.Model
         protected virtual JsonConverter GetJsonConverter(Type jsonConverterType)
         {
             JsonConverter converter;
-            if (!_jsonConverters.TryGetValue(jsonConverterType, out converter))
+            lock (_jsonConverters)
             {
-                _jsonConverters[jsonConverterType] = converter = (JsonConverter)Activator.CreateInstance(jsonConverterType);
+                if (!_jsonConverters.TryGetValue(jsonConverterType, out converter))
+                {
+                    _jsonConverters[jsonConverterType] = converter = (JsonConverter)Activator.CreateInstance(jsonConverterType);
+                }
             }
             return converter;
         }
