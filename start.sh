@@ -17,4 +17,4 @@ until curl -sf "https://app.au.fieldforms.example:${LORNERO_SERVER_LOOKUP_PORT:-
 done
 # the device's storage (the app's files, shared storage) stays in stubs/AndroidHost/bin/device between sessions
 DEVICE="$PWD/stubs/AndroidHost/bin/device"
-HOME="$DEVICE" ANDROID_DEVICE_ROOT="$DEVICE/sdcard" dotnet stubs/AndroidHost/bin/start/AndroidHost.dll 001_LorneRoAndriod/AndroidManifest.xml
+HOME="$DEVICE" ANDROID_DEVICE_ROOT="$DEVICE/sdcard" dotnet stubs/AndroidHost/bin/start/AndroidHost.dll LorneRo.Andriod/AndroidManifest.xml

@@ -113,10 +113,10 @@ namespace AndroidHost
             foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                 for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
                 {
-                    var path = Path.Combine(dir.FullName, "001_LorneRoAndriod", "AndroidManifest.xml");
+                    var path = Path.Combine(dir.FullName, "LorneRo.Andriod", "AndroidManifest.xml");
                     if (File.Exists(path)) return path;
                 }
-            throw new FileNotFoundException("001_LorneRoAndriod/AndroidManifest.xml not found; name it: AndroidHost <manifest> [app.dll]");
+            throw new FileNotFoundException("LorneRo.Andriod/AndroidManifest.xml not found; name it: AndroidHost <manifest> [app.dll]");
         }
 
         static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, AndroidNs));

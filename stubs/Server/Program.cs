@@ -1,5 +1,5 @@
 // Stand-in for the company server (not the real one): a small working replacement written from the
-// client's calls in 005_VelteVikData (VelteVik.Data.Api.v3: ServerApiV3, UsersControllerV3,
+// client's calls in VelteVik.Data (VelteVik.Data.Api.v3: ServerApiV3, UsersControllerV3,
 // TransactionsControllerV3, ApeUploadsControllerV3, StoredFilesControllerV3, BaseForms/Drawings/
 // PunchLists/InsightsControllerV3) and LoginViewModel. It keeps what it is sent (Store.cs) and answers from
 // what it holds. Listens on http (the client uses http for "*.devserver.example" names) and https (the

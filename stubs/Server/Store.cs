@@ -1,5 +1,5 @@
 // Stand-in for the company server (not the real one): what the stand-in holds and how it commits what
-// it is sent. Written from the client's calls in 005_VelteVikData (VelteVik.Data.Api.v3, the
+// it is sent. Written from the client's calls in VelteVik.Data (VelteVik.Data.Api.v3, the
 // transaction serializers and StateContainerBase's apply/submit code): users, auth tokens,
 // transactions (the "ape_db_events"), the records they built and the stored files. Kept in memory and
 // saved to <DataDir>/state.json, file bytes under <DataDir>/blobs/<md5>.
