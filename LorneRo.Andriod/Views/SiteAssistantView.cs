@@ -159,7 +159,7 @@ namespace LorneRo.Andriod.Views
                 }
                 _isLoading = value;
 
-                ((Android.App.Activity)Activity).FindViewById(2131362272).Visibility = _isLoading ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Invisible;
+                Activity.FindViewById(Resource.Id.siteAssistantLoadingIndicator).Visibility = _isLoading ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Invisible;
             }
         }
 
