@@ -83,8 +83,6 @@ namespace VelteVik.Data.Storage.Model {
                         break;
                     default:
                             reader.Read();
-                            reader.Skip();
-                            reader.Read();
                             break;
             }
         }
