@@ -77,6 +77,12 @@ namespace LorneRo.Andriod.Views
                     error == SpeechRecognizerError.Client)
                 {
                     //ignore these for now, mirror web behaviour
+                    // (the web still ends the recognition; a busy recognizer goes on with its earlier one)
+                    if (error != SpeechRecognizerError.RecognizerBusy && Model.IsListening)
+                    {
+                        Model.SendSpeechShimEvent("onend", new object());
+                        Model.IsListening = false;
+                    }
                 }
                 else
                 {

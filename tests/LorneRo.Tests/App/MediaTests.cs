@@ -209,6 +209,12 @@ namespace LorneRo.Tests.App
                         Assert.Contains("window.apeSpeech.onstart({})", scripts);
                         Assert.Contains("\"transcript\":\"pour the level two slab\"", scripts.Single(item => item.StartsWith("window.apeSpeech.onresult(")));
                     }
+
+                    // the next time the person says nothing: the recognizer times out, and the page hears it end
+                    assistantWebView.ConsoleLog("ApeHostNotification:{\"type\":\"SpeechShimStart\",\"lang\":\"en-AU\"}");
+                    Assert.True(SpinWait.SpinUntil(() => recognizer.IsListening, TimeSpan.FromSeconds(5)));
+                    recognizer.DeliverError(Android.Speech.SpeechRecognizerError.SpeechTimeout);
+                    Assert.True(SpinWait.SpinUntil(() => { lock (scripts) return scripts.Count(item => item == "window.apeSpeech.onend({})") == 2; }, TimeSpan.FromSeconds(5)));
                 }
             }
             finally
