@@ -399,6 +399,12 @@ namespace LorneRo.Shared.ViewModel
             {
                 return new ProjectFormsSelectorViewModel(ProjectStateContainer, LinkedDraftTemplateId);
             }
+            else if (DraftAttachedFormTemplate.TemplateType == TemplateType.MEMO_GENERAL
+                || DraftAttachedFormTemplate.TemplateType == TemplateType.GenericMemo
+                || DraftAttachedFormTemplate.TemplateType == TemplateType.GenericMemoJP)
+            {
+                return new ProjectMemosSelectorViewModel(ProjectStateContainer, LinkedDraftTemplateId);
+            }
             else
             {
                 throw new Exception("Unknown Template Type");

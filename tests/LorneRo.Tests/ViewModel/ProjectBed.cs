@@ -10,7 +10,7 @@ namespace LorneRo.Tests.ViewModel
     // A project as the data layer holds it: settings, an offline-connected server API, state containers kept in memory.
     internal static class ProjectBed
     {
-        public static ProjectStateContainer Create(string server = "acme.devserver.example", int projectId = 7, SettingsProvider settings = null)
+        public static ProjectStateContainer Create(string server = "acme.devserver.example", int projectId = 7, ISettingsProvider settings = null)
         {
             settings = settings ?? new SettingsProvider();
             CoreStateContainer.PersistenceAdapterFactory = container => new StateContainerPersistenceAdapterMemory(container, new List<Transaction>());

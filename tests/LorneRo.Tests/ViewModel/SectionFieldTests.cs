@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LorneRo.Shared.ViewModel;
+using LorneRo.Tests.WebApi;
 using VelteVik.Data.Storage.Model;
 using Xunit;
 
@@ -151,6 +152,25 @@ namespace LorneRo.Tests.ViewModel
 
             qty.TypedValue = "2.5";
             Assert.Equal("5", doubled.TypedValue);
+        }
+
+        private class ModalApp : TestApp
+        {
+            public object Modal;
+            public override void ShowModal<T>(T viewModel = null, bool retainOwnership = false) => Modal = viewModel;
+        }
+
+        [Fact]
+        public void AttachOnAQuestionLinkedToAMemoTemplateOffersTheProjectsMemos()
+        {
+            var app = new ModalApp();
+            var project = ProjectBed.Create(settings: app);
+            project.CoreStateContainer.Templates[34] = new Template { Id = 34, Name = "Site Memo", TemplateType = TemplateType.MEMO_GENERAL };
+            var question = Bind(new ChoiceSectionField { ProjectStateContainer = project }, new TemplateSectionField { Id = 1, DisplayName = "Memo raised?", LinkedDraftTemplateId = 34 });
+
+            question.AttachAction();
+
+            Assert.IsType<ProjectMemosSelectorViewModel>(app.Modal);
         }
 
         [Fact]
