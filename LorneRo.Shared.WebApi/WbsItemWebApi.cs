@@ -20,9 +20,13 @@ namespace LorneRo.Shared.WebApi
 			var match = GetMatchingRegex (request);
 			var projectId = int.Parse (match.Groups ["projectid"].Value);
 			var wbsItemId = int.Parse (match.Groups ["id"].Value);
+			var stateContainer = _projectStateContainer;
+			if (stateContainer.Project.Id != projectId) {
+				stateContainer = _projectStateContainer.GetForProject (_projectStateContainer.CoreStateContainer.Projects.GetById (projectId));
+			}
 
 			return new WebApiResponse {
-				Body = _projectStateContainer.WorkBreakdownStructureItems.Values.FirstOrDefault (item => item.Id == wbsItemId).AsJson ()
+				Body = stateContainer.WorkBreakdownStructureItems.Values.FirstOrDefault (item => item.Id == wbsItemId).AsJson ()
 			};
 		}
 	}
