@@ -51,6 +51,15 @@ namespace LorneRo.Shared.WebApi
 					};
 					return response;
 				}
+			} else {
+				organisationList = _coreStateContainer.GetPeopleList ();
+				organisationList?.Materialize ();
+
+				if (organisationList != null) {
+					return new WebApiResponse {
+						Body = CreateOrganisationListResponse (organisationList).AsJson ()
+					};
+				}
 			}
 
 			return WebApiResponse.NotFound (new { message = "Organisation list not found" }.AsJson ());

@@ -2,6 +2,7 @@ using System.Linq;
 using LorneRo.Shared.ViewModel;
 using LorneRo.Shared.WebApi;
 using LorneRo.Tests.Data;
+using LorneRo.Tests.ViewModel;
 using Newtonsoft.Json.Linq;
 using VelteVik.Data.Api;
 using VelteVik.Data.Storage.Model;
@@ -39,6 +40,35 @@ namespace LorneRo.Tests.WebApi
                 Assert.Equal(WebApiResponseCode.ApiError, refused.ResponseCode);
                 Assert.Equal("Error Updating List", bed.App.Messages.Single().Title);
             }
+        }
+
+        [Fact]
+        public void PeopleAsAListAreTheOrganisationsPeopleList()
+        {
+            var project = ProjectBed.Create();
+            var people = new OrganisationList { Id = 3, Name = "Site people", Type = OrganisationListType.People, Version = 2 };
+            people.Fields[1] = new OrganisationListField { Id = 1, DisplayName = "Name" };
+            people.Items[1] = new OrganisationListItem { Id = 1, Name = "Ann" };
+            people.Items[1].Values[1] = new OrganisationListItemField { Id = 1, FieldId = 1, Value = "Ann" };
+            project.CoreStateContainer.OrganisationLists[3] = people;
+
+            var list = JObject.Parse(WebApiBed.Fetch(new OrganisationListWebApi(project.CoreStateContainer), "GET", "/people.json?as_list=true").Body);
+
+            Assert.Equal("Site people", (string)list["name"]);
+            Assert.Equal("Ann", (string)list["rows"].Single()["name"]);
+        }
+
+        [Fact]
+        public void WorkItemIsReadFromTheProjectItsLinkNames()
+        {
+            var project = ProjectBed.Create();
+            var other = project.GetForProject(project.CoreStateContainer.Projects[8] = new Project { Id = 8, Name = "Depot" });
+            project.WorkBreakdownStructureItems[2] = new WorkBreakdownStructureItem { Id = 2, Name = "Level 1" };
+            other.WorkBreakdownStructureItems[2] = new WorkBreakdownStructureItem { Id = 2, Name = "Roof" };
+
+            var item = JObject.Parse(WebApiBed.Fetch(new WbsItemWebApi(project), "GET", "/projects/8/wbs_items/2.json").Body);
+
+            Assert.Equal("Roof", (string)item["name"]);
         }
 
         [Fact]
