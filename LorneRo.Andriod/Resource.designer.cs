@@ -199,8 +199,7 @@ namespace LorneRo.Andriod {
 			
 			public const int siteAssistantContainer = 2131361859;
 			
-			// SiteAssistantView looks this one up by its number
-			public const int siteAssistantLoadingIndicator = 2131362272;
+			public const int siteAssistantLoadingIndicator = 2131361875;
 			
 			public const int siteAssistantWebView = 2131361860;
 			
