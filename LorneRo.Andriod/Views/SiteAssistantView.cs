@@ -80,8 +80,7 @@ namespace LorneRo.Andriod.Views
                     // (the web still ends the recognition; a busy recognizer goes on with its earlier one)
                     if (error != SpeechRecognizerError.RecognizerBusy && Model.IsListening)
                     {
-                        Model.SendSpeechShimEvent("onend", new object());
-                        Model.IsListening = false;
+                        OnEndOfSpeech();
                     }
                 }
                 else
